@@ -1,0 +1,38 @@
+using Norvovex.Components.Playing.Lan.Json;
+using System;
+using System.Globalization;
+using System.Text.RegularExpressions;
+
+namespace Norvovex.Json
+{
+    sealed class TextCueSerializer : CueSerializer
+    {
+        private const string FMT = "{{\"html\":\"{0}\"}}";
+
+        public TextCueSerializer(Cue cue) : base(cue) { }
+
+        protected override void OnInitProps()
+        {
+        }
+
+        protected override string OnSerializeContent(Content content)
+        {
+            var textContent = (TextContent)content;
+            // Double quotes are backslash-escaped so the markup fits inside the JSON string
+            // literal. Non-Show actions send the empty markup instead.
+            string html = (Action == Action.Show ? textContent.Html
+                : TextContent.EmptyHtml).Replace("\"", "\\\"");
+            html = Escape(html);
+            return string.Format(System.Globalization.CultureInfo.InvariantCulture,
+                FMT, html);
+        }
+
+        string Escape(string html)
+        {
+            // Apostrophes become HTML entities, so the payload never holds a raw single quote.
+            string sanitized = Regex.Replace(html, @"'", "&#39;");
+            return sanitized;
+        }
+
+    }
+}

@@ -1,0 +1,63 @@
+using System;
+using System.Windows.Forms;
+
+namespace Norvovex.Components.Playback.View
+{
+    public sealed partial class BackgroundForm : Form
+    {
+        #region Constructors
+        public BackgroundForm()
+        {
+            InitializeComponent();
+        }
+        #endregion
+        #region Event handlers
+        private void Form_Activated(object s, EventArgs e)
+        {
+            this.SendToBack();
+        }
+
+        private void Form_FormClosing(object s, FormClosingEventArgs e)
+        {
+            // Every close request is cancelled and the form only hidden, so the same instance can
+            // be shown again.
+            e.Cancel = true;
+            this.Hide();
+        }
+
+        private void ItmMaximize_Click(object s, EventArgs e)
+        {
+            // Removing the border before maximizing lets the black panel cover the whole screen.
+            FormBorderStyle = FormBorderStyle.None;
+            WindowState = FormWindowState.Maximized;
+            this.SendToBack();
+        }
+
+        private void ItmRestore_Click(object s, EventArgs e)
+        {
+            FormBorderStyle = FormBorderStyle.Sizable;
+            WindowState = FormWindowState.Normal;
+        }
+
+        private void StpContext_Opened(object s, EventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Put the backdrop behind other windows again after its menu closes.
+        /// </summary>
+        private void StpContext_Closed(object s, ToolStripDropDownClosedEventArgs e)
+        {
+            this.SendToBack();
+        }
+        #endregion
+        #region Dispose
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+                components.Dispose();
+            base.Dispose(disposing);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,196 @@
+namespace Norvovex.Components.TcpConnect
+{
+    partial class TcpConnectSettings
+    {
+        /// <summary> 
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TcpConnectSettings));
+            this.sendTextCheckbox = new System.Windows.Forms.CheckBox();
+            this.hostTextBox = new System.Windows.Forms.TextBox();
+            this.portNumeric = new System.Windows.Forms.NumericUpDown();
+            this.label1 = new System.Windows.Forms.Label();
+            this.label2 = new System.Windows.Forms.Label();
+            this.languageToConfigureCombobox = new System.Windows.Forms.ComboBox();
+            this.sessionLabel = new System.Windows.Forms.Label();
+            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.deleteConfigButton = new System.Windows.Forms.Button();
+            this.loadConfigButton = new System.Windows.Forms.Button();
+            this.label5 = new System.Windows.Forms.Label();
+            this.saveConfigButton = new System.Windows.Forms.Button();
+            this.saveConfigTextBox = new System.Windows.Forms.TextBox();
+            this.label4 = new System.Windows.Forms.Label();
+            this.savedConfigCombobox = new System.Windows.Forms.ComboBox();
+            ((System.ComponentModel.ISupportInitialize)(this.portNumeric)).BeginInit();
+            this.groupBox1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // sendTextCheckbox
+            // 
+            resources.ApplyResources(this.sendTextCheckbox, "sendTextCheckbox");
+            this.sendTextCheckbox.Name = "sendTextCheckbox";
+            this.sendTextCheckbox.UseVisualStyleBackColor = true;
+            this.sendTextCheckbox.CheckedChanged += new System.EventHandler(this.sendTextCheckbox_CheckedChanged);
+            // 
+            // hostTextBox
+            // 
+            resources.ApplyResources(this.hostTextBox, "hostTextBox");
+            this.hostTextBox.Name = "hostTextBox";
+            this.hostTextBox.TextChanged += new System.EventHandler(this.hostTextBox_TextChanged);
+            // 
+            // portNumeric
+            // 
+            resources.ApplyResources(this.portNumeric, "portNumeric");
+            this.portNumeric.Maximum = new decimal(new int[] {
+            9999999,
+            0,
+            0,
+            0});
+            this.portNumeric.Name = "portNumeric";
+            this.portNumeric.Value = new decimal(new int[] {
+            4000,
+            0,
+            0,
+            0});
+            this.portNumeric.ValueChanged += new System.EventHandler(this.portNumeric_ValueChanged);
+            // 
+            // label1
+            // 
+            resources.ApplyResources(this.label1, "label1");
+            this.label1.Name = "label1";
+            // 
+            // label2
+            // 
+            resources.ApplyResources(this.label2, "label2");
+            this.label2.Name = "label2";
+            // 
+            // languageToConfigureCombobox
+            // 
+            resources.ApplyResources(this.languageToConfigureCombobox, "languageToConfigureCombobox");
+            this.languageToConfigureCombobox.FormattingEnabled = true;
+            this.languageToConfigureCombobox.Name = "languageToConfigureCombobox";
+            this.languageToConfigureCombobox.SelectedIndexChanged += new System.EventHandler(this.languageToConfigureCombobox_SelectedIndexChanged);
+            // 
+            // sessionLabel
+            // 
+            resources.ApplyResources(this.sessionLabel, "sessionLabel");
+            this.sessionLabel.Name = "sessionLabel";
+            // 
+            // groupBox1
+            // 
+            resources.ApplyResources(this.groupBox1, "groupBox1");
+            this.groupBox1.Controls.Add(this.hostTextBox);
+            this.groupBox1.Controls.Add(this.portNumeric);
+            this.groupBox1.Controls.Add(this.label2);
+            this.groupBox1.Controls.Add(this.label1);
+            this.groupBox1.Name = "groupBox1";
+            this.groupBox1.TabStop = false;
+            // 
+            // deleteConfigButton
+            // 
+            resources.ApplyResources(this.deleteConfigButton, "deleteConfigButton");
+            this.deleteConfigButton.Name = "deleteConfigButton";
+            this.deleteConfigButton.UseVisualStyleBackColor = true;
+            this.deleteConfigButton.Click += new System.EventHandler(this.deleteConfigButton_Click);
+            // 
+            // loadConfigButton
+            // 
+            resources.ApplyResources(this.loadConfigButton, "loadConfigButton");
+            this.loadConfigButton.Name = "loadConfigButton";
+            this.loadConfigButton.UseVisualStyleBackColor = true;
+            this.loadConfigButton.Click += new System.EventHandler(this.loadConfigButton_Click);
+            // 
+            // label5
+            // 
+            resources.ApplyResources(this.label5, "label5");
+            this.label5.Name = "label5";
+            // 
+            // saveConfigButton
+            // 
+            resources.ApplyResources(this.saveConfigButton, "saveConfigButton");
+            this.saveConfigButton.Name = "saveConfigButton";
+            this.saveConfigButton.UseVisualStyleBackColor = true;
+            this.saveConfigButton.Click += new System.EventHandler(this.saveConfigButton_Click);
+            // 
+            // saveConfigTextBox
+            // 
+            resources.ApplyResources(this.saveConfigTextBox, "saveConfigTextBox");
+            this.saveConfigTextBox.Name = "saveConfigTextBox";
+            // 
+            // label4
+            // 
+            resources.ApplyResources(this.label4, "label4");
+            this.label4.Name = "label4";
+            // 
+            // savedConfigCombobox
+            // 
+            resources.ApplyResources(this.savedConfigCombobox, "savedConfigCombobox");
+            this.savedConfigCombobox.FormattingEnabled = true;
+            this.savedConfigCombobox.Name = "savedConfigCombobox";
+            // 
+            // TcpConnectSettings
+            // 
+            resources.ApplyResources(this, "$this");
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.deleteConfigButton);
+            this.Controls.Add(this.loadConfigButton);
+            this.Controls.Add(this.label5);
+            this.Controls.Add(this.saveConfigButton);
+            this.Controls.Add(this.saveConfigTextBox);
+            this.Controls.Add(this.label4);
+            this.Controls.Add(this.savedConfigCombobox);
+            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.sendTextCheckbox);
+            this.Controls.Add(this.languageToConfigureCombobox);
+            this.Controls.Add(this.sessionLabel);
+            this.Name = "TcpConnectSettings";
+            ((System.ComponentModel.ISupportInitialize)(this.portNumeric)).EndInit();
+            this.groupBox1.ResumeLayout(false);
+            this.groupBox1.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+
+        private System.Windows.Forms.CheckBox sendTextCheckbox;
+        private System.Windows.Forms.TextBox hostTextBox;
+        private System.Windows.Forms.NumericUpDown portNumeric;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.ComboBox languageToConfigureCombobox;
+        private System.Windows.Forms.Label sessionLabel;
+        private System.Windows.Forms.GroupBox groupBox1;
+        private System.Windows.Forms.Button deleteConfigButton;
+        private System.Windows.Forms.Button loadConfigButton;
+        private System.Windows.Forms.Label label5;
+        private System.Windows.Forms.Button saveConfigButton;
+        private System.Windows.Forms.TextBox saveConfigTextBox;
+        private System.Windows.Forms.Label label4;
+        private System.Windows.Forms.ComboBox savedConfigCombobox;
+    }
+}
