@@ -179,7 +179,7 @@ namespace Norvovex
         /// </summary>
         /// <param name="id">The id.</param>
         /// <returns>The item found; otherwise, null.</returns>
-        public Groupable Find(string id)
+        public T Find(string id)
         {
             // The comparison ignores case and culture. An item whose Id is null throws here.
             return items.FirstOrDefault(t => t.Id.Equals(id, StringComparison.OrdinalIgnoreCase));

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.IO;
 
-using Norvovex.Language;
 using Norvovex.Licensing;
 using Norvovex.Properties;
 namespace Norvovex
@@ -101,7 +100,7 @@ namespace Norvovex
         /// Instances of this class must be created by the cue.
         /// Use the CreateContent method of the cue.
         /// </summary>
-        internal ImageContent(Language.Language language)
+        internal ImageContent(Language language)
             : base(language, new ValidatorImpl())
         {
             Location = null;
@@ -222,11 +221,11 @@ namespace Norvovex
             }
         }
         [Browsable(false)]
-        public AudioCue Owner
+        public new ImageCue Owner
         {
             get
             {
-                return base.Owner as AudioCue;
+                return base.Owner as ImageCue;
             }
             internal set
             {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 
 using Norvovex.Licensing;
 
-using CSCore.Codecs;
 
 namespace Norvovex
 {
@@ -181,7 +180,7 @@ namespace Norvovex
         /// <summary>
         /// Called by the base class to create a new content.
         /// </summary>
-        protected override Content OnCreateContent(Language.Language language)
+        protected override Content OnCreateContent(Language language)
         {
             return new ImageContent(language);
         }
@@ -203,7 +202,7 @@ namespace Norvovex
                 region = project.Regions.Default
             };
 
-            foreach (Language.Language language in project.Languages)
+            foreach (Language language in project.Languages)
             {
                 cue.CreateContent(language);
             }

@@ -58,6 +58,13 @@ namespace Norvovex
 			private set { this.filename = value; } 
 		}
 		
+		/// <summary>
+		/// The file being read or written, so paths inside the project can be kept relative to it.
+		/// </summary>
+		internal static string CurrentlyLoadingFile { get; private set; }
+
+		internal static string CurrentlySavingFile { get; private set; }
+
 		public bool Modified 
 		{ 
 			get { return this.modified; } 
@@ -81,6 +88,11 @@ namespace Norvovex
 		public event EventHandler<EventArgs> ProjectSaved;
 		
 		public event EventHandler<EventArgs> ProjectDiposed;
+
+		/// <summary>
+		/// Called whenever a project is disposed, after ProjectDiposed.
+		/// </summary>
+		public static Action onProjectDisposedCallback;
 		#endregion
 
 		#region Construction
@@ -139,6 +151,7 @@ namespace Norvovex
 				// machine; Restore runs on both paths.
 				culture.Save();
 				this.Project = Project.Create();
+				CurrentlyLoadingFile = fname;
 				this.Project.Read(fname);
 				culture.Restore();
 				done = true;
@@ -174,6 +187,7 @@ namespace Norvovex
 			try
 			{
 				culture.Save();
+				CurrentlySavingFile = fname;
 				this.Project.Write(fname);
 				culture.Restore();
 				done = true;
@@ -253,6 +267,7 @@ namespace Norvovex
 			try
 			{
 				culture.Save();
+				CurrentlyLoadingFile = fname;
 				this.Project.Import2(fname);
 				culture.Restore(); done = true;
 			}
@@ -302,8 +317,8 @@ namespace Norvovex
 		private void OnProjectDisposed()
 		{
 			this.Modified = false;
-			if (this.ProjectDiposed == null) { return; }
-			this.ProjectDiposed(this, EventArgs.Empty);
+			if (this.ProjectDiposed != null) { this.ProjectDiposed(this, EventArgs.Empty); }
+			if (onProjectDisposedCallback != null) { onProjectDisposedCallback(); }
 		}
 		#endregion
 

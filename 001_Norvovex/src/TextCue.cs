@@ -104,6 +104,10 @@ namespace Norvovex
 				return lines.LastOrDefault();
 			}
 		}
+		/// <summary>
+		/// Marks a cue the immediate window plays word by word.
+		/// </summary>
+		public bool isRollonCue { get; set; }
 		#endregion
 
 		#region Interface
@@ -168,6 +172,10 @@ namespace Norvovex
 		public void CopyTo(Line[] array, int arrayIndex)
 		{
 			this.lines.CopyTo(array, arrayIndex);
+		}
+		public bool ContainsSpeaker(Speaker speaker)
+		{
+			return this.lines.Any(l => l.Speaker == speaker);
 		}
 		public int IndexOf(Line line)
 		{

@@ -484,14 +484,32 @@ namespace Norvovex
 			return -1;
 		}
 
-		/// <summary>Validates the start and stop of the items in this track.</summary>
-		public void Validate()
+		/// <summary>Searches one language of the track for a term taken as plain text, ignoring case.</summary>
+		public int Find(int start, string term, Language language)
 		{
-			foreach (Cue cue in this.items) {
+			Regex regex = new Regex(Regex.Escape(term), RegexOptions.IgnoreCase);
+			for (int i=Math.Max(start, 0); i<this.items.Count; i++) {
+				if (items[i].Match(regex, language)) {
+					return i;
+				}
+			}
+			return -1;
+		}
+
+		/// <summary>Validates the items in this track and reports each one that is not Ok.</summary>
+		public string Validate()
+		{
+			StringBuilder sb = new StringBuilder();
+			for (int i=0; i<this.items.Count; i++) {
 				// Each cue checks itself through its own validator. Whatever that validator does
 				// on a failure reaches the caller directly.
-				cue.Validator.Validate();
+				Validator validator = this.items[i].Validator;
+				validator.Validate();
+				if (validator.Result != ValidationResult.Ok) {
+					sb.AppendLine(String.Format("{0,6}  {1,-8} {2}", i + 1, validator.Result, validator.Message));
+				}
 			}
+			return sb.ToString();
 		}
 
 		/// <summary>Creates the missing content of the items in this track.</summary>

@@ -47,6 +47,13 @@ namespace Norvovex.Properties {
             }
         }
 
+        internal static global::System.Drawing.Bitmap Action_Inv {
+            get {
+                object obj = ResourceManager.GetObject("Action_Inv", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static global::System.Drawing.Bitmap ActiveOff {
             get {
                 object obj = ResourceManager.GetObject("ActiveOff", resourceCulture);
@@ -60,7 +67,14 @@ namespace Norvovex.Properties {
                 return ((global::System.Drawing.Bitmap)(obj));
             }
         }
-
+        
+        internal static global::System.Drawing.Bitmap Add {
+            get {
+                object obj = ResourceManager.GetObject("Add", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static string AppController_Disposing {
             get {
                 return ResourceManager.GetString("AppController_Disposing", resourceCulture);
@@ -85,6 +99,46 @@ namespace Norvovex.Properties {
             }
         }
         
+        internal static global::System.Drawing.Bitmap AppImage_Small {
+            get {
+                object obj = ResourceManager.GetObject("AppImage_Small", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap ApplyFormat {
+            get {
+                object obj = ResourceManager.GetObject("ApplyFormat", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static string ApplyFormatCmd_Name {
+            get {
+                return ResourceManager.GetString("ApplyFormatCmd_Name", resourceCulture);
+            }
+        }
+        
+        internal static string AppName {
+            get {
+                return ResourceManager.GetString("AppName", resourceCulture);
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Audio_Inv_Small {
+            get {
+                object obj = ResourceManager.GetObject("Audio_Inv_Small", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Audio_Small {
+            get {
+                object obj = ResourceManager.GetObject("Audio_Small", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static string Audio_Text_Default {
             get {
                 return ResourceManager.GetString("Audio_Text_Default", resourceCulture);
@@ -97,9 +151,44 @@ namespace Norvovex.Properties {
             }
         }
         
+        internal static global::System.Drawing.Bitmap AudioCapture_Inv_Small {
+            get {
+                object obj = ResourceManager.GetObject("AudioCapture_Inv_Small", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap AudioCapture_Small {
+            get {
+                object obj = ResourceManager.GetObject("AudioCapture_Small", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Begin_Inv {
+            get {
+                object obj = ResourceManager.GetObject("Begin_Inv", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Caption_Inv_Small {
+            get {
+                object obj = ResourceManager.GetObject("Caption_Inv_Small", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static string Caption_Line_Format {
             get {
                 return ResourceManager.GetString("Caption_Line_Format", resourceCulture);
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Caption_Small {
+            get {
+                object obj = ResourceManager.GetObject("Caption_Small", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -114,10 +203,82 @@ namespace Norvovex.Properties {
                 return ResourceManager.GetString("Caption_Width_Overflow_Format", resourceCulture);
             }
         }
-
+        
+        internal static string CmdAnalyze_FormInfo {
+            get {
+                return ResourceManager.GetString("CmdAnalyze_FormInfo", resourceCulture);
+            }
+        }
+        
+        internal static string CmdAnalyze_FormText {
+            get {
+                return ResourceManager.GetString("CmdAnalyze_FormText", resourceCulture);
+            }
+        }
+        
+        internal static string CmdAnalyze_Message {
+            get {
+                return ResourceManager.GetString("CmdAnalyze_Message", resourceCulture);
+            }
+        }
+        
+        internal static string CmdAnalyze_Name {
+            get {
+                return ResourceManager.GetString("CmdAnalyze_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdCopy_Name {
+            get {
+                return ResourceManager.GetString("CmdCopy_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdCreateCue_Name {
+            get {
+                return ResourceManager.GetString("CmdCreateCue_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdCreateLanguage_Name {
+            get {
+                return ResourceManager.GetString("CmdCreateLanguage_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdCreateLine_Name {
+            get {
+                return ResourceManager.GetString("CmdCreateLine_Name", resourceCulture);
+            }
+        }
+        
         internal static string CmdCreateProject_Name {
             get {
                 return ResourceManager.GetString("CmdCreateProject_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdCreateRegion_Name {
+            get {
+                return ResourceManager.GetString("CmdCreateRegion_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdCreateSpeaker_Name {
+            get {
+                return ResourceManager.GetString("CmdCreateSpeaker_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdCreateStyle_Name {
+            get {
+                return ResourceManager.GetString("CmdCreateStyle_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdCut_Name {
+            get {
+                return ResourceManager.GetString("CmdCut_Name", resourceCulture);
             }
         }
         
@@ -130,6 +291,18 @@ namespace Norvovex.Properties {
         internal static string CmdDisposeProject_Name {
             get {
                 return ResourceManager.GetString("CmdDisposeProject_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdEdit_Name {
+            get {
+                return ResourceManager.GetString("CmdEdit_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdEdit_UnsupportedType {
+            get {
+                return ResourceManager.GetString("CmdEdit_UnsupportedType", resourceCulture);
             }
         }
         
@@ -151,6 +324,42 @@ namespace Norvovex.Properties {
             }
         }
         
+        internal static string CmdGroupSounds_FormInfo {
+            get {
+                return ResourceManager.GetString("CmdGroupSounds_FormInfo", resourceCulture);
+            }
+        }
+        
+        internal static string CmdGroupSounds_FormText {
+            get {
+                return ResourceManager.GetString("CmdGroupSounds_FormText", resourceCulture);
+            }
+        }
+        
+        internal static string CmdGroupSounds_Name {
+            get {
+                return ResourceManager.GetString("CmdGroupSounds_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdImport2_DialogTitle {
+            get {
+                return ResourceManager.GetString("CmdImport2_DialogTitle", resourceCulture);
+            }
+        }
+        
+        internal static string CmdImport2_MessageFormat {
+            get {
+                return ResourceManager.GetString("CmdImport2_MessageFormat", resourceCulture);
+            }
+        }
+        
+        internal static string CmdImport2_Name {
+            get {
+                return ResourceManager.GetString("CmdImport2_Name", resourceCulture);
+            }
+        }
+        
         internal static string CmdImport_DialogFilter {
             get {
                 return ResourceManager.GetString("CmdImport_DialogFilter", resourceCulture);
@@ -169,6 +378,36 @@ namespace Norvovex.Properties {
             }
         }
         
+        internal static string CmdImportContent_CountMismatch {
+            get {
+                return ResourceManager.GetString("CmdImportContent_CountMismatch", resourceCulture);
+            }
+        }
+        
+        internal static string CmdImportContent_FormInfo {
+            get {
+                return ResourceManager.GetString("CmdImportContent_FormInfo", resourceCulture);
+            }
+        }
+        
+        internal static string CmdImportContent_FormText {
+            get {
+                return ResourceManager.GetString("CmdImportContent_FormText", resourceCulture);
+            }
+        }
+        
+        internal static string CmdImportContent_Name {
+            get {
+                return ResourceManager.GetString("CmdImportContent_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdImportText_Name {
+            get {
+                return ResourceManager.GetString("CmdImportText_Name", resourceCulture);
+            }
+        }
+        
         internal static string CmdLoadProject_DialogTitle {
             get {
                 return ResourceManager.GetString("CmdLoadProject_DialogTitle", resourceCulture);
@@ -184,6 +423,150 @@ namespace Norvovex.Properties {
         internal static string CmdLoadProject_Name {
             get {
                 return ResourceManager.GetString("CmdLoadProject_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdMove_Name {
+            get {
+                return ResourceManager.GetString("CmdMove_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdMovelLine_Name {
+            get {
+                return ResourceManager.GetString("CmdMovelLine_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdMoveWord_Name {
+            get {
+                return ResourceManager.GetString("CmdMoveWord_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdParse_DialogFilter {
+            get {
+                return ResourceManager.GetString("CmdParse_DialogFilter", resourceCulture);
+            }
+        }
+        
+        internal static string CmdParse_DialogTitle {
+            get {
+                return ResourceManager.GetString("CmdParse_DialogTitle", resourceCulture);
+            }
+        }
+        
+        internal static string CmdParse_Message {
+            get {
+                return ResourceManager.GetString("CmdParse_Message", resourceCulture);
+            }
+        }
+        
+        internal static string CmdParse_Name {
+            get {
+                return ResourceManager.GetString("CmdParse_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdPaste_Name {
+            get {
+                return ResourceManager.GetString("CmdPaste_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdPrepare_Message {
+            get {
+                return ResourceManager.GetString("CmdPrepare_Message", resourceCulture);
+            }
+        }
+        
+        internal static string CmdPrepare_Name {
+            get {
+                return ResourceManager.GetString("CmdPrepare_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdRemoveCue_Name {
+            get {
+                return ResourceManager.GetString("CmdRemoveCue_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdRemoveLanguage_Name {
+            get {
+                return ResourceManager.GetString("CmdRemoveLanguage_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdRemoveLine_Name {
+            get {
+                return ResourceManager.GetString("CmdRemoveLine_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdRemoveRegion_FormInfo {
+            get {
+                return ResourceManager.GetString("CmdRemoveRegion_FormInfo", resourceCulture);
+            }
+        }
+        
+        internal static string CmdRemoveRegion_FormText {
+            get {
+                return ResourceManager.GetString("CmdRemoveRegion_FormText", resourceCulture);
+            }
+        }
+        
+        internal static string CmdRemoveRegion_Name {
+            get {
+                return ResourceManager.GetString("CmdRemoveRegion_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdRemoveSpeaker_FormInfo {
+            get {
+                return ResourceManager.GetString("CmdRemoveSpeaker_FormInfo", resourceCulture);
+            }
+        }
+        
+        internal static string CmdRemoveSpeaker_FormText {
+            get {
+                return ResourceManager.GetString("CmdRemoveSpeaker_FormText", resourceCulture);
+            }
+        }
+        
+        internal static string CmdRemoveSpeaker_Name {
+            get {
+                return ResourceManager.GetString("CmdRemoveSpeaker_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdRemoveStyle_FormInfo {
+            get {
+                return ResourceManager.GetString("CmdRemoveStyle_FormInfo", resourceCulture);
+            }
+        }
+        
+        internal static string CmdRemoveStyle_FormText {
+            get {
+                return ResourceManager.GetString("CmdRemoveStyle_FormText", resourceCulture);
+            }
+        }
+        
+        internal static string CmdRemoveStyle_Name {
+            get {
+                return ResourceManager.GetString("CmdRemoveStyle_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdReset_Message {
+            get {
+                return ResourceManager.GetString("CmdReset_Message", resourceCulture);
+            }
+        }
+        
+        internal static string CmdReset_Name {
+            get {
+                return ResourceManager.GetString("CmdReset_Name", resourceCulture);
             }
         }
         
@@ -228,7 +611,25 @@ namespace Norvovex.Properties {
                 return ResourceManager.GetString("CmdUpdate_Name", resourceCulture);
             }
         }
-
+        
+        internal static string CmdUpdateLineContent_Name {
+            get {
+                return ResourceManager.GetString("CmdUpdateLineContent_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CmdValidate_Message {
+            get {
+                return ResourceManager.GetString("CmdValidate_Message", resourceCulture);
+            }
+        }
+        
+        internal static string CmdValidate_Name {
+            get {
+                return ResourceManager.GetString("CmdValidate_Name", resourceCulture);
+            }
+        }
+        
         internal static string CommandManager_RedoMessage {
             get {
                 return ResourceManager.GetString("CommandManager_RedoMessage", resourceCulture);
@@ -289,6 +690,40 @@ namespace Norvovex.Properties {
             }
         }
         
+        internal static string Cue_Disabled {
+            get {
+                return ResourceManager.GetString("Cue_Disabled", resourceCulture);
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Cue_MarkerEnabled {
+            get {
+                object obj = ResourceManager.GetObject("Cue_MarkerEnabled", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Cue_MarkerEnabled_White {
+            get {
+                object obj = ResourceManager.GetObject("Cue_MarkerEnabled_White", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Cue_MuteEnabled {
+            get {
+                object obj = ResourceManager.GetObject("Cue_MuteEnabled", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Cue_MuteEnabled_White {
+            get {
+                object obj = ResourceManager.GetObject("Cue_MuteEnabled_White", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static string Cue_Time_Error {
             get {
                 return ResourceManager.GetString("Cue_Time_Error", resourceCulture);
@@ -298,6 +733,13 @@ namespace Norvovex.Properties {
         internal static global::System.Drawing.Bitmap Disposed {
             get {
                 object obj = ResourceManager.GetObject("Disposed", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Edit {
+            get {
+                object obj = ResourceManager.GetObject("Edit", resourceCulture);
                 return ((global::System.Drawing.Bitmap)(obj));
             }
         }
@@ -325,6 +767,59 @@ namespace Norvovex.Properties {
         internal static string Filepath_NotFound {
             get {
                 return ResourceManager.GetString("Filepath_NotFound", resourceCulture);
+            }
+        }
+        
+        internal static string GeneralSettings_ApplyChanges {
+            get {
+                return ResourceManager.GetString("GeneralSettings_ApplyChanges", resourceCulture);
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap ImageCue {
+            get {
+                object obj = ResourceManager.GetObject("ImageCue", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap ImageCueInverted {
+            get {
+                object obj = ResourceManager.GetObject("ImageCueInverted", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap ImportText {
+            get {
+                object obj = ResourceManager.GetObject("ImportText", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static string InterfaceMode_Complete {
+            get {
+                return ResourceManager.GetString("InterfaceMode_Complete", resourceCulture);
+            }
+        }
+        
+        internal static string InterfaceMode_Simple {
+            get {
+                return ResourceManager.GetString("InterfaceMode_Simple", resourceCulture);
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Jump_Inv {
+            get {
+                object obj = ResourceManager.GetObject("Jump_Inv", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Language {
+            get {
+                object obj = ResourceManager.GetObject("Language", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -358,15 +853,27 @@ namespace Norvovex.Properties {
             }
         }
         
-        internal static string LanPlayer_ConnectionErrorMessage {
+        internal static string LanguageGrid_Culture {
             get {
-                return ResourceManager.GetString("LanPlayer_ConnectionErrorMessage", resourceCulture);
+                return ResourceManager.GetString("LanguageGrid_Culture", resourceCulture);
             }
         }
         
-        internal static string MercurioPlayer_ConnectionErrorMessage {
+        internal static string LanguageGrid_Header {
             get {
-                return ResourceManager.GetString("MercurioPlayer_ConnectionErrorMessage", resourceCulture);
+                return ResourceManager.GetString("LanguageGrid_Header", resourceCulture);
+            }
+        }
+        
+        internal static string LanguageGrid_Id {
+            get {
+                return ResourceManager.GetString("LanguageGrid_Id", resourceCulture);
+            }
+        }
+        
+        internal static string LanPlayer_ConnectionErrorMessage {
+            get {
+                return ResourceManager.GetString("LanPlayer_ConnectionErrorMessage", resourceCulture);
             }
         }
         
@@ -436,10 +943,49 @@ namespace Norvovex.Properties {
             }
         }
         
+        internal static string MercurioPlayer_ConnectionErrorMessage {
+            get {
+                return ResourceManager.GetString("MercurioPlayer_ConnectionErrorMessage", resourceCulture);
+            }
+        }
+        
         internal static global::System.Drawing.Bitmap Move {
             get {
                 object obj = ResourceManager.GetObject("Move", resourceCulture);
                 return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap MoveFirstLine {
+            get {
+                object obj = ResourceManager.GetObject("MoveFirstLine", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap MoveLastLine {
+            get {
+                object obj = ResourceManager.GetObject("MoveLastLine", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Next_Inv {
+            get {
+                object obj = ResourceManager.GetObject("Next_Inv", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static string None_Text {
+            get {
+                return ResourceManager.GetString("None_Text", resourceCulture);
+            }
+        }
+        
+        internal static string OcurrencesReplaced_Message {
+            get {
+                return ResourceManager.GetString("OcurrencesReplaced_Message", resourceCulture);
             }
         }
         
@@ -450,9 +996,23 @@ namespace Norvovex.Properties {
             }
         }
         
+        internal static global::System.Drawing.Bitmap Play_Inv {
+            get {
+                object obj = ResourceManager.GetObject("Play_Inv", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static string Ppt_ExportFailure {
             get {
                 return ResourceManager.GetString("Ppt_ExportFailure", resourceCulture);
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Previous_Inv {
+            get {
+                object obj = ResourceManager.GetObject("Previous_Inv", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
             }
         }
         
@@ -510,6 +1070,20 @@ namespace Norvovex.Properties {
             }
         }
         
+        internal static global::System.Drawing.Bitmap Record {
+            get {
+                object obj = ResourceManager.GetObject("Record", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Region {
+            get {
+                object obj = ResourceManager.GetObject("Region", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static string Region_Height_Negative {
             get {
                 return ResourceManager.GetString("Region_Height_Negative", resourceCulture);
@@ -564,9 +1138,66 @@ namespace Norvovex.Properties {
             }
         }
         
+        internal static string RegionGrid_Header {
+            get {
+                return ResourceManager.GetString("RegionGrid_Header", resourceCulture);
+            }
+        }
+        
+        internal static string RegionGrid_Height {
+            get {
+                return ResourceManager.GetString("RegionGrid_Height", resourceCulture);
+            }
+        }
+        
+        internal static string RegionGrid_Id {
+            get {
+                return ResourceManager.GetString("RegionGrid_Id", resourceCulture);
+            }
+        }
+        
+        internal static string RegionGrid_Left {
+            get {
+                return ResourceManager.GetString("RegionGrid_Left", resourceCulture);
+            }
+        }
+        
+        internal static string RegionGrid_Top {
+            get {
+                return ResourceManager.GetString("RegionGrid_Top", resourceCulture);
+            }
+        }
+        
+        internal static string RegionGrid_Width {
+            get {
+                return ResourceManager.GetString("RegionGrid_Width", resourceCulture);
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Remove {
+            get {
+                object obj = ResourceManager.GetObject("Remove", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Reset_Inv {
+            get {
+                object obj = ResourceManager.GetObject("Reset_Inv", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static global::System.Drawing.Bitmap Resize {
             get {
                 object obj = ResourceManager.GetObject("Resize", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Speaker {
+            get {
+                object obj = ResourceManager.GetObject("Speaker", resourceCulture);
                 return ((global::System.Drawing.Bitmap)(obj));
             }
         }
@@ -595,12 +1226,63 @@ namespace Norvovex.Properties {
             }
         }
         
+        internal static string SpeakerGrid_Header {
+            get {
+                return ResourceManager.GetString("SpeakerGrid_Header", resourceCulture);
+            }
+        }
+        
+        internal static string SpeakerGrid_Id {
+            get {
+                return ResourceManager.GetString("SpeakerGrid_Id", resourceCulture);
+            }
+        }
+        
+        internal static string SpeakerGrid_Style {
+            get {
+                return ResourceManager.GetString("SpeakerGrid_Style", resourceCulture);
+            }
+        }
+        
+        internal static string SpellCheck_ReachEnd {
+            get {
+                return ResourceManager.GetString("SpellCheck_ReachEnd", resourceCulture);
+            }
+        }
+        
+        internal static string SpellCheck_RestoreSession {
+            get {
+                return ResourceManager.GetString("SpellCheck_RestoreSession", resourceCulture);
+            }
+        }
+        
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
         internal static global::System.Drawing.Bitmap StartupForm_Background {
             get {
                 object obj = ResourceManager.GetObject("StartupForm_Background", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Stop_Inv {
+            get {
+                object obj = ResourceManager.GetObject("Stop_Inv", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap StopAll_Inv {
+            get {
+                object obj = ResourceManager.GetObject("StopAll_Inv", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Style {
+            get {
+                object obj = ResourceManager.GetObject("Style", resourceCulture);
                 return ((global::System.Drawing.Bitmap)(obj));
             }
         }
@@ -632,6 +1314,30 @@ namespace Norvovex.Properties {
         internal static string Style_ImportedId_Format {
             get {
                 return ResourceManager.GetString("Style_ImportedId_Format", resourceCulture);
+            }
+        }
+        
+        internal static string StyleGrid_Color {
+            get {
+                return ResourceManager.GetString("StyleGrid_Color", resourceCulture);
+            }
+        }
+        
+        internal static string StyleGrid_Font {
+            get {
+                return ResourceManager.GetString("StyleGrid_Font", resourceCulture);
+            }
+        }
+        
+        internal static string StyleGrid_Header {
+            get {
+                return ResourceManager.GetString("StyleGrid_Header", resourceCulture);
+            }
+        }
+        
+        internal static string StyleGrid_Id {
+            get {
+                return ResourceManager.GetString("StyleGrid_Id", resourceCulture);
             }
         }
         
@@ -734,6 +1440,25 @@ namespace Norvovex.Properties {
         internal static string Track_SpeakerTableRow_Format {
             get {
                 return ResourceManager.GetString("Track_SpeakerTableRow_Format", resourceCulture);
+            }
+        }
+        
+        internal static string TrackGrid_EmptySearch {
+            get {
+                return ResourceManager.GetString("TrackGrid_EmptySearch", resourceCulture);
+            }
+        }
+        
+        internal static string TrackGrid_SearchNotFound {
+            get {
+                return ResourceManager.GetString("TrackGrid_SearchNotFound", resourceCulture);
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Warning {
+            get {
+                object obj = ResourceManager.GetObject("Warning", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
             }
         }
     }

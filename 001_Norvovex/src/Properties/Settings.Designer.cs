@@ -13,6 +13,24 @@ namespace Norvovex.Properties {
             }
         }
         
+        /// <summary>
+        ///   Mono's LocalFileSettingsProvider writes every user setting that still holds its
+        ///   default as an empty value, so after one Save the defaults come back as "" or
+        ///   Color.Empty. Re-assigning each loaded value marks it dirty so it is serialized;
+        ///   this goes through PropertyValues, so no PropertyChanged event is raised.
+        /// </summary>
+        public override void Save() {
+            foreach (global::System.Configuration.SettingsProperty property in this.Properties) {
+                object loaded = this[property.Name];
+            }
+            foreach (global::System.Configuration.SettingsPropertyValue value in this.PropertyValues) {
+                if (value.Property.Attributes[typeof(global::System.Configuration.UserScopedSettingAttribute)] != null) {
+                    value.PropertyValue = value.PropertyValue;
+                }
+            }
+            base.Save();
+        }
+        
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("./log.txt")]
@@ -121,6 +139,150 @@ namespace Norvovex.Properties {
             }
             set {
                 this["App_Registered"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("en")]
+        public global::System.Globalization.CultureInfo UI_Culture {
+            get {
+                return ((global::System.Globalization.CultureInfo)(this["UI_Culture"]));
+            }
+            set {
+                this["UI_Culture"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Microsoft Sans Serif, 8.25pt")]
+        public global::System.Drawing.Font UI_Font {
+            get {
+                return ((global::System.Drawing.Font)(this["UI_Font"]));
+            }
+            set {
+                this["UI_Font"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("243, 155, 19")]
+        public global::System.Drawing.Color UI_Highlight {
+            get {
+                return ((global::System.Drawing.Color)(this["UI_Highlight"]));
+            }
+            set {
+                this["UI_Highlight"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("216, 130, 18")]
+        public global::System.Drawing.Color UI_CaptionHighlight {
+            get {
+                return ((global::System.Drawing.Color)(this["UI_CaptionHighlight"]));
+            }
+            set {
+                this["UI_CaptionHighlight"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("White")]
+        public global::System.Drawing.Color UI_EditorBackColor {
+            get {
+                return ((global::System.Drawing.Color)(this["UI_EditorBackColor"]));
+            }
+            set {
+                this["UI_EditorBackColor"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Black")]
+        public global::System.Drawing.Color CaptionBackgroundColor {
+            get {
+                return ((global::System.Drawing.Color)(this["CaptionBackgroundColor"]));
+            }
+            set {
+                this["CaptionBackgroundColor"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("0,1,2,3,4,5,6")]
+        public string UI_GridColumnsEnabled {
+            get {
+                return ((string)(this["UI_GridColumnsEnabled"]));
+            }
+            set {
+                this["UI_GridColumnsEnabled"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("0,1,2,3,4,5,6")]
+        public string UI_GridColumnsEnabledPlayer {
+            get {
+                return ((string)(this["UI_GridColumnsEnabledPlayer"]));
+            }
+            set {
+                this["UI_GridColumnsEnabledPlayer"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool Autosave_Enabled {
+            get {
+                return ((bool)(this["Autosave_Enabled"]));
+            }
+            set {
+                this["Autosave_Enabled"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("5")]
+        public int Autosave_TimeInterval {
+            get {
+                return ((int)(this["Autosave_TimeInterval"]));
+            }
+            set {
+                this["Autosave_TimeInterval"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string TcpConnect_SavedConfigs {
+            get {
+                return ((string)(this["TcpConnect_SavedConfigs"]));
+            }
+            set {
+                this["TcpConnect_SavedConfigs"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool App_FirstTime {
+            get {
+                return ((bool)(this["App_FirstTime"]));
+            }
+            set {
+                this["App_FirstTime"] = value;
             }
         }
     }

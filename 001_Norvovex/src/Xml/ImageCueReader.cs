@@ -1,6 +1,5 @@
 using System.Xml.Linq;
 
-using Norvovex.Language;
 
 namespace Norvovex.Xml
 {
@@ -20,7 +19,7 @@ namespace Norvovex.Xml
             cue.Region = (Region)Project.Regions.Find(regionAttribute.Value);
         }
 
-        protected override Content OnReadContent(XElement xc, Language.Language language)
+        protected override Content OnReadContent(XElement xc, Language language)
         {
             ImageContent content = new ImageContent(language);
             ImageContentReader reader = new ImageContentReader(content);

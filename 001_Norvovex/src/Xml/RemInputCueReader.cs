@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using System.Xml.Linq;
-using Apt.Lib;
 namespace Norvovex.Xml {
 	/// <summary>
 	/// Concreta lettore di cue specializzato per il RemInputCue.

@@ -54,6 +54,11 @@ namespace Norvovex.Xml
                 return new VideoCueWriter(cue as VideoCue);
             }
 
+            if (cue is ImageCue)
+            {
+                return new ImageCueWriter(cue as ImageCue);
+            }
+
             if (cue is LocInputCue)
             {
                 return new LocInputCueWriter(cue as LocInputCue);

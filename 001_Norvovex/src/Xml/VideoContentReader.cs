@@ -24,8 +24,8 @@ namespace Norvovex.Xml
 
         private void ReadAttributes(XElement xe)
         {
-            var a = xe.Attribute("location");
-            content.Location = new Uri(a.Value);
+            var a = (string)xe.Attribute("location");
+            content.Location = string.IsNullOrEmpty(a) ? null : new Uri(a);
         }
     }
 }

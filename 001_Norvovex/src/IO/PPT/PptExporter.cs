@@ -3,6 +3,7 @@ namespace Norvovex.IO.PPT
     using System;
     using System.Collections.Generic;
     using System.Drawing;
+    using Region = Norvovex.Region;
     using System.Linq;
     using Microsoft.Office.Core;
     using VisualMserPowerPointApplication = Microsoft.Office.Interop.PowerPoint.Application;

@@ -3,6 +3,7 @@ namespace Norvovex.IO.Vicom
     using System;
     using System.Collections.Generic;
     using System.Drawing;
+    using Region = Norvovex.Region;
     using System.IO;
     using System.Linq;
     using System.Text;

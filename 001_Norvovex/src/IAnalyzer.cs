@@ -1,0 +1,11 @@
+namespace Norvovex
+{
+	/// <summary>
+	/// Computes statistics of a track for one language.
+	/// </summary>
+	public interface IAnalyzer
+	{
+		void Analyze(Language language);
+		string GetReport();
+	}
+}

@@ -1,0 +1,15 @@
+namespace Norvovex.Licensing
+{
+	/// <summary>
+	/// What a licence can enable.
+	/// </summary>
+	public enum LicenseSkill
+	{
+		Text,
+		Audio,
+		Video,
+		Capture,
+		Remote,
+		Export
+	}
+}
