@@ -1,0 +1,51 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+
+/// <summary>
+/// Answers the modal dialogs an action opens, as a user would: through their own controls.
+/// </summary>
+static class Dialogs
+{
+    /// <summary>
+    /// Runs the action; each dialog it opens is handed, in turn, to the next answer.
+    /// </summary>
+    public static void Answer(Action action, params Action<Form>[] answers)
+    {
+        int next = 0;
+        Form last = null;
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+            var form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+            if (form == null || form == last || next >= answers.Length) return;
+            last = form;
+            answers[next++](form);
+        };
+        timer.Start();
+        try { action(); }
+        finally { timer.Stop(); timer.Dispose(); }
+        if (next < answers.Length)
+            throw new InvalidOperationException(string.Format("{0} of {1} dialogs answered", next, answers.Length));
+    }
+
+    /// <summary>
+    /// Clicks the button whose text is given, wherever it is in the form.
+    /// </summary>
+    public static Action<Form> Click(string text)
+    {
+        return form => Find<Button>(form, b => b.Text.Replace("&", "") == text).PerformClick();
+    }
+
+    public static T Find<T>(Control parent, Func<T, bool> match = null) where T : Control
+    {
+        foreach (Control c in parent.Controls)
+        {
+            var t = c as T;
+            if (t != null && (match == null || match(t))) return t;
+            var inner = Find(c, match);
+            if (inner != null) return inner;
+        }
+        return null;
+    }
+}
