@@ -37,6 +37,20 @@ static class Dialogs
         return form => Find<Button>(form, b => b.Text.Replace("&", "") == text).PerformClick();
     }
 
+    /// <summary>
+    /// Types a path into a file dialog's name box and accepts it.
+    /// </summary>
+    public static Action<Form> File(string path)
+    {
+        // Mono's file dialogs start on the desktop folder and refuse to go on when it is missing.
+        System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop, Environment.SpecialFolderOption.DoNotVerify));
+        return form =>
+        {
+            Find<ComboBox>(form, c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            Find<Button>(form, b => b.Text == "Save" || b.Text == "Open").PerformClick();
+        };
+    }
+
     public static T Find<T>(Control parent, Func<T, bool> match = null) where T : Control
     {
         foreach (Control c in parent.Controls)

@@ -102,6 +102,7 @@ namespace Norvovex
 				case VideoCue.TagName: return VideoCue.Create(isNew);
 				case ImageCue.TagName: return ImageCue.Create(isNew);
 				case AudioCaptureCue.TagName: return AudioCaptureCue.Create(isNew);
+				case RemInputCue.TagName: return RemInputCue.Create(isNew);
 				default: throw new ArgumentOutOfRangeException("name", name, null);
 			}
 		}

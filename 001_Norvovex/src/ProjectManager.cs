@@ -192,11 +192,12 @@ namespace Norvovex
 				culture.Restore();
 				done = true;
 			}
-			catch(Exception)
+			catch(Exception ex)
 			{
 				culture.Restore();
 				this.Project.Info.LastSaveTime = datetime;
 				this.Project.Info.Version = version;
+				this.OnError(ex);
 			}
 			if (done) { this.filename = fname; }
 			

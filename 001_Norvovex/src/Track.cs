@@ -506,7 +506,7 @@ namespace Norvovex
 				Validator validator = this.items[i].Validator;
 				validator.Validate();
 				if (validator.Result != ValidationResult.Ok) {
-					sb.AppendLine(String.Format("{0,6}  {1,-8} {2}", i + 1, validator.Result, validator.Message));
+					sb.AppendLine(String.Format("{0,6}  {1,-8} {2}", i + 1, validator.Result == ValidationResult.Error ? "Error" : "Warning", validator.Message));
 				}
 			}
 			return sb.ToString();

@@ -96,6 +96,13 @@ namespace Norvovex.Commands
         /// </summary>
         public override void DoPostWork()
         {
+            // A failed read leaves no project: a new empty one takes its place.
+            if (!this.Succesful)
+            {
+                this.createCmd.DoWork();
+                return;
+            }
+
             this.prjmgr.NotifyProjectLoaded();
             this.prjmgr.NotifyViewProjectLoaded();
         }

@@ -73,7 +73,10 @@ namespace Norvovex.Commands
 
         public override void DoPostWork()
         {
-            this.prjmgr.NotifyProjectSaved();
+            if (this.Succesful)
+            {
+                this.prjmgr.NotifyProjectSaved();
+            }
         }
 
         private bool SelectFile()
@@ -165,7 +168,10 @@ namespace Norvovex.Commands
 
         public override void DoPostWork()
         {
-            this.prjmgr.NotifyProjectSaved();
+            if (this.Succesful)
+            {
+                this.prjmgr.NotifyProjectSaved();
+            }
         }
 
         private bool SelectFile()
