@@ -558,6 +558,12 @@ namespace Norvovex.Properties {
             }
         }
         
+        internal static string CmdReplaceWord_Name {
+            get {
+                return ResourceManager.GetString("CmdReplaceWord_Name", resourceCulture);
+            }
+        }
+        
         internal static string CmdReset_Message {
             get {
                 return ResourceManager.GetString("CmdReset_Message", resourceCulture);

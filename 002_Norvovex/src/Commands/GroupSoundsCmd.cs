@@ -92,16 +92,12 @@ namespace Norvovex.Commands
         }
 
         /// <summary>
-        /// Restores the region and pads with new lines back to the earlier count; the new lines are
-        /// created by CreateLine, not copied from the clone.
+        /// Restores the region, then the earlier lines with their text from the clone.
         /// </summary>
         private void Restore(TextCue last, TextCue prev)
         {
             last.Region = prev.Region;
-            while (last.Count < prev.Count)
-            {
-                last.CreateLine();
-            }
+            last.State = prev;
         }
     }
 }

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using Norvovex.Model.Import;
 using Norvovex.View;
 using Norvovex.Utils;
 using Norvovex.Properties;

@@ -99,7 +99,8 @@ namespace Norvovex.Commands
             {
                 string msg = Resources.CmdImportContent_CountMismatch;
                 UserMessage.ShowError(GetType().Name, msg);
-                e.Result = false;
+                // Cancelled, so the task dialog does not return OK and nothing counts as done.
+                e.Cancel = true;
                 return;
             }
             // After sorting, the i-th file by name goes to the i-th audio cue in track order.

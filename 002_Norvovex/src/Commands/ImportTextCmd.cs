@@ -131,7 +131,7 @@ namespace Norvovex.Commands
         /// </summary>
         private bool ReadClipboard()
         {
-            string text = Clipboard.GetText();
+            string text = System.Windows.Forms.Clipboard.GetText();
             if (string.IsNullOrEmpty(text))
             {
                 return false;

@@ -28,7 +28,7 @@ namespace Norvovex.Commands
 
         #region Properties
         public override string Name
-        { get { return Properties.Resources.CmdRemoveCue_Name; } }
+        { get { return Properties.Resources.CmdReplaceWord_Name; } }
         #endregion
 
         #region Constructors
@@ -95,12 +95,12 @@ namespace Norvovex.Commands
 
         string ReplaceWord(string text, string oldWord, string newWord)
         {
-            // The word is inserted into the pattern unescaped, so regex metacharacters in it act
-            // as pattern syntax. The separator groups are captured and put back, so only the word
-            // itself changes: "a cat, cat" with "cat"→"dog" gives "a dog, cat" because the first
-            // match consumes the ", " that the second would need.
-            string pattern = "(^|[^\\w]+)(" + oldWord + ")($|[^\\w]+)";
-            string replacement = "$1" + newWord + "$3";
+            // Both words are escaped, so characters such as ? or ( or $ in them are taken as text.
+            // The separator groups are captured and put back, so only the word itself changes:
+            // "a cat, cat" with "cat"→"dog" gives "a dog, cat" because the first match consumes
+            // the ", " that the second would need.
+            string pattern = "(^|[^\\w]+)(" + Regex.Escape(oldWord) + ")($|[^\\w]+)";
+            string replacement = "${1}" + newWord.Replace("$", "$$") + "${3}";
 
             if (ignoreCase)
                 return Regex.Replace(text, pattern, replacement, RegexOptions.IgnoreCase);

@@ -23,7 +23,7 @@ namespace Norvovex.Commands
 
         #region Properties
         public override string Name
-        { get { return Properties.Resources.CmdRemoveCue_Name; } }
+        { get { return Properties.Resources.CmdReplaceWord_Name; } }
         #endregion
 
         #region Constructors
@@ -92,8 +92,8 @@ namespace Norvovex.Commands
 
         string ReplaceWord(string text, string oldWord, string newWord, out int replacementsMade)
         {
-            string pattern = "(^|[^\\w]+)(" + oldWord + ")($|[^\\w]+)";
-            string replacement = "$1" + newWord + "$3";
+            string pattern = "(^|[^\\w]+)(" + Regex.Escape(oldWord) + ")($|[^\\w]+)";
+            string replacement = "${1}" + newWord.Replace("$", "$$") + "${3}";
 
             if (ignoreCase)
             {
