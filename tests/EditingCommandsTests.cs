@@ -258,22 +258,27 @@ public class EditingCommandsTests
     }
 
     [Fact]
-    public void InsertsAndRemovesLines()
+    public void InsertsEditsAndRemovesLines()
     {
         var project = TestProject.New();
         var cue = Caption(project, "one", "two");
 
         Assert.True(Commands.Do(new CreateLineCmd(this, cue, 1)));
         Assert.Equal("one||two", Text(cue));
+        Assert.True(Commands.Do(new UpdateLineContentCmd(this, cue, project.Languages.Default, 1, "Text", "new")));
+        Assert.Equal("one|new|two", Text(cue));
         Assert.True(Commands.Do(new RemoveLineCmd(this, cue, 0)));
-        Assert.Equal("|two", Text(cue));
+        Assert.Equal("new|two", Text(cue));
 
+        Commands.Undo();
+        Assert.Equal("one|new|two", Text(cue));
         Commands.Undo();
         Assert.Equal("one||two", Text(cue));
         Commands.Undo();
         Assert.Equal("one|two", Text(cue));
         Commands.Redo();
-        Assert.Equal("one||two", Text(cue));
+        Commands.Redo();
+        Assert.Equal("one|new|two", Text(cue));
     }
 
     [Fact]

@@ -46,7 +46,7 @@ namespace Norvovex.Commands
             items = Enumerable.ToList(Enumerable.Where<TextCue>(Enumerable.OfType<TextCue>(track), c => c.Count > 0 && Enumerable.First<Line>(c).LineType == LineType.Sound));
             foreach (TextCue cue in items)
             {
-                // Clones are taken before any change; undo reads their region and line count.
+                // Clones are taken before any change; undo restores each cue from its clone.
                 copy.Add(cue.Clone() as TextCue);
             }
             RedoWork();
