@@ -46,7 +46,7 @@ namespace Norvovex.Commands
             items = Enumerable.ToList(Enumerable.Where<TextCue>(Enumerable.OfType<TextCue>(track), c => c.Count > 0 && Enumerable.First<Line>(c).LineType == LineType.Sound));
             foreach (TextCue cue in items)
             {
-                // Clones are taken before any change; undo reads their region and line count.
+                // Clones are taken before any change; undo restores each cue from its clone.
                 copy.Add(cue.Clone() as TextCue);
             }
             RedoWork();
@@ -92,16 +92,12 @@ namespace Norvovex.Commands
         }
 
         /// <summary>
-        /// Restores the region and pads with new lines back to the earlier count; the new lines are
-        /// created by CreateLine, not copied from the clone.
+        /// Restores the region, then the earlier lines with their text from the clone.
         /// </summary>
         private void Restore(TextCue last, TextCue prev)
         {
             last.Region = prev.Region;
-            while (last.Count < prev.Count)
-            {
-                last.CreateLine();
-            }
+            last.State = prev;
         }
     }
 }
