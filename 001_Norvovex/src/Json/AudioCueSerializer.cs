@@ -1,4 +1,5 @@
 using Norvovex.Components.Playing.Lan.Json;
+using Norvovex.Playback;
 using Norvovex.Media;
 using System;
 using System.IO;
@@ -41,7 +42,7 @@ namespace Norvovex.Json
                 else { url = uri.AbsoluteUri; }
             }
             // Caption text is sent only on Show. Other actions keep the URI but send empty text.
-            string text = (Action == Action.Show ? audioContent.Text : string.Empty);
+            string text = (Action == PlaybackAction.Show ? audioContent.Text : string.Empty);
             // The URL and text go into the JSON unescaped.
             return string.Format("{{\"uri\":\"{0}\",\"text\":\"{1}\"}}", url, text);
         }

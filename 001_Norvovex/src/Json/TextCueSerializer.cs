@@ -1,4 +1,5 @@
 using Norvovex.Components.Playing.Lan.Json;
+using Norvovex.Playback;
 using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
@@ -20,7 +21,7 @@ namespace Norvovex.Json
             var textContent = (TextContent)content;
             // Double quotes are backslash-escaped so the markup fits inside the JSON string
             // literal. Non-Show actions send the empty markup instead.
-            string html = (Action == Action.Show ? textContent.Html
+            string html = (Action == PlaybackAction.Show ? textContent.Html
                 : TextContent.EmptyHtml).Replace("\"", "\\\"");
             html = Escape(html);
             return string.Format(System.Globalization.CultureInfo.InvariantCulture,

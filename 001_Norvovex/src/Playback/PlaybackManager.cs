@@ -198,7 +198,7 @@ namespace Norvovex.Playback
                 }
                 else
                 {
-                    var matched = handlers.Where(h => h.Cue.Name == cue.Name).Select(h => h.MustStop(cue)).FirstOrDefault();
+                    var matched = handlers.Where(h => h.Cue.Name == cue.Name).Select(h => h.MustStop(cue)).FirstOrDefault(c => c != null);
                     if (matched != null)
                         this.StopCue(matched);
 
@@ -380,6 +380,7 @@ namespace Norvovex.Playback
                 return;
             handler.Playing -= this.Handler_Playing;
             handler.Stopped -= this.Handler_Stopped;
+            this.RecordEndTime(handler.Cue);
             if (this.handlers.Remove(handler))
             {
                 if (this.HandlerRemoved != null)

@@ -170,7 +170,7 @@ namespace Norvovex.Components.Playing
                 bool isRunning = OnInit();
                 // When OnInit returns false, the output is left in Standby rather than Error.
                 Status = isRunning
-                             ? OutputStatus.Running
+                             ? OutputStatus.Initialized
                              : OutputStatus.Standby;
             }
             catch (Exception)
