@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Norvovex.Properties;
 
 namespace Norvovex.View
 {
@@ -10,12 +9,12 @@ namespace Norvovex.View
 	{
 		public static void ShowInfo(string message)
 		{
-			MessageBox.Show(message, Resources.AppName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+			MessageBox.Show(message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 
 		public static void ShowError(string message)
 		{
-			ShowError(Resources.AppName, message);
+			ShowError(Application.ProductName, message);
 		}
 
 		public static void ShowError(string caption, string message)
@@ -33,7 +32,7 @@ namespace Norvovex.View
 		/// </summary>
 		public static DialogResult ShowQuestion1(string message)
 		{
-			return MessageBox.Show(message, Resources.AppName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+			return MessageBox.Show(message, Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 		}
 
 		/// <summary>
@@ -41,7 +40,7 @@ namespace Norvovex.View
 		/// </summary>
 		public static DialogResult ShowQuestion2(string message)
 		{
-			return MessageBox.Show(message, Resources.AppName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+			return MessageBox.Show(message, Application.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 		}
 	}
 }
