@@ -85,6 +85,35 @@ namespace Norvovex.Parsing
         }
 
         /// <summary>
+        /// The wrapping options are the processor's; see TextProcessor.
+        /// </summary>
+        public int MaxLinesPerCue
+        {
+            get { return this.processor.MaxLinesPerCue; }
+            set { this.processor.MaxLinesPerCue = value; }
+        }
+        public int MaxCharsPerLine
+        {
+            get { return this.processor.MaxCharsPerLine; }
+            set { this.processor.MaxCharsPerLine = value; }
+        }
+        public bool SmartNewLines
+        {
+            get { return this.processor.SmartNewLines; }
+            set { this.processor.SmartNewLines = value; }
+        }
+        public bool FillWithEmptyLines
+        {
+            get { return this.processor.FillWithEmptyLines; }
+            set { this.processor.FillWithEmptyLines = value; }
+        }
+        public List<string> CueEndDetectionStrings
+        {
+            get { return this.processor.CueEndDetectionStrings; }
+            set { this.processor.CueEndDetectionStrings = value; }
+        }
+
+        /// <summary>
         /// Reads project.Speakers at construction, so a project must already be loaded.
         /// </summary>
         internal TextParser() : base(holder.Regex)

@@ -20,6 +20,20 @@ namespace Norvovex.Parsing
                 return this.input;
             }
         }
+        /// <summary>
+        /// Wrapping options; a new processor wraps into cues of at most 2 lines of 37 characters
+        /// and pads each cue with empty lines up to the maximum.
+        /// </summary>
+        public int MaxLinesPerCue { get; set; }
+        public int MaxCharsPerLine { get; set; }
+        public bool FillWithEmptyLines { get; set; }
+        /// <summary>
+        /// With SmartNewLines on, a word that ends in one of the CueEndDetectionStrings (regular
+        /// expressions) ends its cue.
+        /// </summary>
+        public bool SmartNewLines { get; set; }
+        public List<string> CueEndDetectionStrings { get; set; }
+
         public bool Enabled
         {
             get
@@ -36,6 +50,11 @@ namespace Norvovex.Parsing
         {
             this.input = new SyncQ<List<Word>> { Enabled = false };
             this.running = false;
+            this.MaxLinesPerCue = 2;
+            this.MaxCharsPerLine = 37;
+            this.FillWithEmptyLines = true;
+            this.SmartNewLines = false;
+            this.CueEndDetectionStrings = new List<string>();
         }
 
         /// <summary>

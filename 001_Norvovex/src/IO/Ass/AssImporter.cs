@@ -56,13 +56,13 @@ namespace Norvovex.IO.Ass
         /// <summary>
         /// Returns the lines from the header matching region up to the next bracketed header, or to
         /// the end of the text. The header line itself is included but is skipped by callers
-        /// because it starts with none of their prefixes. Headers are found only when followed by
-        /// CRLF. Returns null when the text has no headers at all, and throws when the requested
-        /// one is absent.
+        /// because it starts with none of their prefixes. Headers are found only at the start of a
+        /// line ended by CRLF or LF. Returns null when the text has no headers at all, and throws
+        /// when the requested one is absent.
         /// </summary>
         private static IEnumerable<string> GetRegion(string text, string region)
         {
-            Regex r = new Regex(@"\[.*\]\r\n");
+            Regex r = new Regex(@"^\[.*\]\r?\n", RegexOptions.Multiline);
             MatchCollection mc = r.Matches(text);
             if (mc.Count == 0)
             {
@@ -72,7 +72,7 @@ namespace Norvovex.IO.Ass
             for (int i = 0; i < mc.Count; i++)
             {
                 Match m = mc[i];
-                if (m.Value.Replace("\r\n", "").Equals(region))
+                if (m.Value.TrimEnd().Equals(region))
                 {
                     int len;
                     if (i == mc.Count - 1)
@@ -85,7 +85,7 @@ namespace Norvovex.IO.Ass
                         len = next.Index - m.Index;
                     }
                     string res = text.Substring(m.Index, len);
-                    return res.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                    return res.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
                 }
             }
 

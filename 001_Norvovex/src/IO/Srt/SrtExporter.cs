@@ -40,13 +40,13 @@ namespace Norvovex.IO.Srt
             string s = string.Empty;
             StringBuilder builder = new StringBuilder();
 
-            int index = 0;
+            int index = 1;
             foreach (Cue cue in Project.Track)
             {
                 TextCue textCue = cue as TextCue;
                 if (textCue != null)
                 {
-                    // Numbering starts at 0 and counts only text cues.
+                    // Numbering starts at 1 and counts only text cues.
                     builder.AppendLine(Convert.ToString(index++, CultureInfo.InvariantCulture));
 
                     string start = GetTimeStr(textCue.Start);

@@ -57,15 +57,14 @@ namespace Norvovex.IO.Srt
                 text = reader.ReadToEnd();
             }
 
-            // Only CRLF line breaks are split; blank lines vanish, so blocks are found by their
+            // CRLF and LF line breaks are split; blank lines vanish, so blocks are found by their
             // time lines, not by separators.
-            foreach (string st in Compact(text.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries)))
+            foreach (string st in Compact(text.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries)))
             {
-                // Start-End time and content
-                string[] events = st.Split(new[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
+                // Start-End time and content; the text keeps any ';' of its own.
+                string[] events = st.Split(new[] { ";" }, 3, StringSplitOptions.None);
 
-                // Each compacted entry is "start;end;text", so a cue without text lines has no
-                // third field and fails here.
+                // Each compacted entry is "start;end;text"; a cue without text lines gets none.
                 long start = GetTimestamp(events[0]);
                 long end = GetTimestamp(events[1]);
                 IList<LineContent> content = GetLines(events[2]);

@@ -106,7 +106,7 @@ namespace Norvovex.IO.Vicom
 
         private void ParseStyle(string text)
         {
-            string[] st = text.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            string[] st = text.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
 
             string version = st[0];
             string fontname = st[1];
@@ -128,7 +128,7 @@ namespace Norvovex.IO.Vicom
 
         private void ParseLanguages(string text)
         {
-            string[] st = text.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            string[] st = text.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string language in st)
             {
                 Language lang = Language.Create();
@@ -144,7 +144,7 @@ namespace Norvovex.IO.Vicom
 
             // None keeps empty entries, so line positions in the cue stay fixed even when a text
             // is empty.
-            string[] st = text.Split(new[] { "\r\n" }, StringSplitOptions.None);
+            string[] st = text.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
 
             List<List<LineContent>> spkTexts = new List<List<LineContent>>();
 
