@@ -58,8 +58,6 @@ public class ImportExportTests : IDisposable
         };
     }
 
-    internal static readonly Action<Form> Progress = form => { };
-
     static string[] Texts(Cue cue, int language = 0)
     {
         return ((TextContent)cue.Contents[language]).Select(l => l.Text).ToArray();
