@@ -137,7 +137,7 @@ public class TextScriptTests : IDisposable
     }
 
     [Fact]
-    public void TextParserWrapsByItsOptions()
+    public void TextParserWrapsByItsOptionsAndReadsIntonation()
     {
         TestProject.New();
         var parser = (TextParser)CueParser.Create("Text");
@@ -148,6 +148,11 @@ public class TextScriptTests : IDisposable
         var cues = parser.Parse(line);
         Assert.Single(cues);
         Assert.Equal(new[] { "One two. Three four five six seven.", "" }, Texts(cues[0]));
+
+        // The intonation is the first bracketed word only.
+        cues = parser.Parse("A: [soft] Hi [pause] there");
+        Assert.Equal("soft", ((TextContent)cues[0].DefaultContent).First.Intonation);
+        Assert.Equal("Hi [pause] there", Texts(cues[0])[0]);
 
         parser.SmartNewLines = true;
         parser.MaxLinesPerCue = 3;

@@ -35,7 +35,7 @@ namespace Norvovex.Parsing
                     @"(?<TIME>(?<START>#s(?:tart)?\s*\d{2}:\d{2}:\d{2})\s*(?<END>#e(?:nd)?\s*\d{2}:\d{2}:\d{2})?)?";
                 const string p3 = @"(?<TYPE>#t(?:ype)?\-(?:spc|msc|snd))?";
                 const string p4 = @"(?<OFF>#o(?:ff)?)?";
-                const string p5 = @"(?<INTONATION>\[.+\])?";
+                const string p5 = @"(?<INTONATION>\[.+?\])?";
                 const string p6 = @"(?<TEXT>.*)";
                 var pattern = string.Format(@"^{0}\s*{1}\s*{2}\s*{3}\s*:\s*{4}\s*{5}$",
                     p1,
