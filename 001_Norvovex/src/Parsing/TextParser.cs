@@ -35,7 +35,7 @@ namespace Norvovex.Parsing
                     @"(?<TIME>(?<START>#s(?:tart)?\s*\d{2}:\d{2}:\d{2})\s*(?<END>#e(?:nd)?\s*\d{2}:\d{2}:\d{2})?)?";
                 const string p3 = @"(?<TYPE>#t(?:ype)?\-(?:spc|msc|snd))?";
                 const string p4 = @"(?<OFF>#o(?:ff)?)?";
-                const string p5 = @"(?<INTONATION>\[.+\])?";
+                const string p5 = @"(?<INTONATION>\[.+?\])?";
                 const string p6 = @"(?<TEXT>.*)";
                 var pattern = string.Format(@"^{0}\s*{1}\s*{2}\s*{3}\s*:\s*{4}\s*{5}$",
                     p1,
@@ -82,6 +82,35 @@ namespace Norvovex.Parsing
             {
                 this.processor = value;
             }
+        }
+
+        /// <summary>
+        /// The wrapping options are the processor's; see TextProcessor.
+        /// </summary>
+        public int MaxLinesPerCue
+        {
+            get { return this.processor.MaxLinesPerCue; }
+            set { this.processor.MaxLinesPerCue = value; }
+        }
+        public int MaxCharsPerLine
+        {
+            get { return this.processor.MaxCharsPerLine; }
+            set { this.processor.MaxCharsPerLine = value; }
+        }
+        public bool SmartNewLines
+        {
+            get { return this.processor.SmartNewLines; }
+            set { this.processor.SmartNewLines = value; }
+        }
+        public bool FillWithEmptyLines
+        {
+            get { return this.processor.FillWithEmptyLines; }
+            set { this.processor.FillWithEmptyLines = value; }
+        }
+        public List<string> CueEndDetectionStrings
+        {
+            get { return this.processor.CueEndDetectionStrings; }
+            set { this.processor.CueEndDetectionStrings = value; }
         }
 
         /// <summary>
