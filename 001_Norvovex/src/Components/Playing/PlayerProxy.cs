@@ -47,8 +47,9 @@ namespace Norvovex.Components.Playing
             var player = (Player) Component;
             Output output = player.AddOutput(language);
             // AddOutput returns null when the language already has an output or the player made
-            // none, so CreateView can receive null.
-            player.CreateView(output);
+            // none: then there is no new view to create.
+            if (output != null)
+                player.CreateView(output);
         }
 
         internal void RemoveOutput(Language language)

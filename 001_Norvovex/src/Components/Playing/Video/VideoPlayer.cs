@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Norvovex.Commands;
-using Norvovex.Components.Editors;
 using Norvovex.Components.Playing.View;
 
 namespace Norvovex.Components.Playing.Video

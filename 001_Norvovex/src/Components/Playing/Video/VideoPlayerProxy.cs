@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Norvovex.Components.Editors;
 using Norvovex.Components.Playing.View;
 
 namespace Norvovex.Components.Playing.Video
