@@ -21,7 +21,8 @@ public class PlaybackTests
     {
         if (!playersLoaded)
         {
-            PlayerManager.Instance.Load();
+            if (PlayerManager.Instance.Proxies.Count == 0)
+                PlayerManager.Instance.Load();
             PlaybackManager.Instance.Load();
             playersLoaded = true;
         }
@@ -209,7 +210,7 @@ public class PlaybackTests
         Assert.Equal(0, clock.Time);
     }
 
-    [Fact(Skip = "needs a player (issue G/H)")]
+    [Fact]
     public void PlayerManagerFindsTheProgramsPlayersAndStartsThemWithAProject()
     {
         Start();
@@ -221,7 +222,7 @@ public class PlaybackTests
         Assert.All(PlayerManager.Instance.Proxies, p => Assert.Equal(ComponentStatus.Stopped, p.Status));
     }
 
-    [Fact(Skip = "needs a player (issue G/H)")]
+    [Fact]
     public void WithoutALicenceTheHandlerRefusesToPlayACue()
     {
         var pbmgr = Start(0, 100);
