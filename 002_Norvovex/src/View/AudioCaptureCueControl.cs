@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Norvovex.Commands;
-using Norvovex.Plugins;
 using Norvovex;
 using Norvovex.View;
 

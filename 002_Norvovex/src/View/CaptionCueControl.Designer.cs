@@ -373,7 +373,7 @@ namespace Norvovex.View {
             this.BtnMoveFirstLine.Image = global::Norvovex.Properties.Resources.MoveFirstLine;
             this.BtnMoveFirstLine.Name = "BtnMoveFirstLine";
             this.BtnMoveFirstLine.UseVisualStyleBackColor = true;
-            this.BtnMoveFirstLine.Click += new System.EventHandler(this.ItmMoveFirstWord_Click);
+            this.BtnMoveFirstLine.Click += new System.EventHandler(this.BtnMoveFirstLine_Click);
             // 
             // BtnMoveLastLine
             // 
@@ -381,7 +381,7 @@ namespace Norvovex.View {
             this.BtnMoveLastLine.Image = global::Norvovex.Properties.Resources.MoveLastLine;
             this.BtnMoveLastLine.Name = "BtnMoveLastLine";
             this.BtnMoveLastLine.UseVisualStyleBackColor = true;
-            this.BtnMoveLastLine.Click += new System.EventHandler(this.ItmMoveLastWord_Click);
+            this.BtnMoveLastLine.Click += new System.EventHandler(this.BtnMoveLastLine_Click);
             // 
             // LblCurrentLine
             // 

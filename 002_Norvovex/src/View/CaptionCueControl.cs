@@ -270,7 +270,7 @@ namespace Norvovex.View {
             content.Prepare();
             // The preview is built for the browser's current height, which is why resizing
             // rebuilds it.
-            string html = content.GetPreviewHtml(WbPreview.Height, true);
+            string html = content.GetPreviewHtml(WbPreview.Height);
             WbPreview.UpdateContent(html);
 
             // comparing:
@@ -296,7 +296,7 @@ namespace Norvovex.View {
 
             // preview:
             comparing.Prepare();
-            string html = comparing.GetPreviewHtml(WbCompare.Height, true);
+            string html = comparing.GetPreviewHtml(WbCompare.Height);
             WbCompare.UpdateContent(html);
         }
 
@@ -770,7 +770,7 @@ namespace Norvovex.View {
 
                 // refreshing:
                 content.Prepare();
-                string html = content.GetPreviewHtml(WbPreview.Height, true);
+                string html = content.GetPreviewHtml(WbPreview.Height);
                 WbPreview.UpdateContent(html);
 
                 return;
@@ -781,7 +781,7 @@ namespace Norvovex.View {
 
                 // refreshing:
                 comparing.Prepare();
-                string html = comparing.GetPreviewHtml(WbCompare.Height, true);
+                string html = comparing.GetPreviewHtml(WbCompare.Height);
                 WbCompare.UpdateContent(html);
 
                 return;

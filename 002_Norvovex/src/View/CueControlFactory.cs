@@ -9,7 +9,7 @@ namespace Norvovex.View
         /// Builds the editor panel for a cue, docked to fill its parent. A TextCue gets a
         /// CaptionCueControl. Any other cue type returns null, so callers must check the result.
         /// </summary>
-        public static ICueControl? Create(Cue cue)
+        public static ICueControl Create(Cue cue)
         {
             if (cue is AudioCue audio)
                 return new AudioCueControl(audio)

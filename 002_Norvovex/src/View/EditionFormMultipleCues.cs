@@ -65,7 +65,7 @@ namespace Norvovex.View
 
         private void UndoCommand()
         {
-            Commands.LoggableCommand? c = commandManager.LastCommand;
+            Commands.LoggableCommand c = commandManager.LastCommand;
             if (c == null) return;
             // The command stack is shared. If the newest command belongs to another owner, nothing
             // happens, so this dialog never undoes edits made elsewhere.
@@ -86,7 +86,7 @@ namespace Norvovex.View
 
         private void RedoCommand()
         {
-            Commands.LoggableCommand? c = commandManager.NextCommand;
+            Commands.LoggableCommand c = commandManager.NextCommand;
             if (c == null) return;
             if (c.Owner != this) return;
 
@@ -200,7 +200,7 @@ namespace Norvovex.View
 
             // speaker
             #region speaker
-            string? speakerId = null;
+            string speakerId = null;
             for (int i = 0; i < indices.Count; i++)
             {
                 // if at least one cue is not a voice, then disable the control
@@ -213,7 +213,7 @@ namespace Norvovex.View
                 TextCue c = (track[indices[i]] as TextCue);
 
                 // look for differents states in the same cue
-                string? firstState = null;
+                string firstState = null;
                 bool hasDiff = false;
                 for (int j = 0; j < c.Count; j++)
                 {
@@ -235,7 +235,7 @@ namespace Norvovex.View
 
                 if (hasDiff) break;
 
-                string? currentState = c[0].Speaker.Id;
+                string currentState = c[0].Speaker.Id;
                 if (i == 0)
                 {
                     speakerId = currentState;
@@ -309,7 +309,7 @@ namespace Norvovex.View
 
             // region
             #region region
-            string? regionId = null;
+            string regionId = null;
             for (int i = 0; i < indices.Count; i++)
             {
                 // if at least one cue is not a voice, then disable the control
@@ -321,7 +321,7 @@ namespace Norvovex.View
 
                 // Region belongs to the cue, not to its lines, so there is no inner scan over
                 // lines.
-                string? currentState = (track[indices[i]] as TextCue).Region.Id;
+                string currentState = (track[indices[i]] as TextCue).Region.Id;
                 if (i == 0)
                 {
                     regionId = currentState;
@@ -386,12 +386,12 @@ namespace Norvovex.View
             formCallbacksEnabled = true;
         }
 
-        private void Form_KeyDown(object? s, KeyEventArgs e)
+        private void Form_KeyDown(object s, KeyEventArgs e)
         {
             HandleKey(e);
         }
 
-        private void BtnClose_Click(object? s, EventArgs e)
+        private void BtnClose_Click(object s, EventArgs e)
         {
             Close();
         }
@@ -500,7 +500,7 @@ namespace Norvovex.View
 
             for (int i = 0; i < indices.Count; i++)
             {
-                TextCue? cue = (track[indices[i]] as TextCue);
+                TextCue cue = (track[indices[i]] as TextCue);
                 // Region is set on each cue as a whole, while speaker and line type are set on
                 // every line.
                 Commands.UpdateCmd<Cue> c = new Commands.UpdateCmd<Cue>(this, cue, "Region", (project.Regions.Find((string)regionCombobox.SelectedItem) as Region));
