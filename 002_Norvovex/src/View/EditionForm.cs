@@ -297,10 +297,10 @@ namespace Norvovex.View
 
         private void Cue_StateChanged(object s, StateEventArgs e)
         {
-            // Keeps the fields and the cue control in step when the cue changes without this
-            // form's help.
+            // Keeps the fields and the cue control in step when the cue changes. A new state
+            // brings new contents and lines, so the control takes them again.
             RefreshInfo();
-            control.RefreshInfo(false);
+            control.LoadInfo(language);
         }
 
         private void TbxStart_Validating(object s, CancelEventArgs e)

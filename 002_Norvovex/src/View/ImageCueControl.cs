@@ -154,7 +154,7 @@ namespace Norvovex.View {
             Region region = (Region)project.Regions.Find(regionId);
             // An id with no matching region leaves the cue unchanged.
             if (region == null) { return; }
-            UpdateInfo((string)CbxRegion.Tag, region);
+            cue.Region = region;
         }
         #endregion
 
