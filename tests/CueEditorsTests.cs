@@ -127,6 +127,18 @@ public class CueEditorsTests
     }
 
     [Fact]
+    public void MoveFirstLineButtonMovesTheLineToThePreviousCue()
+    {
+        var project = TestProject.New();
+        EditingCommandsTests.Caption(project, "a");
+        EditingCommandsTests.Caption(project, "b", "c");
+
+        Edit(1, form => Raise(Get<Button>(form, "BtnMoveFirstLine"), "OnClick", EventArgs.Empty));
+
+        Assert.Equal("a|b,c", EditingCommandsTests.Texts(project));
+    }
+
+    [Fact]
     public void AudioEditorSetsSpeedLevelLoopThenTextAndFile()
     {
         var project = TestProject.New();
