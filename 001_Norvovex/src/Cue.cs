@@ -242,7 +242,23 @@ namespace Norvovex
 			this.Marker = state.Marker;
 			this.Mute = state.Mute;
 			this.Comment = state.Comment;
-			this.CopyContents(state, this);
+			// Contents of the same language take the state's values in place, so whatever holds
+			// them (editors, commands) keeps holding the cue's contents.
+			foreach (var content in this.contents.Where(c => state.GetContent(c.Language) == null).ToList())
+				this.RemoveContent(content.Language);
+			foreach (var source in state.contents)
+			{
+				var content = this.GetContent(source.Language);
+				if (content != null && content.GetType() == source.GetType())
+				{
+					content.State = source;
+					continue;
+				}
+				this.RemoveContent(source.Language);
+				var copy = source.State;
+				copy.Owner = this;
+				this.contents.Add(copy);
+			}
 			this.OnStateChanged();
 		}
 		protected Cue WriteState(Cue state)
@@ -252,18 +268,14 @@ namespace Norvovex
 			state.Marker = this.Marker;
 			state.Mute = this.Mute;
 			state.Comment = this.Comment;
-			this.CopyContents(this, state);
-			return state;
-		}
-		void CopyContents(Cue source, Cue target)
-		{
-			target.contents.Clear();
-			foreach (var content in source.contents)
+			state.contents.Clear();
+			foreach (var content in this.contents)
 			{
 				var copy = content.State;
-				copy.Owner = target;
-				target.contents.Add(copy);
+				copy.Owner = state;
+				state.contents.Add(copy);
 			}
+			return state;
 		}
 		void OnStateChanged()
 		{

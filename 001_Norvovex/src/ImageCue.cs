@@ -49,7 +49,7 @@ namespace Norvovex
         {
             get
             {
-                ImageCue state = new ImageCue(IsNew);
+                ImageCue state = new ImageCue(IsNew) { region = region };
                 return WriteState(state);
             }
             set
@@ -60,6 +60,7 @@ namespace Norvovex
                     throw new InvalidCastException();
                 }
 
+                region = state.region;
                 ReadState(state);
             }
         }
