@@ -26,17 +26,16 @@ namespace Norvovex.Media.Audio
         {
             get
             {
-                long length = source.Length;
-                // Percentage of the stream already played, 0 to 100; for example 44100 of 176400
-                // bytes gives 25.
-                return (int)((float)source.Position / (float)length * 100.0f);
+                // Milliseconds of the stream already played; for example 44100 bytes at 176400
+                // bytes per second gives 250.
+                return (int)(source.Position * 1000 / source.WaveFormat.BytesPerSecond);
             }
         }
         public double Duration => source.GetLength().TotalMilliseconds;
 
         public event EventHandler<EventArgs> Playing;
         public event EventHandler<EventArgs> Stopped;
-        public event EventHandler<EventArgs> Error;
+        public event EventHandler<ErrorEventArgs> Error;
 
         internal AudioFilePlayer(string deviceId)
         {
@@ -63,9 +62,9 @@ namespace Norvovex.Media.Audio
                 manualStop = false;
                 OnPlaying();
             }
-            catch (Exception)
+            catch (Exception e)
             {
-                OnError();
+                OnError(e);
             }
         }
 
@@ -119,10 +118,10 @@ namespace Norvovex.Media.Audio
             Stopped?.Invoke(this, EventArgs.Empty);
         }
 
-        private void OnError()
+        private void OnError(Exception e)
         {
             active = false;
-            Error?.Invoke(this, EventArgs.Empty);
+            Error?.Invoke(this, new ErrorEventArgs(e, ErrorLevel.Warning));
         }
 
         private void Player_Stopped(object s, PlaybackStoppedEventArgs e)

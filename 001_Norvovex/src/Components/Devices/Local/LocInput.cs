@@ -36,6 +36,20 @@ namespace Norvovex.Components.Devices.Local
 				handler.Handle(unit);
 		}
 
+		/// <summary>
+		/// Records what the input captures to the cue's location, until StopRecording.
+		/// </summary>
+		public void StartRecording(LocInputCue cue)
+		{
+			this.InputCue = cue;
+			this.OnStartRecording();
+		}
+
+		public void StopRecording()
+		{
+			this.OnStopRecording();
+		}
+
 		protected abstract void OnStartRecording();
 
 		protected abstract void OnStopRecording();

@@ -21,6 +21,12 @@ namespace Norvovex.Components.Playing.Audio
         readonly IDictionary<AudioOutput, AudioFilePlayer> audioPlayers;
         readonly IDictionary<AudioOutput, RtpStreamTx> audioStreamers;
 
+        /// <summary>
+        /// Raised with each language's content as its file starts playing, and once on every stop.
+        /// </summary>
+        public static Action<AudioContent> onAudioPlayCallback;
+        public static Action onAudioStopCallback;
+
         protected override ComponentProxy Proxy
         {
             get { return proxy; }
@@ -211,6 +217,9 @@ namespace Norvovex.Components.Playing.Audio
                 var formWeb = new Envio_post(ProjectManager.Instance.Project.Languages[x].GetAudioSession(),ProjectManager.Instance.Project.Languages[x].GetAudioVisor(),"off.mp3");
                 clientWS.Send<Envio_post>("http://audio-relay.example/webservices/mercurio/startit.php", formWeb, "POST");
             }
+
+            if (onAudioStopCallback != null)
+                onAudioStopCallback();
         }
 
         protected override void OnReplay(Cue cue)
@@ -269,15 +278,19 @@ namespace Norvovex.Components.Playing.Audio
                 if (string.IsNullOrEmpty(loc))
                     continue;
 
+                if (onAudioPlayCallback != null)
+                    onAudioPlayCallback(cont);
+
                 player.Loop = cue.Loop;
                 player.Volume = level;
                 player.Playing += PlayerPlaying;
                 player.Stopped += PlayerStopped;
                 player.Error += PlayerError;
-                player.Play(loc);
+                // Added before Play, which raises Error at once when the file can't be played.
                 // Adding throws if this output already holds a player, which happens when a file
                 // cue plays again before being stopped.
                 audioPlayers.Add(output, player);
+                player.Play(loc);
             }
         }
 
@@ -341,18 +354,20 @@ namespace Norvovex.Components.Playing.Audio
             audioPlayers.Clear();
         }
 
-        void PlayerError(object s, EventArgs e)
+        /// <summary>
+        /// Drops the failed player, stops the others and reports the failure as a warning.
+        /// </summary>
+        void PlayerError(object s, ErrorEventArgs e)
         {
             var pl = s as AudioFilePlayer;
             if (pl == null)
                 return;
 
-            // The lookup yields a null key if the player is not in the dictionary, and Remove with
-            // a null key throws.
             AudioOutput ao = audioPlayers.FirstOrDefault(kvp => kvp.Value.Equals(pl)).Key;
             pl.Release();
             audioPlayers.Remove(ao);
             OnStop(audioCue);
+            OnWarning(e.Error);
         }
     }
 }
