@@ -144,9 +144,10 @@ namespace Norvovex.Components.Devices.Local
         private void InitializeEqualizer()
         {
             equalizer = CSCore.Streams.Equalizer.Create10BandEqualizer(stream);
-            // The equalizer is always in the chain and its output is re-read as 16-bit. When
-            // eqEnabled is false, the band gains keep their defaults.
-            stream = equalizer.ToWaveSource(16);
+            // The equalizer is always in the chain and its output is re-read at the configured
+            // bit depth, the one the recording's header names. When eqEnabled is false, the band
+            // gains keep their defaults.
+            stream = equalizer.ToWaveSource(audioFormat.BitsPerSample);
 
             if (!Properties.GetBoolean("eqEnabled"))
                 return;
