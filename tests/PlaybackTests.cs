@@ -9,9 +9,8 @@ using Norvovex.Playback;
 using Xunit;
 
 /// <summary>
-/// Playback through PlaybackManager as the player window drives it. No player of the program is
-/// in the build yet (issues G and H bring them), and without a licence no cue is played, so these
-/// follow the track, the clock and the index; the tests that need a running player wait for one.
+/// Playback through PlaybackManager as the player window drives it. Without a licence no cue is
+/// played, so these follow the track, the clock and the index, and the refusal itself.
 /// </summary>
 public class PlaybackTests
 {
@@ -209,7 +208,7 @@ public class PlaybackTests
         Assert.Equal(0, clock.Time);
     }
 
-    [Fact(Skip = "needs a player (issue G/H)")]
+    [Fact]
     public void PlayerManagerFindsTheProgramsPlayersAndStartsThemWithAProject()
     {
         Start();
@@ -221,11 +220,13 @@ public class PlaybackTests
         Assert.All(PlayerManager.Instance.Proxies, p => Assert.Equal(ComponentStatus.Stopped, p.Status));
     }
 
-    [Fact(Skip = "needs a player (issue G/H)")]
+    [Fact]
     public void WithoutALicenceTheHandlerRefusesToPlayACue()
     {
-        var pbmgr = Start(0, 100);
-        var cue = ProjectManager.Instance.Project.Track[0];
+        var pbmgr = Start();
+        var cue = Cue.Create(AudioCue.TagName);
+        cue.End = 100;
+        ProjectManager.Instance.Project.Track.Add(cue);
         Assert.Contains(PlayerManager.Instance.RunningPlayers, p => p.IsNotifyer && p.IsSupported(cue));
 
         Assert.False(cue.Enabled);
