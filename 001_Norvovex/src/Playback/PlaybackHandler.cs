@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using Norvovex.Components.Devices.Local;
 using Norvovex.Components.Playing;
 
 namespace Norvovex.Playback
@@ -80,6 +81,7 @@ namespace Norvovex.Playback
         {
             if (!Enabled) return;
 
+            this.StartRecording();
             foreach (var runner in players.Select(p => new Runner(this.cue, p, PlaybackAction.Play)))
                 runner.Run();
         }
@@ -109,6 +111,7 @@ namespace Norvovex.Playback
         {
             if (!Enabled) return;
 
+            this.StopRecording();
             foreach (var runner in players.Select(p => new Runner(this.cue, p, PlaybackAction.Stop)))
                 runner.Run();
         }
@@ -183,6 +186,32 @@ namespace Norvovex.Playback
         }
 
         #endregion
+
+        /// <summary>
+        /// An input cue that records starts its input on demand, which records until the cue stops.
+        /// </summary>
+        private void StartRecording()
+        {
+            var input = this.cue as LocInputCue;
+            if (input == null || !input.DoRecording)
+                return;
+            var proxy = input.GetLocInputProxy();
+            if (proxy == null)
+                return;
+            proxy.Start();
+            proxy.GetLocalInput().StartRecording(input);
+        }
+
+        private void StopRecording()
+        {
+            var input = this.cue as LocInputCue;
+            if (input == null || !input.DoRecording)
+                return;
+            var proxy = input.GetLocInputProxy();
+            if (proxy == null || proxy.GetLocalInput() == null)
+                return;
+            proxy.GetLocalInput().StopRecording();
+        }
 
         private void Subscribe()
         {
