@@ -41,8 +41,8 @@ namespace Norvovex.Json
                 }
                 else { url = uri.AbsoluteUri; }
             }
-            // Caption text is sent only on Show. Other actions keep the URI but send empty text.
-            string text = (Action == PlaybackAction.Show ? audioContent.Text : string.Empty);
+            // Caption text is sent only on Play. Other actions keep the URI but send empty text.
+            string text = (Action == PlaybackAction.Play ? audioContent.Text : string.Empty);
             // The URL and text go into the JSON unescaped.
             return string.Format("{{\"uri\":\"{0}\",\"text\":\"{1}\"}}", url, text);
         }

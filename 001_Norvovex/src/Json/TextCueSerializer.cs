@@ -20,8 +20,8 @@ namespace Norvovex.Json
         {
             var textContent = (TextContent)content;
             // Double quotes are backslash-escaped so the markup fits inside the JSON string
-            // literal. Non-Show actions send the empty markup instead.
-            string html = (Action == PlaybackAction.Show ? textContent.Html
+            // literal. Actions other than Play send the empty markup instead.
+            string html = (Action == PlaybackAction.Play ? textContent.Html
                 : TextContent.EmptyHtml).Replace("\"", "\\\"");
             html = Escape(html);
             return string.Format(System.Globalization.CultureInfo.InvariantCulture,

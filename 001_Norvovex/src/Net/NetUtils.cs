@@ -25,6 +25,18 @@ namespace Norvovex.Net
         }
 
         /// <summary>
+        /// A TCP port that is free now, for a server to listen on.
+        /// </summary>
+        public static int GetFreePort()
+        {
+            var listener = new TcpListener(IPAddress.Any, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        /// <summary>
         /// A UDP port that is free now, and whose next port is free too (RTP takes the port, RTCP
         /// the next one).
         /// </summary>

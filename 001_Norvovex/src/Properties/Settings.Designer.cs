@@ -276,6 +276,18 @@ namespace Norvovex.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("255.255.255.255")]
+        public string Net_BroadcastAddress {
+            get {
+                return ((string)(this["Net_BroadcastAddress"]));
+            }
+            set {
+                this["Net_BroadcastAddress"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("True")]
         public bool App_FirstTime {
             get {

@@ -3,7 +3,6 @@ using System.Text;
 
 using Norvovex.Net.Unicast;
 using Norvovex.Net.Unicast.UserDatagram;
-using Norvovex.Threading;
 
 namespace Norvovex.Components.Devices.Remote {
 

@@ -99,11 +99,11 @@ namespace Norvovex.Components.Playing.Lan {
             return message;
         }
 
+        /// <summary>
+        /// Null for a pref the client did not send.
+        /// </summary>
         public string GetUserPref(string pref) {
-            if (!prefs.ContainsKey(pref)) {
-                throw new ArgumentNullException("pref");
-            }
-            return prefs[pref];
+            return prefs.ContainsKey(pref) ? prefs[pref] : null;
         }
 
         /// <summary>

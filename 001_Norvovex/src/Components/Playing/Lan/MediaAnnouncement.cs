@@ -25,7 +25,7 @@ namespace Norvovex.Components.Playing.Lan {
 
             foreach (var language in project.Languages) {
                 // 1. Get paths to audio
-                List<string> strings = cues.Select(cue => cue.GetContent(language)).Select(c => c.Location.AbsolutePath).ToList();
+                List<string> strings = cues.Select(cue => (AudioContent)cue.GetContent(language)).Select(c => c.Location.AbsolutePath).ToList();
                 // 2. Build a language definition
                 string desc = string.Format(CultureInfo.InvariantCulture, FORMAT_FILES, language.Culture.TwoLetterISOLanguageName,
                     Merge(strings));

@@ -100,6 +100,10 @@ namespace Norvovex.Components.Playing.Mercurio
 
         protected override void OnDispose()
         {
+            this.broadcastRx.Cancel();
+            this.controller.Cancel();
+            this.controller.NewMessage -= this.OnNewMessage;
+            this.DisposeAnnouncement();
             this.Project.Regions.ItemAdded -= this.Regions_ItemAdded;
             this.Project.Regions.ItemRemoved -= this.Regions_ItemRemoved;
         }
@@ -319,6 +323,7 @@ namespace Norvovex.Components.Playing.Mercurio
             protected override void OnPreWork()
             {
                 base.OnPreWork();
+                this.rx.Start();
             }
 
             /// <summary>

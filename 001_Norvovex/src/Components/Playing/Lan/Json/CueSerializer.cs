@@ -75,9 +75,9 @@ namespace Norvovex.Components.Playing.Lan.Json
         {
             Action = act;
 
-            // Props are filled only for PlaybackAction.None. Props.Add throws on a duplicate key,
-            // so serializing None twice on one instance fails.
-            if (Action == PlaybackAction.None)
+            // Props are filled only for PlaybackAction.Play. Props.Add throws on a duplicate key,
+            // so serializing Play twice on one instance fails.
+            if (Action == PlaybackAction.Play)
                 OnInitProps();
 
             // Action and media type are sent as lower-case enum names, for example Play becomes
