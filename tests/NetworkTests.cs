@@ -18,6 +18,7 @@ using Norvovex.Components.Devices.Remote;
 using Norvovex.Components.Playing;
 using Norvovex.Components.Playing.Audio;
 using Norvovex.Components.Playing.Lan;
+using Norvovex.Components.Playing.Mercurio;
 using Norvovex.Licensing;
 using Norvovex.Media;
 using Norvovex.Media.Audio;
@@ -237,6 +238,13 @@ public class NetworkTests : IDisposable
         var services = ((IEnumerable)announcement["services"]).Cast<Dictionary<string, object>>()
             .Select(s => s["language"] + "/" + s["type"]);
         Assert.Equal(new[] { "es/text", "es/audio" }, services);
+
+        // The Mercurio player answers too, with its own control channel and outputs.
+        var mercurio = PlayerManager.Instance.RunningPlayers.OfType<MercurioPlayer>().Single();
+        var controller = (ClientController)typeof(MercurioPlayer).GetField("controller", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mercurio);
+        announcement = LookUp(a => (int)Get(a, "host", "port") == controller.LocalEndPoint.Port);
+        Assert.Equal(project.Info.Id, Get(announcement, "info", "id"));
+        Assert.Empty((ICollection)announcement["services"]);
     }
 
     [Fact]
@@ -434,5 +442,32 @@ public class NetworkTests : IDisposable
         var cue = (VideoCue)project.Track.Single();
         Assert.Null(((VideoContent)cue.GetContent(project.Languages[0])).Location);
         Assert.Equal(new Uri("http://127.0.0.1/stage.mp4"), ((VideoContent)cue.GetContent(project.Languages[1])).Location);
+    }
+
+    [Fact]
+    public void TheSettingsPagesSetTheRemoteInputsServerAndTheLanServices()
+    {
+        var project = TwoLanguages();
+        var proxy = RemInputManager.Instance.GetProxy(TextRemInputProxy.ID, TextRemInputProxy.ID);
+        Dialogs.Answer(() => proxy.GetPropertyCollectionEditor().ShowEditor(), form =>
+        {
+            var boxes = form.Controls.OfType<System.Windows.Forms.TextBox>().ToArray();
+            boxes[0].Text = "127.0.0.1:7000";
+            boxes[1].Text = "stage";
+            boxes[2].Text = "k1";
+            Dialogs.Click("OK")(form);
+        });
+        Assert.Equal("127.0.0.1:7000", proxy.Properties.GetString("server"));
+        Assert.Equal("stage", proxy.Properties.GetString("inputId"));
+        Assert.Equal("k1", proxy.Properties.GetString("inputKey"));
+
+        var output = Lan.Outputs[project.Languages[1]];
+        var editor = output.GetPropertiesEditor();
+        var page = editor.GetControl();
+        Dialogs.Find<System.Windows.Forms.CheckBox>(page, c => c.Text == "Audio capture").Checked = true;
+        editor.Save();
+        Assert.Equal(MediaType.AudioCapture, ((LanOutput)output).Services.Single().MediaType);
+        CommandManager.Instance.Undo();
+        Assert.Empty(((LanOutput)output).Services);
     }
 }
