@@ -127,18 +127,28 @@ public class NetworkTests : IDisposable
         {
             replies.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             replies.Client.Bind(new IPEndPoint(IPAddress.Any, 62319));
-            replies.Client.ReceiveTimeout = 5000;
-            using (var lookup = new UdpClient { EnableBroadcast = true })
+            replies.Client.ReceiveTimeout = 1000;
+            // The lookup is sent again each second, for a listener that is still starting.
+            for (int attempt = 0; ; attempt++)
             {
-                var data = Encoding.UTF8.GetBytes("{\"msg\":\"lookup\",\"data\":{\"device\":\"peer1\"}}");
-                lookup.Send(data, data.Length, new IPEndPoint(IPAddress.Parse(LoopbackBroadcast), 62318));
-            }
-            while (true)
-            {
-                var from = new IPEndPoint(IPAddress.Any, 0);
-                var reply = Parse(replies.Receive(ref from));
-                if ((string)reply["msg"] == "announcement" && match((Dictionary<string, object>)reply["data"]))
-                    return (Dictionary<string, object>)reply["data"];
+                using (var lookup = new UdpClient { EnableBroadcast = true })
+                {
+                    var data = Encoding.UTF8.GetBytes("{\"msg\":\"lookup\",\"data\":{\"device\":\"peer1\"}}");
+                    lookup.Send(data, data.Length, new IPEndPoint(IPAddress.Parse(LoopbackBroadcast), 62318));
+                }
+                try
+                {
+                    while (true)
+                    {
+                        var from = new IPEndPoint(IPAddress.Any, 0);
+                        var reply = Parse(replies.Receive(ref from));
+                        if ((string)reply["msg"] == "announcement" && match((Dictionary<string, object>)reply["data"]))
+                            return (Dictionary<string, object>)reply["data"];
+                    }
+                }
+                catch (SocketException) when (attempt < 5)
+                {
+                }
             }
         }
     }
