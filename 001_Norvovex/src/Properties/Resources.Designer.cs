@@ -119,9 +119,10 @@ namespace Norvovex.Properties {
             }
         }
         
-        internal static string AppName {
+        internal static global::System.Drawing.Bitmap AppName {
             get {
-                return ResourceManager.GetString("AppName", resourceCulture);
+                object obj = ResourceManager.GetObject("AppName", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
             }
         }
         
