@@ -199,12 +199,17 @@ namespace Norvovex.View.Grids
 
         public void Expand()
         {
+            int gridHeight = GrdData.Height;
             PnlButtons.Visible = true;
             BorderStyle = BorderStyle.FixedSingle;
             GrdData.Visible = true;
             // Expanded height is the header plus the grid; Contract drops back to the header
             // height alone.
-            Height = BtnHeader.Height + GrdData.Height;
+            Height = BtnHeader.Height + gridHeight;
+            // Mono moves a hidden anchored control as if it had followed every resize while
+            // hidden, so the buttons and the grid are put back in place.
+            PnlButtons.Left = PnlMain.ClientSize.Width - PnlButtons.Width - PnlButtons.Margin.Right;
+            GrdData.Size = new Size(PnlMain.ClientSize.Width, gridHeight);
 
             OnExpanded();
         }
