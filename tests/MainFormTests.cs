@@ -1,0 +1,395 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Norvovex;
+using Norvovex.Commands;
+using Norvovex.Components;
+using Norvovex.View;
+using Norvovex.View.Grids;
+using Xunit;
+using Resources = Norvovex.Properties.Resources;
+
+/// <summary>
+/// The main window, driven through its menus, grids and dialogs as a user drives it.
+/// </summary>
+public class MainFormTests : IDisposable
+{
+    static MainFormTests()
+    {
+        // What Program.Main does before the first window.
+        CultureManager.Initialize();
+        InterfaceModeController.Initialize();
+    }
+
+    readonly string dir = Path.Combine(Path.GetTempPath(), "norvovex-main-" + Guid.NewGuid().ToString("N"));
+    readonly MainForm form;
+
+    static ProjectManager Manager { get { return ProjectManager.Instance; } }
+
+    Project Project { get { return Manager.Project; } }
+
+    TrackGrid Grid { get { return (TrackGrid)form.Controls.Find("TrgTrack", true)[0]; } }
+
+    DataGridView Rows { get { return Dialogs.Find<DataGridView>(Grid); } }
+
+    public MainFormTests()
+    {
+        Directory.CreateDirectory(dir);
+        // No unsaved changes, so the window's new project asks nothing.
+        Manager.Modified = false;
+        form = MainForm.Instance;
+        form.Show();
+        Application.DoEvents();
+    }
+
+    public void Dispose()
+    {
+        Manager.Modified = false;
+        if (!form.IsDisposed)
+            form.Close();
+        Directory.Delete(dir, true);
+    }
+
+    ToolStripMenuItem Item(string name)
+    {
+        return Menu(form.MainMenuStrip.Items).Single(i => i.Name == name);
+    }
+
+    static System.Collections.Generic.IEnumerable<ToolStripMenuItem> Menu(ToolStripItemCollection items)
+    {
+        foreach (var item in items.OfType<ToolStripMenuItem>())
+        {
+            yield return item;
+            foreach (var inner in Menu(item.DropDownItems))
+                yield return inner;
+        }
+    }
+
+    void Click(string name)
+    {
+        Item(name).PerformClick();
+        Application.DoEvents();
+    }
+
+    void Select(params int[] rows)
+    {
+        Rows.ClearSelection();
+        foreach (int row in rows)
+            Rows.Rows[row].Selected = true;
+    }
+
+    Project Abcd()
+    {
+        foreach (var text in new[] { "a", "b", "c", "d" })
+            EditingCommandsTests.Caption(Project, text);
+        return Project;
+    }
+
+    T Group<T>() where T : Control
+    {
+        var grid = Dialogs.Find<T>(form);
+        ((IGroupGrid)grid).Expand();
+        return grid;
+    }
+
+    static Action<Form> Type(string box, string text)
+    {
+        return f => f.Controls.Find(box, true)[0].Text = text;
+    }
+
+    static Action<Form> Then(params Action<Form>[] steps)
+    {
+        return f => { foreach (var step in steps) step(f); };
+    }
+
+    /// <summary>
+    /// Runs the answer after the timer tick that found the dialog, so a message box it opens can
+    /// be answered in turn.
+    /// </summary>
+    static Action<Form> Later(Action<Form> answer)
+    {
+        return f => f.BeginInvoke(new Action(() => answer(f)));
+    }
+
+    /// <summary>
+    /// Checks the text of a message box and closes it.
+    /// </summary>
+    static Action<Form> Message(string text)
+    {
+        return f =>
+        {
+            var field = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.Equal(text, (string)field.GetValue(f));
+            Dialogs.Click("OK")(f);
+        };
+    }
+
+    [Fact]
+    public void OpensWithANewProjectAndShowsItsCues()
+    {
+        form.Close();
+        var old = TestProject.New();
+        EditingCommandsTests.Caption(old, "old");
+
+        var window = MainForm.Instance;
+        window.Show();
+        Application.DoEvents();
+
+        Assert.NotSame(old, Project);
+        Assert.Empty(Project.Track);
+        Assert.StartsWith(Project.Info.Id, window.Text);
+        Abcd();
+        Assert.Equal(4, Dialogs.Find<DataGridView>(window.Controls.Find("TrgTrack", true)[0]).RowCount);
+        Assert.Equal("4", window.Controls.Find("StpNavigation", true).Cast<ToolStrip>().Single().Items["TbxCount"].Text);
+        window.Close();
+    }
+
+    [Fact]
+    public void CutThenPasteMovesCues()
+    {
+        Abcd();
+
+        Select(0, 1);
+        Click("ItmCut");
+        Assert.Equal("c,d", EditingCommandsTests.Texts(Project));
+        Select(1);
+        Click("ItmPaste");
+        Assert.Equal("c,d,a,b", EditingCommandsTests.Texts(Project));
+
+        Assert.Equal(string.Format(Resources.CommandManager_UndoMessage, Resources.CmdPaste_Name), Item("ItmUndo").Text);
+        Click("ItmUndo");
+        Assert.Equal("c,d", EditingCommandsTests.Texts(Project));
+        Click("ItmRedo");
+        Assert.Equal("c,d,a,b", EditingCommandsTests.Texts(Project));
+
+        // A command another window ran is not undone from here.
+        CommandManager.Instance.Do(new CreateCueCmd(this, TextCue.TagName, 0));
+        Item("ItmEdit").ShowDropDown();
+        Assert.False(Item("ItmUndo").Enabled);
+        Item("ItmEdit").HideDropDown();
+    }
+
+    [Fact]
+    public void DeleteRemovesTheSelectedCues()
+    {
+        Abcd();
+
+        Select(1, 3);
+        Click("ItmDelete");
+
+        Assert.Equal("a,c", EditingCommandsTests.Texts(Project));
+        Assert.Equal(2, Rows.RowCount);
+    }
+
+    [Fact]
+    public void DraggingARowMovesACue()
+    {
+        Abcd();
+        var rows = Rows;
+        var from = rows.GetRowDisplayRectangle(0, false);
+        var to = rows.GetRowDisplayRectangle(2, false);
+        // The lower half of the third row: the cue lands after it.
+        var drop = rows.PointToScreen(new System.Drawing.Point(to.Left + 10, to.Bottom - 5));
+        var data = new DataObject(rows.Rows[0]);
+
+        Raise(rows, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, from.Left + 10, from.Top + 10, 0));
+        Raise(rows, "OnDragEnter", new DragEventArgs(data, 1, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move));
+        Raise(rows, "OnDragOver", new DragEventArgs(data, 1, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move));
+        Raise(rows, "OnDragDrop", new DragEventArgs(data, 1, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move));
+
+        Assert.Equal("b,c,a,d", EditingCommandsTests.Texts(Project));
+        Click("ItmUndo");
+        Assert.Equal("a,b,c,d", EditingCommandsTests.Texts(Project));
+    }
+
+    static void Raise(Control control, string method, EventArgs e)
+    {
+        typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+    }
+
+    [Fact]
+    public void InsertCueAddsOneOfEachKindAfterTheCurrentOne()
+    {
+        EditingCommandsTests.Caption(Project, "a");
+        EditingCommandsTests.Caption(Project, "b");
+
+        Select(0);
+        Click("ItmInsertText");
+        Click("ItmInsertAudio");
+        Click("ItmInsertImage");
+        Click("ItmInsertCapture");
+
+        Assert.Equal(new[] { "Text", "Text", "Audio", "Image", "Capture", "Text" }, Project.Track.Select(c => c.Name));
+        Assert.Equal(6, Rows.RowCount);
+    }
+
+    [Fact]
+    public void GroupPanelsAddEditInCellAndRemove()
+    {
+        AddEditRemove(Group<LanguageGroupGrid>(), Project.Languages);
+        AddEditRemove(Group<RegionGroupGrid>(), Project.Regions);
+        AddEditRemove(Group<SpeakerGroupGrid>(), Project.Speakers);
+        AddEditRemove(Group<StyleGroupGrid>(), Project.Styles);
+    }
+
+    void AddEditRemove<T>(Control panel, Group<T> group) where T : Groupable
+    {
+        int count = group.Count;
+        var rows = Dialogs.Find<DataGridView>(panel);
+
+        Dialogs.Find<Button>(panel, b => b.Name == "BtnAdd").PerformClick();
+        Assert.Equal(count + 1, group.Count);
+        Assert.Equal(count + 1, rows.RowCount);
+
+        rows.CurrentCell = rows[0, count];
+        rows.BeginEdit(true);
+        rows.EditingControl.Text = "Renamed";
+        rows.EndEdit();
+        Assert.Equal("Renamed", group[count].Id);
+
+        rows.ClearSelection();
+        rows.Rows[count].Selected = true;
+        Dialogs.Find<Button>(panel, b => b.Name == "BtnRemove").PerformClick();
+        Assert.Equal(count, group.Count);
+        Assert.Equal(count, rows.RowCount);
+    }
+
+    [Fact]
+    public void ALanguageSetAsMainMovesFirst()
+    {
+        CommandManager.Instance.Do(new CreateLanguageCmd(this));
+        var second = Project.Languages[1];
+        var panel = Group<LanguageGroupGrid>();
+        var rows = Dialogs.Find<DataGridView>(panel);
+        rows.ClearSelection();
+        rows.Rows[1].Selected = true;
+
+        Dialogs.Answer(() => Dialogs.Find<Button>(panel, b => b.Name == "BtnEdit").PerformClick(),
+            Then(Type("nameTextbox", "Second"), f => Dialogs.Find<CheckBox>(f).Checked = true, Dialogs.Click("OK")));
+
+        Assert.Same(second, Project.Languages.Default);
+        Assert.Equal("Second", second.Id);
+    }
+
+    [Fact]
+    public void AnEmptyIdInAnItemEditorIsRefused()
+    {
+        var region = Project.Regions[0];
+        string id = region.Id;
+        var panel = Group<RegionGroupGrid>();
+        var rows = Dialogs.Find<DataGridView>(panel);
+        rows.ClearSelection();
+        rows.Rows[0].Selected = true;
+
+        Dialogs.Answer(() => Dialogs.Find<Button>(panel, b => b.Name == "BtnEdit").PerformClick(),
+            Later(Then(Type("TbxId", ""), Dialogs.Click("OK"))),
+            Message(Resources.Region_Id_Empty),
+            Dialogs.Click("Cancel"));
+
+        Assert.Equal(id, region.Id);
+        Assert.False(Manager.Modified);
+    }
+
+    [Fact]
+    public void ProjectPropertiesEditTheProjectInfo()
+    {
+        Dialogs.Answer(() => Click("ItmProperties"),
+            Then(Type("TbxId", "Evening show"), Type("TbxAuthor", "Ann"), Dialogs.Click("OK")));
+
+        Assert.Equal("Evening show", Project.Info.Id);
+        Assert.Equal("Ann", Project.Info.Author);
+        Assert.StartsWith("Evening show", form.Text);
+
+        Click("ItmUndo");
+        Assert.Equal(Resources.Project_Id, Project.Info.Id);
+    }
+
+    [Fact]
+    public void TheFilterBarShowsOnlyOneSpeakersCues()
+    {
+        CommandManager.Instance.Do(new CreateSpeakerCmd(this));
+        var other = Project.Speakers[1];
+        Abcd();
+        ((TextCue)Project.Track[1])[0].Speaker = other;
+        ((TextCue)Project.Track[3])[0].Speaker = other;
+
+        Click("ItmFilterBar");
+        Assert.True(form.FilterEnabled);
+        var filter = form.Controls.Find("StpFilter", true).Cast<ToolStrip>().Single();
+        ((ToolStripComboBox)filter.Items["CbxSpeaker"]).SelectedItem = other.Id;
+
+        Assert.Equal(new[] { false, true, false, true }, Rows.Rows.Cast<DataGridViewRow>().Select(r => r.Visible));
+
+        Click("ItmFilterBar");
+        Assert.All(Rows.Rows.Cast<DataGridViewRow>(), r => Assert.True(r.Visible));
+    }
+
+    [Fact]
+    public void WorkingLanguageSwitchesTheGridsLanguage()
+    {
+        CommandManager.Instance.Do(new CreateLanguageCmd(this));
+        form.Activate();
+        var first = Project.Languages[0];
+        var second = Project.Languages[1];
+        Assert.Same(first, Grid.Language);
+
+        Dialogs.Answer(() => Click("ItmWorkingLanguage"),
+            Then(f => Dialogs.Find<ComboBox>(f).SelectedItem = second.Id, Dialogs.Click("OK")));
+
+        Assert.Same(second, Grid.Language);
+        // The other language gets its own preview column.
+        Assert.Contains(Rows.Columns.Cast<DataGridViewColumn>(), c => c.DataPropertyName == "Preview" + first.Id);
+    }
+
+    [Fact]
+    public void FileSaveAsAndOpenReachTheirCommands()
+    {
+        Abcd();
+        var file = Path.Combine(dir, "show.xml");
+
+        Dialogs.Answer(() => Click("ItmSaveAs"), Dialogs.File(file));
+        Assert.Equal(file, Manager.FileName);
+        Assert.StartsWith("show.xml", form.Text);
+
+        Click("ItmNew");
+        Assert.Empty(Project.Track);
+
+        Dialogs.Answer(() => Click("ItmOpen"), Dialogs.File(file));
+        Assert.Equal(file, Manager.FileName);
+        Assert.Equal("a,b,c,d", EditingCommandsTests.Texts(Project));
+        Assert.Equal(4, Rows.RowCount);
+    }
+
+    [Fact]
+    public void ExportIsRefusedWithoutALicence()
+    {
+        Abcd();
+        var file = Path.Combine(dir, "show.srt");
+
+        Dialogs.Answer(() => Click("ItmExport"),
+            EditingCommandsTests.Pick(Project.Languages[0].Id),
+            Dialogs.File(file),
+            Message(Resources.License_Required));
+
+        Assert.False(File.Exists(file));
+    }
+
+    [Fact]
+    public void ClosingWithUnsavedChangesCanBeCancelled()
+    {
+        Abcd();
+        Select(0);
+        Click("ItmDelete");
+        Assert.True(Manager.Modified);
+
+        Dialogs.Answer(() => form.Close(), Dialogs.Click("Cancel"));
+        Assert.False(form.IsDisposed);
+        Assert.NotNull(Project);
+
+        Dialogs.Answer(() => form.Close(), Dialogs.Click("No"));
+        Assert.True(form.IsDisposed);
+        Assert.Null(Project);
+    }
+}
