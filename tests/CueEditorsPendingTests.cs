@@ -15,23 +15,22 @@ using Xunit;
 public class CueEditorsPendingTests
 {
     /// <summary>
-    /// A track grid bound to the project, in a shown window. Dispose the grid's form afterwards.
+    /// The main window's track grid, showing the project.
     /// </summary>
-    static TrackGrid Grid(Project project)
+    static TrackGrid Grid()
     {
-        var grid = new TrackGrid { Dock = DockStyle.Fill };
-        grid.SetNavigationElements(new ToolStripTextBox(), new ToolStripTextBox(), new ToolStripTextBox());
-        var host = new Form();
-        host.Controls.Add(grid);
-        host.Show();
-        grid.LoadProject(project);
-        return grid;
+        TestProgram.Start();
+        var form = MainForm.Instance;
+        form.Show();
+        Application.DoEvents();
+        return (TrackGrid)form.Controls.Find("TrgTrack", true)[0];
     }
 
     [Fact]
     public void SeveralCuesGetMuteMarkerSpeakerAndRegion()
     {
-        var project = TestProject.New();
+        var grid = Grid();
+        var project = ProjectManager.Instance.Project;
         var cues = new[] { "a|b", "c", "d" }.Select(t => EditingCommandsTests.Caption(project, t.Split('|'))).ToList();
         var bob = Speaker.Create();
         bob.Id = "Bob";
@@ -39,7 +38,6 @@ public class CueEditorsPendingTests
         var top = Region.Create();
         top.Id = "Top";
         project.Regions.Add(top);
-        var grid = Grid(project);
 
         try
         {
@@ -52,7 +50,7 @@ public class CueEditorsPendingTests
                 form.Close();
             });
         }
-        finally { grid.FindForm().Dispose(); }
+        finally { ProjectManager.Instance.Modified = false; grid.FindForm().Close(); }
 
         foreach (var cue in new[] { cues[0], cues[2] })
         {
@@ -69,10 +67,10 @@ public class CueEditorsPendingTests
     [Fact]
     public void FindAndReplaceInOneCueThenInAllAndUndo()
     {
-        var project = TestProject.New();
+        var grid = Grid();
+        var project = ProjectManager.Instance.Project;
         foreach (var text in new[] { "the cat sat", "a dog", "cat food" })
             EditingCommandsTests.Caption(project, text);
-        var grid = Grid(project);
         var form = new FindAndReplaceForm(grid);
 
         try
@@ -98,7 +96,8 @@ public class CueEditorsPendingTests
         finally
         {
             form.Close();
-            grid.FindForm().Dispose();
+            ProjectManager.Instance.Modified = false;
+            grid.FindForm().Close();
         }
     }
 }
