@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using Norvovex;
 using Norvovex.Commands;
-using Norvovex.Components;
 using Norvovex.View;
 using Norvovex.View.Grids;
 using Xunit;
@@ -16,13 +15,6 @@ using Resources = Norvovex.Properties.Resources;
 /// </summary>
 public class MainFormTests : IDisposable
 {
-    static MainFormTests()
-    {
-        // What Program.Main does before the first window.
-        CultureManager.Initialize();
-        InterfaceModeController.Initialize();
-    }
-
     readonly string dir = Path.Combine(Path.GetTempPath(), "norvovex-main-" + Guid.NewGuid().ToString("N"));
     readonly MainForm form;
 
@@ -36,6 +28,7 @@ public class MainFormTests : IDisposable
 
     public MainFormTests()
     {
+        TestProgram.Start();
         Directory.CreateDirectory(dir);
         // No unsaved changes, so the window's new project asks nothing.
         Manager.Modified = false;
@@ -207,6 +200,31 @@ public class MainFormTests : IDisposable
     static void Raise(Control control, string method, EventArgs e)
     {
         typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+    }
+
+    [Fact]
+    public void TheNavigationBarJumpsFindsAndLogsABadNumber()
+    {
+        Abcd();
+        var bar = form.Controls.Find("StpNavigation", true).Cast<ToolStrip>().Single();
+        var current = (ToolStripTextBox)bar.Items["TbxCurrent"];
+        var log = Path.Combine(dir, "log", "incidents.txt");
+
+        current.Text = "3";
+        Raise(current.TextBox, "OnKeyPress", new KeyPressEventArgs('\r'));
+        Assert.Equal(new[] { 2 }, Grid.SelectedIndexes);
+
+        bar.Items["TbxFinder"].Text = "d";
+        bar.Items["BtnFind"].PerformClick();
+        Assert.Equal(new[] { 3 }, Grid.SelectedIndexes);
+
+        // Before the log is created, an incident is dropped.
+        current.Text = "x";
+        Raise(current.TextBox, "OnKeyPress", new KeyPressEventArgs('\r'));
+        Norvovex.Utils.IncidentManager.Instance.Create(log);
+        Raise(current.TextBox, "OnKeyPress", new KeyPressEventArgs('\r'));
+        Norvovex.Utils.IncidentManager.Instance.Dispose();
+        Assert.Contains("Error TrackGrid:", File.ReadAllLines(log).Single());
     }
 
     [Fact]

@@ -26,7 +26,8 @@ namespace Norvovex.View
         #region Properties
 
         /// <summary>
-        /// The window is built on first use, and again once a closed one has been disposed.
+        /// The window is built on first use, and again once a closed one has been disposed. It is
+        /// set before any project is bound, since TrackGrid reads FilterEnabled from here.
         /// </summary>
         public static MainForm Instance
         {
@@ -57,9 +58,6 @@ namespace Norvovex.View
 
         private MainForm()
         {
-            // Set before anything can bind a track, since TrackGrid reads FilterEnabled from here.
-            instance = this;
-
             InitializeComponent();
 
             undoText = ItmUndo.Text;
