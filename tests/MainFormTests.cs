@@ -171,9 +171,14 @@ public class MainFormTests : IDisposable
 
         Select(1, 3);
         Click("ItmDelete");
-
         Assert.Equal("a,c", EditingCommandsTests.Texts(Project));
         Assert.Equal(2, Rows.RowCount);
+
+        // The Del key in the grid does the same.
+        Select(0);
+        Raise(Rows, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+        Assert.Equal("c", EditingCommandsTests.Texts(Project));
+        Assert.Equal(1, Rows.RowCount);
     }
 
     [Fact]

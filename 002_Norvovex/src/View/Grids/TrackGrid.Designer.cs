@@ -54,6 +54,7 @@ namespace Norvovex.View.Grids
             // 
             this.GrdData.AllowDrop = true;
             this.GrdData.AllowUserToAddRows = false;
+            this.GrdData.AllowUserToDeleteRows = false;
             this.GrdData.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.GrdData.ClipboardCopyMode = System.Windows.Forms.DataGridViewClipboardCopyMode.Disable;
             this.GrdData.ColumnHeadersBorderStyle = System.Windows.Forms.DataGridViewHeaderBorderStyle.Single;
@@ -100,6 +101,7 @@ namespace Norvovex.View.Grids
             this.GrdData.RowPostPaint += new System.Windows.Forms.DataGridViewRowPostPaintEventHandler(this.GrdData_RowPostPaint);
             this.GrdData.SelectionChanged += new System.EventHandler(this.GrdData_SelectionChanged);
             this.GrdData.UserDeletedRow += new System.Windows.Forms.DataGridViewRowEventHandler(this.GrdData_UserDeletedRow);
+            this.GrdData.KeyDown += new System.Windows.Forms.KeyEventHandler(this.GrdData_KeyDown);
             this.GrdData.DragDrop += new System.Windows.Forms.DragEventHandler(this.GrdData_DragDrop);
             this.GrdData.DragEnter += new System.Windows.Forms.DragEventHandler(this.GrdData_DragEnter);
             this.GrdData.DragOver += new System.Windows.Forms.DragEventHandler(this.GrdData_DragOver);

@@ -841,6 +841,18 @@ namespace Norvovex.View.Grids
             OnItemRemoving();
         }
 
+        /// <summary>
+        /// Del asks for the removal itself, since Mono's grid drops the rows without raising
+        /// UserDeletedRow, which would leave the rows out of step with the track.
+        /// </summary>
+        private void GrdData_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode != Keys.Delete)
+                return;
+            e.Handled = true;
+            OnItemRemoving();
+        }
+
         private void GrdData_SelectionChanged(object s, EventArgs e)
         {
             UpdateCurrent();
