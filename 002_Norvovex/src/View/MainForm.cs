@@ -173,14 +173,14 @@ namespace Norvovex.View
             ProjectManager manager = ProjectManager.Instance;
             if (manager.Project == null)
             {
-                Text = Resources.AppName;
+                Text = Application.ProductName;
                 return;
             }
 
             string name = string.IsNullOrEmpty(manager.FileName)
                 ? manager.Project.Info.Id
                 : Path.GetFileName(manager.FileName);
-            Text = string.Format("{0} - {1}{2}", name, Resources.AppName, manager.Modified ? " *" : string.Empty);
+            Text = string.Format("{0} - {1}{2}", name, Application.ProductName, manager.Modified ? " *" : string.Empty);
         }
 
         /// <summary>
