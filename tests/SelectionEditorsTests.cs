@@ -12,7 +12,7 @@ using Xunit;
 /// replace. They take the grid the main window hosts; here it is set up as the main window sets
 /// it up.
 /// </summary>
-public class CueEditorsPendingTests
+public class SelectionEditorsTests
 {
     /// <summary>
     /// The main window's track grid, showing the project.
@@ -20,6 +20,8 @@ public class CueEditorsPendingTests
     static TrackGrid Grid()
     {
         TestProgram.Start();
+        // No unsaved changes, so the window's new project asks nothing.
+        ProjectManager.Instance.Modified = false;
         var form = MainForm.Instance;
         form.Show();
         Application.DoEvents();
