@@ -40,6 +40,7 @@ namespace Norvovex.View
             this.ItmSaveAsNewVersion = new System.Windows.Forms.ToolStripMenuItem();
             this.SepFile1 = new System.Windows.Forms.ToolStripSeparator();
             this.ItmImport = new System.Windows.Forms.ToolStripMenuItem();
+            this.ItmImportText = new System.Windows.Forms.ToolStripMenuItem();
             this.ItmImport2 = new System.Windows.Forms.ToolStripMenuItem();
             this.ItmExport = new System.Windows.Forms.ToolStripMenuItem();
             this.SepFile2 = new System.Windows.Forms.ToolStripSeparator();
@@ -66,8 +67,12 @@ namespace Norvovex.View
             this.ItmReset = new System.Windows.Forms.ToolStripMenuItem();
             this.ItmGroupSounds = new System.Windows.Forms.ToolStripMenuItem();
             this.ItmImportContent = new System.Windows.Forms.ToolStripMenuItem();
+            this.ItmPrepare = new System.Windows.Forms.ToolStripMenuItem();
             this.ItmWorkingLanguage = new System.Windows.Forms.ToolStripMenuItem();
             this.ItmFilterBar = new System.Windows.Forms.ToolStripMenuItem();
+            this.ItmDisplayWindows = new System.Windows.Forms.ToolStripMenuItem();
+            this.ItmShowRegions = new System.Windows.Forms.ToolStripMenuItem();
+            this.ItmHideBorders = new System.Windows.Forms.ToolStripMenuItem();
             this.BtnFirstPage = new System.Windows.Forms.ToolStripButton();
             this.BtnPreviousPage = new System.Windows.Forms.ToolStripButton();
             this.TbxCurrent = new System.Windows.Forms.ToolStripTextBox();
@@ -113,6 +118,7 @@ namespace Norvovex.View
             this.ItmSaveAsNewVersion,
             this.SepFile1,
             this.ItmImport,
+            this.ItmImportText,
             this.ItmImport2,
             this.ItmExport,
             this.SepFile2,
@@ -153,7 +159,8 @@ namespace Norvovex.View
             this.ItmValidate,
             this.ItmReset,
             this.ItmGroupSounds,
-            this.ItmImportContent});
+            this.ItmImportContent,
+            this.ItmPrepare});
             this.ItmTools.Name = "ItmTools";
             resources.ApplyResources(this.ItmTools, "ItmTools");
             // 
@@ -161,7 +168,10 @@ namespace Norvovex.View
             // 
             this.ItmView.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.ItmWorkingLanguage,
-            this.ItmFilterBar});
+            this.ItmFilterBar,
+            this.ItmDisplayWindows,
+            this.ItmShowRegions,
+            this.ItmHideBorders});
             this.ItmView.Name = "ItmView";
             resources.ApplyResources(this.ItmView, "ItmView");
             // 
@@ -201,6 +211,12 @@ namespace Norvovex.View
             // SepFile1
             // 
             this.SepFile1.Name = "SepFile1";
+            // 
+            // ItmImportText
+            // 
+            this.ItmImportText.Name = "ItmImportText";
+            resources.ApplyResources(this.ItmImportText, "ItmImportText");
+            this.ItmImportText.Click += new System.EventHandler(this.ItmImportText_Click);
             // 
             // ItmImport
             // 
@@ -360,6 +376,12 @@ namespace Norvovex.View
             resources.ApplyResources(this.ItmGroupSounds, "ItmGroupSounds");
             this.ItmGroupSounds.Click += new System.EventHandler(this.ItmGroupSounds_Click);
             // 
+            // ItmPrepare
+            // 
+            this.ItmPrepare.Name = "ItmPrepare";
+            resources.ApplyResources(this.ItmPrepare, "ItmPrepare");
+            this.ItmPrepare.Click += new System.EventHandler(this.ItmPrepare_Click);
+            // 
             // ItmImportContent
             // 
             this.ItmImportContent.Name = "ItmImportContent";
@@ -371,6 +393,26 @@ namespace Norvovex.View
             this.ItmWorkingLanguage.Name = "ItmWorkingLanguage";
             resources.ApplyResources(this.ItmWorkingLanguage, "ItmWorkingLanguage");
             this.ItmWorkingLanguage.Click += new System.EventHandler(this.ItmWorkingLanguage_Click);
+            // 
+            // ItmHideBorders
+            // 
+            this.ItmHideBorders.Name = "ItmHideBorders";
+            resources.ApplyResources(this.ItmHideBorders, "ItmHideBorders");
+            this.ItmHideBorders.CheckOnClick = true;
+            this.ItmHideBorders.CheckedChanged += new System.EventHandler(this.ItmHideBorders_CheckedChanged);
+            // 
+            // ItmShowRegions
+            // 
+            this.ItmShowRegions.Name = "ItmShowRegions";
+            resources.ApplyResources(this.ItmShowRegions, "ItmShowRegions");
+            this.ItmShowRegions.CheckOnClick = true;
+            this.ItmShowRegions.CheckedChanged += new System.EventHandler(this.ItmShowRegions_CheckedChanged);
+            // 
+            // ItmDisplayWindows
+            // 
+            this.ItmDisplayWindows.Name = "ItmDisplayWindows";
+            resources.ApplyResources(this.ItmDisplayWindows, "ItmDisplayWindows");
+            this.ItmDisplayWindows.Click += new System.EventHandler(this.ItmDisplayWindows_Click);
             // 
             // ItmFilterBar
             // 
@@ -605,6 +647,7 @@ namespace Norvovex.View
         private System.Windows.Forms.ToolStripMenuItem ItmSaveAsNewVersion;
         private System.Windows.Forms.ToolStripSeparator SepFile1;
         private System.Windows.Forms.ToolStripMenuItem ItmImport;
+        private System.Windows.Forms.ToolStripMenuItem ItmImportText;
         private System.Windows.Forms.ToolStripMenuItem ItmImport2;
         private System.Windows.Forms.ToolStripMenuItem ItmExport;
         private System.Windows.Forms.ToolStripSeparator SepFile2;
@@ -631,8 +674,12 @@ namespace Norvovex.View
         private System.Windows.Forms.ToolStripMenuItem ItmReset;
         private System.Windows.Forms.ToolStripMenuItem ItmGroupSounds;
         private System.Windows.Forms.ToolStripMenuItem ItmImportContent;
+        private System.Windows.Forms.ToolStripMenuItem ItmPrepare;
         private System.Windows.Forms.ToolStripMenuItem ItmWorkingLanguage;
         private System.Windows.Forms.ToolStripMenuItem ItmFilterBar;
+        private System.Windows.Forms.ToolStripMenuItem ItmDisplayWindows;
+        private System.Windows.Forms.ToolStripMenuItem ItmShowRegions;
+        private System.Windows.Forms.ToolStripMenuItem ItmHideBorders;
         private System.Windows.Forms.ToolStripButton BtnFirstPage;
         private System.Windows.Forms.ToolStripButton BtnPreviousPage;
         private System.Windows.Forms.ToolStripTextBox TbxCurrent;

@@ -3,6 +3,9 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Norvovex.Commands;
+using Norvovex.Components.Playback.View;
+using Norvovex.Components.Playing;
+using Norvovex.Components.Playing.Video;
 using Norvovex.Properties;
 using Norvovex.View.Grids;
 
@@ -17,6 +20,8 @@ namespace Norvovex.View
         #region Fields
 
         private static MainForm instance;
+
+        private BackgroundForm background;
 
         private readonly string undoText;
         private readonly string redoText;
@@ -130,6 +135,25 @@ namespace Norvovex.View
         #endregion
 
         #region Methods
+
+        /// <summary>
+        /// Shows the black backdrop, then the caption window of each language.
+        /// </summary>
+        public void ShowDisplayWindows()
+        {
+            if (background == null || background.IsDisposed)
+                background = new BackgroundForm();
+            background.Show();
+            PlayerManager.Instance.ShowViews();
+        }
+
+        /// <summary>
+        /// The running video player, or null.
+        /// </summary>
+        private static VideoPlayer GetVideoPlayer()
+        {
+            return PlayerManager.Instance.RunningPlayers.OfType<VideoPlayer>().FirstOrDefault();
+        }
 
         /// <summary>
         /// Opens a project file in place of the current project.
@@ -444,6 +468,11 @@ namespace Norvovex.View
             CommandManager.Instance.Do(new SaveProjectAsCmd(this, true));
         }
 
+        private void ItmImportText_Click(object s, EventArgs e)
+        {
+            CommandManager.Instance.Do(new ParseCmd(this));
+        }
+
         private void ItmImport_Click(object s, EventArgs e)
         {
             CommandManager.Instance.Do(new ImportCmd(this));
@@ -589,6 +618,30 @@ namespace Norvovex.View
         private void ItmImportContent_Click(object s, EventArgs e)
         {
             CommandManager.Instance.Do(new ImportContentCmd(this));
+        }
+
+        private void ItmPrepare_Click(object s, EventArgs e)
+        {
+            CommandManager.Instance.Do(new PrepareCmd(this));
+        }
+
+        private void ItmDisplayWindows_Click(object s, EventArgs e)
+        {
+            ShowDisplayWindows();
+        }
+
+        private void ItmShowRegions_CheckedChanged(object s, EventArgs e)
+        {
+            VideoPlayer player = GetVideoPlayer();
+            if (player != null)
+                player.ShowRegions(ItmShowRegions.Checked);
+        }
+
+        private void ItmHideBorders_CheckedChanged(object s, EventArgs e)
+        {
+            VideoPlayer player = GetVideoPlayer();
+            if (player != null)
+                player.ShowBorder(ItmHideBorders.Checked);
         }
 
         /// <summary>
