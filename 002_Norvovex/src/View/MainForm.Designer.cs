@@ -71,6 +71,8 @@ namespace Norvovex.View
             this.ItmWorkingLanguage = new System.Windows.Forms.ToolStripMenuItem();
             this.ItmFilterBar = new System.Windows.Forms.ToolStripMenuItem();
             this.ItmDisplayWindows = new System.Windows.Forms.ToolStripMenuItem();
+            this.ItmPlayerWindow = new System.Windows.Forms.ToolStripMenuItem();
+            this.ItmImmediateWindow = new System.Windows.Forms.ToolStripMenuItem();
             this.ItmShowRegions = new System.Windows.Forms.ToolStripMenuItem();
             this.ItmHideBorders = new System.Windows.Forms.ToolStripMenuItem();
             this.BtnFirstPage = new System.Windows.Forms.ToolStripButton();
@@ -170,6 +172,8 @@ namespace Norvovex.View
             this.ItmWorkingLanguage,
             this.ItmFilterBar,
             this.ItmDisplayWindows,
+            this.ItmPlayerWindow,
+            this.ItmImmediateWindow,
             this.ItmShowRegions,
             this.ItmHideBorders});
             this.ItmView.Name = "ItmView";
@@ -407,6 +411,18 @@ namespace Norvovex.View
             resources.ApplyResources(this.ItmShowRegions, "ItmShowRegions");
             this.ItmShowRegions.CheckOnClick = true;
             this.ItmShowRegions.CheckedChanged += new System.EventHandler(this.ItmShowRegions_CheckedChanged);
+            // 
+            // ItmImmediateWindow
+            // 
+            this.ItmImmediateWindow.Name = "ItmImmediateWindow";
+            resources.ApplyResources(this.ItmImmediateWindow, "ItmImmediateWindow");
+            this.ItmImmediateWindow.Click += new System.EventHandler(this.ItmImmediateWindow_Click);
+            // 
+            // ItmPlayerWindow
+            // 
+            this.ItmPlayerWindow.Name = "ItmPlayerWindow";
+            resources.ApplyResources(this.ItmPlayerWindow, "ItmPlayerWindow");
+            this.ItmPlayerWindow.Click += new System.EventHandler(this.ItmPlayerWindow_Click);
             // 
             // ItmDisplayWindows
             // 
@@ -678,6 +694,8 @@ namespace Norvovex.View
         private System.Windows.Forms.ToolStripMenuItem ItmWorkingLanguage;
         private System.Windows.Forms.ToolStripMenuItem ItmFilterBar;
         private System.Windows.Forms.ToolStripMenuItem ItmDisplayWindows;
+        private System.Windows.Forms.ToolStripMenuItem ItmPlayerWindow;
+        private System.Windows.Forms.ToolStripMenuItem ItmImmediateWindow;
         private System.Windows.Forms.ToolStripMenuItem ItmShowRegions;
         private System.Windows.Forms.ToolStripMenuItem ItmHideBorders;
         private System.Windows.Forms.ToolStripButton BtnFirstPage;

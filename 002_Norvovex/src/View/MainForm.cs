@@ -6,6 +6,7 @@ using Norvovex.Commands;
 using Norvovex.Components.Playback.View;
 using Norvovex.Components.Playing;
 using Norvovex.Components.Playing.Video;
+using Norvovex.Playback;
 using Norvovex.Properties;
 using Norvovex.View.Grids;
 
@@ -22,6 +23,9 @@ namespace Norvovex.View
         private static MainForm instance;
 
         private BackgroundForm background;
+
+        private readonly PlaybackForm playbackForm;
+        private readonly ImmediateForm immediateForm;
 
         private readonly string undoText;
         private readonly string redoText;
@@ -86,6 +90,11 @@ namespace Norvovex.View
 
             InitializeGroupGrids();
 
+            // The player window follows the project as the grid does. The immediate window is made
+            // now, since every project dispose clears its fields.
+            playbackForm = new PlaybackForm();
+            immediateForm = new ImmediateForm();
+
             ProjectManager.Instance.ViewProjectLoaded += ProjectManager_ViewProjectLoaded;
             ProjectManager.Instance.ProjectDiposed += ProjectManager_ProjectDiposed;
             ProjectManager.Instance.ProjectModified += ProjectManager_ProjectChanged;
@@ -148,6 +157,24 @@ namespace Norvovex.View
         }
 
         /// <summary>
+        /// Shows the live operator window; closing it only hides it.
+        /// </summary>
+        public void ShowPlayerWindow()
+        {
+            playbackForm.Show();
+            playbackForm.BringToFront();
+        }
+
+        /// <summary>
+        /// Shows the window of captions typed and played at once; closing it only hides it.
+        /// </summary>
+        public void ShowImmediateWindow()
+        {
+            immediateForm.Show();
+            immediateForm.BringToFront();
+        }
+
+        /// <summary>
         /// The running video player, or null.
         /// </summary>
         private static VideoPlayer GetVideoPlayer()
@@ -186,6 +213,7 @@ namespace Norvovex.View
         {
             var font = Settings.Default.UI_Font;
             TrgTrack.Font = font;
+            playbackForm.Font = font;
             GrdLanguages.Font = font;
             GrdRegions.Font = font;
             GrdSpeakers.Font = font;
@@ -294,6 +322,7 @@ namespace Norvovex.View
             GrdRegions.LoadProject(project);
             GrdSpeakers.LoadProject(project);
             GrdStyles.LoadProject(project);
+            playbackForm.LoadProject(project);
             // Builds the preview columns of the other languages.
             TrgTrack.Refresh();
 
@@ -309,6 +338,7 @@ namespace Norvovex.View
             GrdRegions.ClearProject();
             GrdSpeakers.ClearProject();
             GrdStyles.ClearProject();
+            playbackForm.ClearProject();
 
             // The next project starts unfiltered, so no stale speaker or region is looked up.
             CbxType.SelectedIndex = 0;
@@ -336,6 +366,7 @@ namespace Norvovex.View
         {
             ApplyFont();
             TrgTrack.RefreshInterfaceMode();
+            playbackForm.RefreshInterfaceMode();
             LayoutGroupGrids();
 
             if (string.IsNullOrEmpty(StartupFilename))
@@ -365,6 +396,11 @@ namespace Norvovex.View
             ProjectManager.Instance.ProjectModified -= ProjectManager_ProjectChanged;
             ProjectManager.Instance.ProjectSaved -= ProjectManager_ProjectChanged;
             ProjectManager.Instance.Clipboard.ContentChanged -= Clipboard_ContentChanged;
+
+            // The player window's clock stops with playback before the window goes.
+            PlaybackManager.Instance.Stop();
+            playbackForm.Dispose();
+            immediateForm.Dispose();
         }
 
         #endregion
@@ -630,6 +666,16 @@ namespace Norvovex.View
             ShowDisplayWindows();
         }
 
+        private void ItmPlayerWindow_Click(object s, EventArgs e)
+        {
+            ShowPlayerWindow();
+        }
+
+        private void ItmImmediateWindow_Click(object s, EventArgs e)
+        {
+            ShowImmediateWindow();
+        }
+
         private void ItmShowRegions_CheckedChanged(object s, EventArgs e)
         {
             VideoPlayer player = GetVideoPlayer();
@@ -645,7 +691,7 @@ namespace Norvovex.View
         }
 
         /// <summary>
-        /// The form sets the grid's language as soon as one is picked.
+        /// The form sets the grid's and the player window's language as soon as one is picked.
         /// </summary>
         private void ItmWorkingLanguage_Click(object s, EventArgs e)
         {
@@ -653,6 +699,7 @@ namespace Norvovex.View
             {
                 TrgTrack.Language = language;
                 TrgTrack.Refresh();
+                playbackForm.Language = language;
             }))
             {
                 form.ShowDialog(this);

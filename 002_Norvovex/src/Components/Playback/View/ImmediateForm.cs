@@ -360,6 +360,11 @@ namespace Norvovex.Components.Playback.View {
 
     #region Auto generated code
     protected override void Dispose(bool disposing) {
+      // The project manager outlives the window.
+      if (disposing) {
+        this.projectManager.ProjectDiposed -= this.ProjectManager_ProjectClosed;
+        this.projectManager.ProjectLoaded -= this.ProjectManager_ProjectLoaded;
+      }
       if (disposing && (components != null)) {
         components.Dispose();
       }

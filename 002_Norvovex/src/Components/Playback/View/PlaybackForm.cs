@@ -207,8 +207,9 @@ namespace Norvovex.Components.Playback.View
 
     /// <summary>
     /// Hides Component.Dispose rather than overriding it. It asks the clock worker to cancel, then
-    /// blocks until ClockWorker_RunWorkerCompleted sets clockDone, and resets the event so a later
-    /// worker can be waited on again.
+    /// waits until ClockWorker_RunWorkerCompleted sets clockDone, and resets the event so a later
+    /// worker can be waited on again. The worker's last Invoke and its completion both run on this
+    /// thread, so messages are let through while waiting.
     /// </summary>
     public void Dispose()
     {
@@ -216,7 +217,8 @@ namespace Norvovex.Components.Playback.View
       {
         clockWorker.CancelAsync();
 
-        clockDone.WaitOne();
+        while (clockDone.WaitOne(10) == false)
+          Application.DoEvents();
         clockDone.Reset();
       }
 
@@ -1160,6 +1162,13 @@ namespace Norvovex.Components.Playback.View
 
     protected override void Dispose(bool disposing)
     {
+        // The manager outlives the window.
+        if (disposing) {
+            playbackmgr.IndexChanged -= Manager_IndexChanged;
+            playbackmgr.HandlerAdded -= Manager_HandlerAdded;
+            playbackmgr.HandlerRemoved -= Manager_HandlerRemoved;
+            playbackmgr.PlaybackStatusChanged -= Manager_StatusChanged;
+        }
         if (disposing && (components != null)) {
             components.Dispose();
         }
