@@ -276,6 +276,18 @@ namespace Norvovex.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string HttpConnect_SavedConfigs {
+            get {
+                return ((string)(this["HttpConnect_SavedConfigs"]));
+            }
+            set {
+                this["HttpConnect_SavedConfigs"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("255.255.255.255")]
         public string Net_BroadcastAddress {
             get {

@@ -121,8 +121,9 @@ namespace Norvovex.View {
     private void CbxFont_SelectionChangeCommitted(object s, EventArgs e) {
       FontFamily font = CbxFont.SelectedItem as FontFamily;
       if (font == null) return;
-      string size = CbxSize.SelectedItem.ToString();
-      Settings.Default.UI_Font = new Font(font, float.Parse(size));
+      // A saved size that is not listed, such as the default 8.25, is only shown as the text.
+      string size = (CbxSize.SelectedItem ?? CbxSize.Text).ToString();
+      Settings.Default.UI_Font = new Font(font, float.Parse(size, CultureInfo.InvariantCulture));
       Settings.Default.Save();
     }
 

@@ -68,6 +68,8 @@ namespace Norvovex.View
             this.ItmGroupSounds = new System.Windows.Forms.ToolStripMenuItem();
             this.ItmImportContent = new System.Windows.Forms.ToolStripMenuItem();
             this.ItmPrepare = new System.Windows.Forms.ToolStripMenuItem();
+            this.ItmSpellCheck = new System.Windows.Forms.ToolStripMenuItem();
+            this.ItmOptions = new System.Windows.Forms.ToolStripMenuItem();
             this.ItmWorkingLanguage = new System.Windows.Forms.ToolStripMenuItem();
             this.ItmFilterBar = new System.Windows.Forms.ToolStripMenuItem();
             this.ItmDisplayWindows = new System.Windows.Forms.ToolStripMenuItem();
@@ -160,7 +162,9 @@ namespace Norvovex.View
             this.ItmReset,
             this.ItmGroupSounds,
             this.ItmImportContent,
-            this.ItmPrepare});
+            this.ItmPrepare,
+            this.ItmSpellCheck,
+            this.ItmOptions});
             this.ItmTools.Name = "ItmTools";
             resources.ApplyResources(this.ItmTools, "ItmTools");
             // 
@@ -375,6 +379,18 @@ namespace Norvovex.View
             this.ItmGroupSounds.Name = "ItmGroupSounds";
             resources.ApplyResources(this.ItmGroupSounds, "ItmGroupSounds");
             this.ItmGroupSounds.Click += new System.EventHandler(this.ItmGroupSounds_Click);
+            // 
+            // ItmOptions
+            // 
+            this.ItmOptions.Name = "ItmOptions";
+            resources.ApplyResources(this.ItmOptions, "ItmOptions");
+            this.ItmOptions.Click += new System.EventHandler(this.ItmOptions_Click);
+            // 
+            // ItmSpellCheck
+            // 
+            this.ItmSpellCheck.Name = "ItmSpellCheck";
+            resources.ApplyResources(this.ItmSpellCheck, "ItmSpellCheck");
+            this.ItmSpellCheck.Click += new System.EventHandler(this.ItmSpellCheck_Click);
             // 
             // ItmPrepare
             // 
@@ -675,6 +691,8 @@ namespace Norvovex.View
         private System.Windows.Forms.ToolStripMenuItem ItmGroupSounds;
         private System.Windows.Forms.ToolStripMenuItem ItmImportContent;
         private System.Windows.Forms.ToolStripMenuItem ItmPrepare;
+        private System.Windows.Forms.ToolStripMenuItem ItmSpellCheck;
+        private System.Windows.Forms.ToolStripMenuItem ItmOptions;
         private System.Windows.Forms.ToolStripMenuItem ItmWorkingLanguage;
         private System.Windows.Forms.ToolStripMenuItem ItmFilterBar;
         private System.Windows.Forms.ToolStripMenuItem ItmDisplayWindows;

@@ -625,6 +625,31 @@ namespace Norvovex.View
             CommandManager.Instance.Do(new PrepareCmd(this));
         }
 
+        /// <summary>
+        /// Its replacements are undone from the spell checker itself.
+        /// </summary>
+        private void ItmSpellCheck_Click(object s, EventArgs e)
+        {
+            using (var form = new SpellCheckerForm(TrgTrack))
+                form.ShowDialog(this);
+        }
+
+        /// <summary>
+        /// The settings are saved as they change; the grids then take the font, the highlight
+        /// colours and the interface mode.
+        /// </summary>
+        private void ItmOptions_Click(object s, EventArgs e)
+        {
+            using (var form = new SettingsForm())
+                form.ShowDialog(this);
+
+            ApplyFont();
+            TrgTrack.RefreshInterfaceMode();
+            TrgTrack.Refresh();
+            foreach (IGroupGrid grid in GroupGrids)
+                ((Control)grid).Refresh();
+        }
+
         private void ItmDisplayWindows_Click(object s, EventArgs e)
         {
             ShowDisplayWindows();

@@ -6,7 +6,6 @@ using Norvovex.Components;
 using Norvovex.Components.HttpConnect;
 using Norvovex.Components.Playing;
 using Norvovex.Components.TcpConnect;
-using Norvovex.Apt.Utils;
 
 namespace Norvovex.View
 {

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Net;
-using Utils;
 using Norvovex;
 using System.Xml.Linq;
 

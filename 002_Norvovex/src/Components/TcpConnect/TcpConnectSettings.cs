@@ -36,9 +36,9 @@ namespace Norvovex.Components.TcpConnect
         public TcpConnectSettings()
         {
             InitializeComponent();
-            // Each new instance replaces the shared static dictionary, which drops the settings
-            // made through any earlier instance.
-            configurations = new Dictionary<Language, TcpConfiguration>();
+            // The routing outlives the page, so reopening the settings keeps what was set.
+            if (configurations == null)
+                configurations = new Dictionary<Language, TcpConfiguration>();
         }
 
         public void UpdateData()
