@@ -7,5 +7,12 @@ namespace Norvovex.Components.Playing.View
 	/// </summary>
 	public class EmptyControl : UserControl
 	{
+		/// <summary>
+		/// It shows nothing, so where it is stacked above other editors it takes no room.
+		/// </summary>
+		public EmptyControl()
+		{
+			this.Height = 0;
+		}
 	}
 }
