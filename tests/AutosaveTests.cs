@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using System.Threading;
+using Norvovex;
+using Norvovex.Components;
+using Xunit;
+using Settings = Norvovex.Properties.Settings;
+
+/// <summary>
+/// Autosave: its own thread saves the project to its file once every interval.
+/// </summary>
+public class AutosaveTests
+{
+    /// <summary>
+    /// The interval is read from the settings before each wait, in minutes. Zero minutes makes the
+    /// rounds follow one another, so the test does not wait minutes; the setting is not saved.
+    /// </summary>
+    [Fact]
+    public void AutosaveWritesTheProjectToItsFileUntilItIsDisabled()
+    {
+        int interval = Settings.Default.Autosave_TimeInterval;
+        var file = Path.Combine(Path.GetTempPath(), "nvx-autosave-" + Guid.NewGuid().ToString("N") + ".xml");
+        var project = TestProject.New();
+        Assert.True(ProjectManager.Instance.SaveProject(file, false));
+        EditingCommandsTests.Caption(project, "Saved by itself");
+        try
+        {
+            Settings.Default.Autosave_TimeInterval = 0;
+            AutosaveController.Enable();
+            for (int i = 0; i < 500 && !Saved(file); i++)
+                Thread.Sleep(10);
+            Assert.True(Saved(file));
+
+            // Back to minutes: Disable wakes the thread from its wait and ends it.
+            Settings.Default.Autosave_TimeInterval = interval;
+            Thread.Sleep(50);
+            AutosaveController.Disable();
+            File.Delete(file);
+            Thread.Sleep(50);
+            Assert.False(File.Exists(file));
+        }
+        finally
+        {
+            Settings.Default.Autosave_TimeInterval = interval;
+            AutosaveController.Disable();
+            File.Delete(file);
+            ProjectManager.Instance.Modified = false;
+        }
+    }
+
+    static bool Saved(string file)
+    {
+        try
+        {
+            return File.ReadAllText(file).Contains("Saved by itself");
+        }
+        catch (IOException)
+        {
+            return false;
+        }
+    }
+}
