@@ -55,6 +55,8 @@ public class SettingsTests : IDisposable
         foreach (var name in Saved)
             Settings.Default[name] = saved[name];
         Settings.Default.Save();
+        // The general page starts autosave when the user's settings have it on.
+        Norvovex.Components.AutosaveController.Disable();
         TcpConnectSettings.configurations = null;
         HttpConnectSettings.configurations = null;
     }
