@@ -112,7 +112,7 @@ namespace Norvovex {
 
                 var incidentLog = System.IO.Path.Combine(
                     Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
-                    Properties.Settings.Default.Incident_Filename);
+                    Properties.Settings.Default.Incident_Filepath);
 
                 // The incident log is created before the controller loads so failures during
                 // loading can be logged.

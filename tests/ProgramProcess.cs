@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Threading;
+
+/// <summary>
+/// The program started as the README starts it, in its own process on this display, with its
+/// windows found and driven through the X server as a user's keyboard would.
+/// </summary>
+sealed class ProgramProcess : IDisposable
+{
+    static readonly string Exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Norvovex.exe");
+    static readonly X11.ErrorHandler IgnoreErrors = (d, e) => 0;
+    readonly IntPtr display;
+    readonly StringBuilder output = new StringBuilder();
+    readonly List<string> seen = new List<string>();
+    readonly Thread watcher;
+    volatile bool disposed;
+
+    public Process Process { get; private set; }
+
+    /// <summary>
+    /// Starts the program for a user whose home is the given folder.
+    /// </summary>
+    public ProgramProcess(string home, params string[] args)
+    {
+        X11.XSetErrorHandler(IgnoreErrors);
+        display = X11.XOpenDisplay(IntPtr.Zero);
+        var info = new ProcessStartInfo("mono", "\"" + Exe + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
+        {
+            UseShellExecute = false,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true
+        };
+        info.EnvironmentVariables["HOME"] = home;
+        info.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
+        info.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(home, ".local", "share");
+        Process = Process.Start(info);
+        Process.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
+        Process.ErrorDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
+        Process.BeginOutputReadLine();
+        Process.BeginErrorReadLine();
+        watcher = new Thread(Watch) { IsBackground = true };
+        watcher.Start();
+    }
+
+    /// <summary>
+    /// The names of the windows shown since the start, each once, in the order they came; a
+    /// window shown for a moment is caught here when a wait would miss it.
+    /// </summary>
+    public string[] Seen
+    {
+        get { lock (seen) return seen.ToArray(); }
+    }
+
+    void Watch()
+    {
+        var own = X11.XOpenDisplay(IntPtr.Zero);
+        while (!disposed)
+        {
+            foreach (var window in Windows(own))
+                lock (seen)
+                    if (!seen.Contains(window.Value)) seen.Add(window.Value);
+            Thread.Sleep(5);
+        }
+        X11.XCloseDisplay(own);
+    }
+
+    /// <summary>
+    /// The names of the shown top-level windows.
+    /// </summary>
+    public IEnumerable<KeyValuePair<IntPtr, string>> Windows()
+    {
+        return Windows(display);
+    }
+
+    static IEnumerable<KeyValuePair<IntPtr, string>> Windows(IntPtr display)
+    {
+        IntPtr root, parent, children;
+        int count;
+        X11.XQueryTree(display, X11.XDefaultRootWindow(display), out root, out parent, out children, out count);
+        var result = new List<KeyValuePair<IntPtr, string>>();
+        for (int i = 0; i < count; i++)
+        {
+            var window = Marshal.ReadIntPtr(children, i * IntPtr.Size);
+            X11.XWindowAttributes attributes;
+            IntPtr name;
+            if (X11.XGetWindowAttributes(display, window, out attributes) == 0 || attributes.map_state != 2) continue;
+            if (X11.XFetchName(display, window, out name) == 0 || name == IntPtr.Zero) continue;
+            result.Add(new KeyValuePair<IntPtr, string>(window, Marshal.PtrToStringAnsi(name)));
+            X11.XFree(name);
+        }
+        if (children != IntPtr.Zero) X11.XFree(children);
+        return result;
+    }
+
+    /// <summary>
+    /// Waits for a shown window whose name matches, and returns it.
+    /// </summary>
+    public IntPtr WaitFor(Func<string, bool> match, int seconds = 60)
+    {
+        var end = DateTime.Now.AddSeconds(seconds);
+        while (DateTime.Now < end && !Process.HasExited)
+        {
+            var found = Windows().FirstOrDefault(w => match(w.Value));
+            if (found.Key != IntPtr.Zero) return found.Key;
+            Thread.Sleep(20);
+        }
+        throw new TimeoutException("no window found; shown: " + string.Join(", ", Windows().Select(w => w.Value)) + "; output: " + output);
+    }
+
+    /// <summary>
+    /// Asks the window to close, as its title bar's close button does.
+    /// </summary>
+    public void Close(IntPtr window)
+    {
+        var e = new X11.XEvent { type = 33, display = display, window = window, format = 32,
+            message_type = X11.XInternAtom(display, "WM_PROTOCOLS", false), l0 = X11.XInternAtom(display, "WM_DELETE_WINDOW", false) };
+        X11.XSendEvent(display, window, false, IntPtr.Zero, ref e);
+        X11.XFlush(display);
+    }
+
+    /// <summary>
+    /// Types a key, with Control held when asked.
+    /// </summary>
+    public void Key(IntPtr window, uint keysym, bool control = false)
+    {
+        if (control) Send(window, 0xffe3, 2, 0);
+        Send(window, keysym, 2, control ? 4u : 0);
+        Send(window, keysym, 3, control ? 4u : 0);
+        if (control) Send(window, 0xffe3, 3, 4);
+    }
+
+    void Send(IntPtr window, uint keysym, int type, uint state)
+    {
+        var e = new X11.XEvent { type = type, display = display, window = window, root = X11.XDefaultRootWindow(display),
+            same_screen = 1, state = state, keycode = X11.XKeysymToKeycode(display, (IntPtr)keysym) };
+        X11.XSendEvent(display, window, true, (IntPtr)(type == 2 ? 1 : 2), ref e);
+        X11.XFlush(display);
+        Thread.Sleep(100);
+    }
+
+    public void Dispose()
+    {
+        disposed = true;
+        watcher.Join();
+        if (!Process.HasExited) Process.Kill();
+        Process.Dispose();
+        X11.XCloseDisplay(display);
+    }
+
+    static class X11
+    {
+        public delegate int ErrorHandler(IntPtr display, IntPtr error);
+        [DllImport("libX11.so.6")] public static extern IntPtr XSetErrorHandler(ErrorHandler handler);
+        [DllImport("libX11.so.6")] public static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11.so.6")] public static extern int XCloseDisplay(IntPtr display);
+        [DllImport("libX11.so.6")] public static extern IntPtr XDefaultRootWindow(IntPtr display);
+        [DllImport("libX11.so.6")] public static extern int XQueryTree(IntPtr display, IntPtr window, out IntPtr root, out IntPtr parent, out IntPtr children, out int count);
+        [DllImport("libX11.so.6")] public static extern int XFetchName(IntPtr display, IntPtr window, out IntPtr name);
+        [DllImport("libX11.so.6")] public static extern int XGetWindowAttributes(IntPtr display, IntPtr window, out XWindowAttributes attributes);
+        [DllImport("libX11.so.6")] public static extern int XFree(IntPtr data);
+        [DllImport("libX11.so.6")] public static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
+        [DllImport("libX11.so.6")] public static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, ref XEvent e);
+        [DllImport("libX11.so.6")] public static extern int XFlush(IntPtr display);
+        [DllImport("libX11.so.6")] public static extern byte XKeysymToKeycode(IntPtr display, IntPtr keysym);
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct XWindowAttributes
+        {
+            public int x, y, width, height, border_width, depth;
+            public IntPtr visual, root;
+            public int c_class, bit_gravity, win_gravity, backing_store;
+            public IntPtr backing_planes, backing_pixel;
+            public int save_under;
+            public IntPtr colormap;
+            public int map_installed, map_state;
+            public IntPtr all_event_masks, your_event_mask, do_not_propagate_mask;
+            public int override_redirect;
+            public IntPtr screen;
+        }
+
+        /// <summary>
+        /// The fields of XKeyEvent and XClientMessageEvent that are set here, at their 64-bit offsets.
+        /// </summary>
+        [StructLayout(LayoutKind.Explicit, Size = 192)]
+        public struct XEvent
+        {
+            [FieldOffset(0)] public int type;
+            [FieldOffset(24)] public IntPtr display;
+            [FieldOffset(32)] public IntPtr window;
+            [FieldOffset(40)] public IntPtr root;
+            [FieldOffset(40)] public IntPtr message_type;
+            [FieldOffset(48)] public int format;
+            [FieldOffset(56)] public IntPtr l0;
+            [FieldOffset(80)] public uint state;
+            [FieldOffset(84)] public uint keycode;
+            [FieldOffset(88)] public int same_screen;
+        }
+    }
+}
