@@ -39,7 +39,7 @@ public class ProgramTests
     {
         var program = new ProgramProcess(home, args);
         var window = program.WaitFor(name => name != "mono");
-        while (program.Windows().Any(w => w.Key == window))
+        for (int i = 0; i < 60 && program.Windows().Any(w => w.Key == window); i++)
         {
             program.Key(window, Return);
             Thread.Sleep(500);
