@@ -31,9 +31,8 @@ public class AutosaveTests
             for (int i = 0; i < 500 && project.Info.LastSaveTime == saved; i++)
                 Thread.Sleep(10);
 
-            // Back to minutes: the round under way finishes, then Disable wakes the thread from
-            // its wait and ends it. The file is read once nothing writes it any more.
-            Settings.Default.Autosave_TimeInterval = interval;
+            // Disable wakes the thread at its next wait and ends it; the round under way finishes
+            // first, so the file is whole. Nothing writes it afterwards.
             AutosaveController.Disable();
             Assert.Contains("Saved by itself", File.ReadAllText(file));
             File.Delete(file);

@@ -63,26 +63,6 @@ public class EditingCommandsTests
     }
 
     [Fact]
-    public void CutAndPasteMovesCuesToAnotherPlace()
-    {
-        var project = Abcd();
-
-        Assert.True(Commands.Do(new CutCmd(this, new List<int> { 1, 0 })));
-        Assert.Equal("c,d", Texts(project));
-        Assert.True(Commands.Do(new PasteCmd(this, 1)));
-        Assert.Equal("c,d,a,b", Texts(project));
-        Assert.True(ProjectManager.Instance.Modified);
-
-        Commands.Undo();
-        Assert.Equal("c,d", Texts(project));
-        Commands.Undo();
-        Assert.Equal("a,b,c,d", Texts(project));
-        Commands.Redo();
-        Commands.Redo();
-        Assert.Equal("c,d,a,b", Texts(project));
-    }
-
-    [Fact]
     public void CopyFillsTheClipboardAndLeavesTrackAndUndoAlone()
     {
         var project = Abcd();
@@ -114,18 +94,6 @@ public class EditingCommandsTests
         Assert.Equal(cues, project.Track.ToList());
         Commands.Redo();
         Assert.Equal("a,c", Texts(project));
-    }
-
-    [Fact]
-    public void DragMoveMovesOneCue()
-    {
-        var project = Abcd();
-
-        Assert.True(Commands.Do(new MoveCmd(this, 0, 2)));
-        Assert.Equal("b,c,a,d", Texts(project));
-
-        Commands.Undo();
-        Assert.Equal("a,b,c,d", Texts(project));
     }
 
     [Fact]

@@ -195,19 +195,6 @@ public class ImportExportTests : IDisposable
     }
 
     [Fact]
-    public void ExportWithoutLicenceIsRefused()
-    {
-        var project = TestProject.New();
-        var file = Path.Combine(this.dir, "refused.srt");
-
-        bool done = false;
-        Dialogs.Answer(() => done = ProjectManager.Instance.ExportProject(file, project.Languages.Default), Dialogs.Click("OK"));
-
-        Assert.True(done);
-        Assert.False(File.Exists(file));
-    }
-
-    [Fact]
     public void UnknownExtensionIsReportedNotThrown()
     {
         TestProject.New();

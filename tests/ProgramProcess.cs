@@ -19,6 +19,7 @@ sealed class ProgramProcess : IDisposable
     readonly StringBuilder output = new StringBuilder();
     readonly List<string> seen = new List<string>();
     readonly Thread watcher;
+    readonly HashSet<IntPtr> others;
     volatile bool disposed;
 
     public Process Process { get; private set; }
@@ -30,6 +31,8 @@ sealed class ProgramProcess : IDisposable
     {
         X11.XSetErrorHandler(IgnoreErrors);
         display = X11.XOpenDisplay(IntPtr.Zero);
+        // The tests' own windows share the display; only windows made after the start count.
+        others = new HashSet<IntPtr>(TopLevelWindows());
         var info = new ProcessStartInfo("mono", "\"" + Exe + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
         {
             UseShellExecute = false,
@@ -59,34 +62,42 @@ sealed class ProgramProcess : IDisposable
 
     void Watch()
     {
-        var own = X11.XOpenDisplay(IntPtr.Zero);
         while (!disposed)
         {
-            foreach (var window in Windows(own))
+            foreach (var window in Windows())
                 lock (seen)
                     if (!seen.Contains(window.Value)) seen.Add(window.Value);
             Thread.Sleep(5);
         }
-        X11.XCloseDisplay(own);
     }
 
     /// <summary>
-    /// The names of the shown top-level windows.
+    /// The names of the shown top-level windows. Xlib is not set up for threads here, so the
+    /// connection is used by one thread at a time.
     /// </summary>
     public IEnumerable<KeyValuePair<IntPtr, string>> Windows()
     {
-        return Windows(display);
+        lock (this)
+            return ShownWindows();
     }
 
-    static IEnumerable<KeyValuePair<IntPtr, string>> Windows(IntPtr display)
+    List<IntPtr> TopLevelWindows()
     {
         IntPtr root, parent, children;
         int count;
         X11.XQueryTree(display, X11.XDefaultRootWindow(display), out root, out parent, out children, out count);
-        var result = new List<KeyValuePair<IntPtr, string>>();
+        var result = new List<IntPtr>();
         for (int i = 0; i < count; i++)
+            result.Add(Marshal.ReadIntPtr(children, i * IntPtr.Size));
+        if (children != IntPtr.Zero) X11.XFree(children);
+        return result;
+    }
+
+    IEnumerable<KeyValuePair<IntPtr, string>> ShownWindows()
+    {
+        var result = new List<KeyValuePair<IntPtr, string>>();
+        foreach (var window in TopLevelWindows().Where(w => !others.Contains(w)))
         {
-            var window = Marshal.ReadIntPtr(children, i * IntPtr.Size);
             X11.XWindowAttributes attributes;
             IntPtr name;
             if (X11.XGetWindowAttributes(display, window, out attributes) == 0 || attributes.map_state != 2) continue;
@@ -94,7 +105,6 @@ sealed class ProgramProcess : IDisposable
             result.Add(new KeyValuePair<IntPtr, string>(window, Marshal.PtrToStringAnsi(name)));
             X11.XFree(name);
         }
-        if (children != IntPtr.Zero) X11.XFree(children);
         return result;
     }
 
@@ -118,6 +128,12 @@ sealed class ProgramProcess : IDisposable
     /// </summary>
     public void Close(IntPtr window)
     {
+        lock (this)
+            SendClose(window);
+    }
+
+    void SendClose(IntPtr window)
+    {
         var e = new X11.XEvent { type = 33, display = display, window = window, format = 32,
             message_type = X11.XInternAtom(display, "WM_PROTOCOLS", false), l0 = X11.XInternAtom(display, "WM_DELETE_WINDOW", false) };
         X11.XSendEvent(display, window, false, IntPtr.Zero, ref e);
@@ -137,10 +153,13 @@ sealed class ProgramProcess : IDisposable
 
     void Send(IntPtr window, uint keysym, int type, uint state)
     {
-        var e = new X11.XEvent { type = type, display = display, window = window, root = X11.XDefaultRootWindow(display),
-            same_screen = 1, state = state, keycode = X11.XKeysymToKeycode(display, (IntPtr)keysym) };
-        X11.XSendEvent(display, window, true, (IntPtr)(type == 2 ? 1 : 2), ref e);
-        X11.XFlush(display);
+        lock (this)
+        {
+            var e = new X11.XEvent { type = type, display = display, window = window, root = X11.XDefaultRootWindow(display),
+                same_screen = 1, state = state, keycode = X11.XKeysymToKeycode(display, (IntPtr)keysym) };
+            X11.XSendEvent(display, window, true, (IntPtr)(type == 2 ? 1 : 2), ref e);
+            X11.XFlush(display);
+        }
         Thread.Sleep(100);
     }
 
@@ -149,7 +168,11 @@ sealed class ProgramProcess : IDisposable
         disposed = true;
         watcher.Join();
         if (!Process.HasExited) Process.Kill();
+        Process.WaitForExit();
         Process.Dispose();
+        // The next program may get this one's window ids; they must be gone before it starts.
+        for (int i = 0; i < 100 && !TopLevelWindows().All(others.Contains); i++)
+            Thread.Sleep(50);
         X11.XCloseDisplay(display);
     }
 

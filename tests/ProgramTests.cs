@@ -33,15 +33,16 @@ public class ProgramTests
     }
 
     /// <summary>
-    /// A new user is first asked for the language of the program; Go keeps the one offered.
+    /// A new user is first asked for the language of the program; Go, the default button, keeps
+    /// the one offered.
     /// </summary>
     static ProgramProcess Start(string home, params string[] args)
     {
         var program = new ProgramProcess(home, args);
-        var window = program.WaitFor(name => name != "mono");
-        for (int i = 0; i < 60 && program.Windows().Any(w => w.Key == window); i++)
+        for (int i = 0; i < 120 && !program.Process.HasExited && !program.Windows().Any(w => w.Value.Contains("Norvovex")); i++)
         {
-            program.Key(window, Return);
+            foreach (var window in program.Windows().Where(w => w.Value != "mono" && w.Value != "StartupForm"))
+                program.Key(window.Key, Return);
             Thread.Sleep(500);
         }
         return program;
@@ -55,14 +56,6 @@ public class ProgramTests
             program.WaitFor(name => name == "Untitled - Norvovex");
             Assert.Contains("StartupForm", program.Seen);
         }
-    }
-
-    [Fact]
-    public void AProjectFileGivenOnTheCommandLineIsOpened()
-    {
-        var home = NewHome();
-        using (var program = Start(home, ProjectFile(home)))
-            program.WaitFor(name => name == "show.xml - Norvovex");
     }
 
     [Fact]
@@ -83,7 +76,8 @@ public class ProgramTests
     }
 
     /// <summary>
-    /// Cutting the caption leaves the project modified; Yes, the default answer, saves it.
+    /// The project file given on the command line opens; cutting its caption leaves it modified,
+    /// and Yes, the default answer, saves it.
     /// </summary>
     [Fact]
     public void ClosingWithUnsavedChangesAsksToSaveAndTheProcessEnds()

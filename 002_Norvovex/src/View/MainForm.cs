@@ -25,6 +25,7 @@ namespace Norvovex.View
         private BackgroundForm background;
 
         private readonly PlaybackForm playbackForm;
+        private FindAndReplaceForm findAndReplaceForm;
         private readonly ImmediateForm immediateForm;
 
         private readonly string undoText;
@@ -301,14 +302,38 @@ namespace Norvovex.View
         }
 
         /// <summary>
-        /// Opens the cue editor for the selected rows; it lives in MainForm.Editors.cs.
+        /// One selected row opens the cue editor, several open the editor of many cues.
         /// </summary>
-        partial void EditCues();
+        private void EditCues()
+        {
+            var indexes = TrgTrack.SelectedIndexes;
+            if (indexes.Count == 0)
+                return;
+
+            if (indexes.Count == 1)
+            {
+                using (var form = new EditionForm(indexes[0], TrgTrack.Language))
+                    form.ShowDialog(this);
+            }
+            else
+            {
+                using (var form = new EditionFormMultipleCues(indexes, TrgTrack))
+                    form.ShowDialog(this);
+            }
+
+            UpdateMenus();
+        }
 
         /// <summary>
-        /// Opens the find and replace window; it lives in MainForm.Editors.cs.
+        /// The window stays open beside this one; a second request brings it forward.
         /// </summary>
-        partial void ShowFindAndReplace();
+        private void ShowFindAndReplace()
+        {
+            if (findAndReplaceForm == null || findAndReplaceForm.IsDisposed)
+                findAndReplaceForm = new FindAndReplaceForm(TrgTrack);
+            findAndReplaceForm.Show(this);
+            findAndReplaceForm.Activate();
+        }
 
         #endregion
 
