@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 
 /// <summary>
@@ -8,23 +9,43 @@ using System.Windows.Forms;
 static class Dialogs
 {
     /// <summary>
-    /// Runs the action; each dialog it opens is handed, in turn, to the next answer.
+    /// Runs the action; each dialog it opens is handed, in turn, to the next answer. An answer
+    /// that fails closes its dialog, and its failure is the test's once the action returns.
     /// </summary>
     public static void Answer(Action action, params Action<Form>[] answers)
     {
         int next = 0;
         Form last = null;
+        ExceptionDispatchInfo failure = null;
         var timer = new Timer { Interval = 50 };
         timer.Tick += (s, e) =>
         {
             var form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-            if (form == null || form == last || next >= answers.Length) return;
+            if (form == null || form == last) return;
+            if (failure != null)
+            {
+                // After a failed answer, the dialogs that follow are closed unanswered.
+                last = form;
+                form.Close();
+                return;
+            }
+            if (next >= answers.Length) return;
             last = form;
-            answers[next++](form);
+            try
+            {
+                answers[next++](form);
+            }
+            catch (Exception ex)
+            {
+                failure = failure ?? ExceptionDispatchInfo.Capture(ex);
+                form.Close();
+            }
         };
         timer.Start();
         try { action(); }
         finally { timer.Stop(); timer.Dispose(); }
+        if (failure != null)
+            failure.Throw();
         if (next < answers.Length)
             throw new InvalidOperationException(string.Format("{0} of {1} dialogs answered", next, answers.Length));
     }
