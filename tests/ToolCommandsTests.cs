@@ -233,11 +233,7 @@ public class ToolCommandsTests : IDisposable
 
         project = TestProject.New();
         Dialogs.Answer(() => Assert.True(Commands.Do(new Import2Cmd(this))),
-            form =>
-            {
-                Dialogs.Find<ComboBox>(form, c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-                Dialogs.Click("Open")(form);
-            },
+            Dialogs.File(file),
             Dialogs.Click("OK"));
 
         Assert.Equal(new[] { project.Styles[0].Id, "ImportedStyle0", "ImportedStyle1" }, project.Styles.Select(s => s.Id));
