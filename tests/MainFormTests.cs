@@ -202,6 +202,35 @@ public class MainFormTests : IDisposable
         Assert.Equal("a,b,c,d", EditingCommandsTests.Texts(Project));
     }
 
+    /// <summary>
+    /// The page buttons move the rows shown, not the selection.
+    /// </summary>
+    [Fact]
+    public void ThePageButtonsShowTheNextPreviousLastAndFirstPage()
+    {
+        for (int i = 0; i < 100; i++)
+            EditingCommandsTests.Caption(Project, "c" + i);
+        var rows = Rows;
+        Select(1);
+        int page = rows.DisplayedRowCount(false);
+        var bar = form.Controls.Find("StpNavigation", true).Cast<ToolStrip>().Single();
+        Func<string, int> press = button =>
+        {
+            bar.Items[button].PerformClick();
+            Application.DoEvents();
+            // The row drawn first under the column headers.
+            return rows.HitTest(rows.RowHeadersWidth + 5, rows.ColumnHeadersHeight + 5).RowIndex;
+        };
+
+        Assert.Equal(0, press("BtnFirstPage"));
+        Assert.Equal(page, press("BtnNextPage"));
+        Assert.Equal(2 * page, press("BtnNextPage"));
+        Assert.Equal(page, press("BtnPreviousPage"));
+        Assert.Equal(100 - page, press("BtnLastPage"));
+        Assert.Equal(100 - 2 * page, press("BtnPreviousPage"));
+        Assert.Equal(new[] { 1 }, Grid.SelectedIndexes);
+    }
+
     static void Raise(Control control, string method, EventArgs e)
     {
         typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
@@ -255,6 +284,65 @@ public class MainFormTests : IDisposable
         AddEditRemove(Group<RegionGroupGrid>(), Project.Regions);
         AddEditRemove(Group<SpeakerGroupGrid>(), Project.Speakers);
         AddEditRemove(Group<StyleGroupGrid>(), Project.Styles);
+    }
+
+    /// <summary>
+    /// Clicks the middle of a control, or of an area of it, through the X server, then lets the
+    /// click come back.
+    /// </summary>
+    static void RealClick(Control control, System.Drawing.Rectangle? area = null)
+    {
+        var at = area ?? control.ClientRectangle;
+        X11.Click(control.PointToScreen(new System.Drawing.Point(at.X + at.Width / 2, at.Y + at.Height / 2)));
+        for (int i = 0; i < 20; i++)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(25);
+        }
+    }
+
+    [Fact]
+    public void AGroupPanelTakesRealClicksOnItsHeaderAddAndRemove()
+    {
+        var panel = Dialogs.Find<LanguageGroupGrid>(form);
+        RealClick(Dialogs.Find<Button>(panel, b => b.Name == "BtnHeader"));
+        RealClick(Dialogs.Find<Button>(panel, b => b.Name == "BtnAdd"));
+        Assert.Equal(2, Project.Languages.Count);
+        RealClick(Dialogs.Find<Button>(panel, b => b.Name == "BtnRemove"));
+        Assert.Single(Project.Languages);
+    }
+
+    [Fact]
+    public void ANewProjectWhileAPanelRowIsCurrentEmptiesThePanelAndRefillsIt()
+    {
+        // The players that the program loads start with a project and close their windows as it
+        // goes.
+        if (Norvovex.Components.Playing.PlayerManager.Instance.Proxies.Count == 0)
+            Norvovex.Components.Playing.PlayerManager.Instance.Load();
+        Click("ItmNew");
+        var rows = Dialogs.Find<DataGridView>(Group<LanguageGroupGrid>());
+        RealClick(rows, rows.GetCellDisplayRectangle(0, 0, false));
+        RealClick(rows, rows.GetCellDisplayRectangle(0, 0, false));
+        var old = Project;
+
+        // A dialog would fail the answer, and be closed; with none, the answer is left unused.
+        var error = Record.Exception(() => Dialogs.Answer(() => Click("ItmNew"), f => { throw new Exception("a dialog: " + f.Text); }));
+        Assert.Equal("0 of 1 dialogs answered", error.Message);
+        Assert.NotSame(old, Project);
+        Assert.Equal(1, rows.RowCount);
+    }
+
+    /// <summary>
+    /// Mono's grid pushes a cell's value at the end of every edit.
+    /// </summary>
+    [Fact]
+    public void AnEditInAPanelThatChangesNothingLeavesTheProjectUnmodified()
+    {
+        var rows = Dialogs.Find<DataGridView>(Group<RegionGroupGrid>());
+        rows.CurrentCell = rows[0, 0];
+        rows.BeginEdit(true);
+        rows.EndEdit();
+        Assert.False(Manager.Modified);
     }
 
     void AddEditRemove<T>(Control panel, Group<T> group) where T : Groupable

@@ -210,6 +210,8 @@ namespace Norvovex.View.Grids
             // hidden, so the buttons and the grid are put back in place.
             PnlButtons.Left = PnlMain.ClientSize.Width - PnlButtons.Width - PnlButtons.Margin.Right;
             GrdData.Size = new Size(PnlMain.ClientSize.Width, gridHeight);
+            // Under Mono the header would lie over the buttons and take their clicks.
+            BtnHeader.Width = PnlButtons.Left;
 
             OnExpanded();
         }
@@ -220,6 +222,7 @@ namespace Norvovex.View.Grids
             BorderStyle = BorderStyle.None;
             GrdData.Visible = false;
             Height = BtnHeader.Height;
+            BtnHeader.Width = PnlMain.ClientSize.Width;
 
             OnContracted();
         }
@@ -336,8 +339,14 @@ namespace Norvovex.View.Grids
             BtnEdit.Enabled = cantidadSeleccionada == 1;
         }
 
+        /// <summary>
+        /// Mono's grid cannot move a current cell, or commit its edit, off the rows it removes, so
+        /// the edit is dropped and the grid left with no current cell before it empties.
+        /// </summary>
         private void DisableGrid()
         {
+            GrdData.CancelEdit();
+            GrdData.CurrentCell = null;
             GrdData.RowCount = 0;
         }
 
@@ -521,6 +530,10 @@ namespace Norvovex.View.Grids
         {
             Groupable state = item.State;
             state.SetProperty(property, value);
+            // Mono's grid pushes a cell's value whenever its edit ends, changed or not; only a
+            // change is an update.
+            if (Equals(state.GetProperty(property), item.GetProperty(property)))
+                return;
             state.Validator.Validate();
 
             if (state.Validator.Result == ValidationResult.Invalid)

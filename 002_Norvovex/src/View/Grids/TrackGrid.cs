@@ -411,7 +411,14 @@ namespace Norvovex.View.Grids
             else if (index > GrdData.RowCount - 1)
                 index = GrdData.RowCount - 1;
 
-            GrdData.FirstDisplayedScrollingRowIndex = index;
+            // Mono keeps the property and no more: the rows shown follow the vertical scroll bar,
+            // so the bar is moved past the rows above the index and scrolls as a drag of it would.
+            // The property then names the first row shown, as where the grid scrolls itself.
+            ScrollBar bar = GrdData.Controls.OfType<VScrollBar>().First();
+            bar.Value = Math.Min(bar.Maximum, GrdData.Rows.Cast<DataGridViewRow>().Take(index).Where(r => r.Visible).Sum(r => r.Height));
+            typeof(ScrollBar).GetMethod("OnScroll", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(bar, new object[] { new ScrollEventArgs(ScrollEventType.ThumbPosition, bar.Value) });
+            GrdData.FirstDisplayedScrollingRowIndex = Math.Min(index, GrdData.RowCount - GrdData.DisplayedRowCount(false));
             GrdData.Visible = true;
         }
 
