@@ -403,6 +403,35 @@ public class MainFormTests : IDisposable
         Assert.False(Manager.Modified);
     }
 
+    /// <summary>
+    /// The editor checks the copy it edits: an empty title is refused, an empty author only
+    /// warned of.
+    /// </summary>
+    [Fact]
+    public void ProjectPropertiesRefuseAnEmptyTitleAndTakeAValidOne()
+    {
+        Dialogs.Answer(() => Click("ItmProperties"),
+            Later(Then(Type("TbxId", ""), Dialogs.Click("OK"))),
+            Message(Resources.Project_Id_Empty),
+            Later(Then(Type("TbxId", "Gala Night"), Type("TbxAuthor", ""), Dialogs.Click("OK"))),
+            Message(Resources.Project_Author_Empty));
+
+        Assert.Equal("Gala Night", Project.Info.Id);
+        Assert.Equal("", Project.Info.Author);
+    }
+
+    [Fact]
+    public void AnImportedTextScriptIsAChangeThatNewAsksToSave()
+    {
+        var file = Path.Combine(dir, "script.txt");
+        File.WriteAllText(file, "JOHN: Hello.");
+        Dialogs.Answer(() => Click("ItmImportText"), ImportExportTests.OpenFile(file), Dialogs.Click("OK"));
+        Assert.EndsWith("*", form.Text);
+
+        Dialogs.Answer(() => Click("ItmNew"), Dialogs.Click("Cancel"));
+        Assert.Single(Project.Track);
+    }
+
     [Fact]
     public void ProjectPropertiesEditTheProjectInfo()
     {

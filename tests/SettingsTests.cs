@@ -170,34 +170,33 @@ public class SettingsTests : IDisposable
     }
 
     /// <summary>
-    /// The list of dictionaries on offer names where each one's .aff and .dic are fetched from:
-    /// here a folder of this machine, as a file: URL.
+    /// The catalogue shipped beside the program names where each dictionary's .aff and .dic are
+    /// fetched from: Debian's hunspell packages' folder, as file: URLs. The dictionaries folder is
+    /// a new user's.
     /// </summary>
     [Fact]
-    public void TheDictionariesPageInstallsAnOfferedDictionaryAndUninstallsIt()
+    public void TheDictionariesPageInstallsAShippedDictionaryAndUninstallsIt()
     {
-        var source = Path.Combine(Path.GetTempPath(), "norvovex-dicts-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(source);
-        File.WriteAllText(Path.Combine(source, "xx_TEST.aff"), "SET UTF-8\n");
-        File.WriteAllText(Path.Combine(source, "xx_TEST.dic"), "1\nhello\n");
-        File.WriteAllText("availableDicts.json", "{ \"xx_TEST\": { \"name\": \"Test words\", \"url\": \"" + new Uri(Path.Combine(source, "xx_TEST")).AbsoluteUri + "\" } }");
-        var installed = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Norvovex", "dicts", "xx_TEST");
+        var config = Path.Combine(Path.GetTempPath(), "norvovex-config-" + Guid.NewGuid().ToString("N"));
+        var user = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+        var installed = Path.Combine(config, "Norvovex", "dicts", "en_US");
         try
         {
             Options(f =>
             {
                 var page = Page(f, 5);
                 var offered = Field<ListBox>(page, "availableDictsListbox");
-                Assert.Equal(new[] { "Test words" }, offered.Items.Cast<string>());
+                Assert.Equal(new[] { "English (United States)", "Spanish (Spain)", "Catalan", "French (France)" }, offered.Items.Cast<string>());
                 offered.SelectedIndex = 0;
                 Dialogs.Click("Install")(f);
-                Assert.Equal("1\nhello\n", File.ReadAllText(installed + ".dic"));
+                Assert.Equal(File.ReadAllText("/usr/share/hunspell/en_US.dic"), File.ReadAllText(installed + ".dic"));
                 Assert.True(File.Exists(installed + ".aff"));
 
                 // Listed as installed when the page loads again.
                 page = Page(f, 5);
                 var list = Field<ListBox>(page, "installedDictsListbox");
-                Assert.Equal(new[] { "Test words" }, list.Items.Cast<string>());
+                Assert.Equal(new[] { "English (United States)" }, list.Items.Cast<string>());
                 list.SelectedIndex = 0;
                 Dialogs.Click("Uninstall")(f);
                 Assert.Empty(list.Items);
@@ -208,10 +207,8 @@ public class SettingsTests : IDisposable
         }
         finally
         {
-            File.Delete("availableDicts.json");
-            File.Delete(installed + ".aff");
-            File.Delete(installed + ".dic");
-            Directory.Delete(source, true);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", user);
+            Directory.Delete(config, true);
         }
     }
 

@@ -44,9 +44,12 @@ namespace Norvovex
 		public DateTime LastSaveTime { get; set; }
 		public Validator Validator { get { return this.validator; } }
 
+		/// <summary>
+		/// A copy with its own validator, aimed at the copy, so that an editor checks what it edits.
+		/// </summary>
 		public ProjectInfo State
 		{
-			get { return (ProjectInfo)this.MemberwiseClone(); }
+			get { return new ProjectInfo { State = this }; }
 			set
 			{
 				if (value == null)

@@ -14,7 +14,8 @@ namespace Norvovex.Commands
 {
 	/// <summary>
 	/// Imports a plain-text script into timed cues on a background worker; options are gathered in
-	/// DoPreWork on the UI thread before Run executes.
+	/// DoPreWork on the UI thread before Run executes. Like ImportCmd, the new project it builds
+	/// counts as a change.
 	/// </summary>
 	internal sealed class ParseCmd : AsyncCommand
 	{
@@ -30,7 +31,7 @@ namespace Norvovex.Commands
 		{
 			get
 			{
-				return false;
+				return true;
 			}
 		}
 
