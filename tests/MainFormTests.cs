@@ -315,11 +315,6 @@ public class MainFormTests : IDisposable
     [Fact]
     public void ANewProjectWhileAPanelRowIsCurrentEmptiesThePanelAndRefillsIt()
     {
-        // The players that the program loads start with a project and close their windows as it
-        // goes.
-        if (Norvovex.Components.Playing.PlayerManager.Instance.Proxies.Count == 0)
-            Norvovex.Components.Playing.PlayerManager.Instance.Load();
-        Click("ItmNew");
         var rows = Dialogs.Find<DataGridView>(Group<LanguageGroupGrid>());
         RealClick(rows, rows.GetCellDisplayRectangle(0, 0, false));
         RealClick(rows, rows.GetCellDisplayRectangle(0, 0, false));
