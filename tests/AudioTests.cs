@@ -198,6 +198,25 @@ public class AudioTests : IDisposable
     }
 
     [Fact]
+    public void AFilePlayerPlayingAnotherFileStopsTheOneBefore()
+    {
+        var filePlayer = AudioManager.Instance.GetPlayer(RenderId);
+        filePlayer.Loop = true;
+        filePlayer.Volume = 1;
+        filePlayer.Play(Wav(200));
+        var output = (CSCore.SoundOut.WasapiOut)typeof(AudioFilePlayer).GetField("player", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(filePlayer);
+        bool firstStopped = false;
+        output.Stopped += (s, e) => firstStopped = true;
+
+        filePlayer.Play(Wav(200));
+
+        Assert.True(firstStopped);
+        Assert.True(filePlayer.Active);
+        filePlayer.Stop();
+        filePlayer.Release();
+    }
+
+    [Fact]
     public void ACaptureCueStreamsTheCaptureDeviceAsALawOverRtp()
     {
         var player = StartPlayer(1);

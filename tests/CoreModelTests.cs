@@ -143,4 +143,33 @@ public class CoreModelTests
         Assert.Same(project.Regions.Default, project.Regions.Find(project.Regions.Default.Id.ToUpperInvariant()));
         Assert.Null(region.Group);
     }
+
+    [Fact]
+    public void TrackIndexerReplacesACueAsARemovalAndAnAddition()
+    {
+        var project = TestProject.New();
+        var old = Cue.Create("Text");
+        project.Track.Add(old);
+        var events = new System.Collections.Generic.List<string>();
+        project.Track.ItemAdded += (s, e) => events.Add("added " + e.Index);
+        project.Track.ItemRemoved += (s, e) => events.Add("removed " + e.Index);
+        project.Track.ItemStateChanged += (s, e) => events.Add("changed " + e.Index);
+        var cue = Cue.Create("Audio");
+
+        project.Track[0] = cue;
+        cue.State = cue.State;
+        old.State = old.State;
+
+        Assert.Equal(new[] { "removed 0", "added 0", "changed 0" }, events);
+        Assert.Same(project.Track, cue.Track);
+        Assert.Null(old.Track);
+    }
+
+    [Fact]
+    public void ErrorInfoHoldsForNoExceptionAndOneNeverThrown()
+    {
+        Assert.Equal(string.Empty, ErrorEventArgs.Empty.ErrorInfo);
+        var info = new ErrorEventArgs(new System.IO.IOException("Disk full"), ErrorLevel.Error).ErrorInfo;
+        Assert.Equal(":0;IOException;Disk full", info);
+    }
 }

@@ -94,8 +94,8 @@ public class ImportExportTests : IDisposable
     {
         TestProject.New();
         ProjectManager.Instance.DisposeProject();
-        // A dialogue ending in ']' is followed by more events.
-        var file = this.Write("script.ass", string.Join("\r\n",
+        // A dialogue ending in ']' is followed by more events; LF line ends.
+        var file = this.Write("script.ass", string.Join("\n",
             "[Script Info]",
             "Title: Demo",
             "Original Script: Author",
@@ -103,7 +103,7 @@ public class ImportExportTests : IDisposable
             "[V4+ Styles]",
             "Format: Name, Fontname, Fontsize, PrimaryColour, SecondaryColour, OutlineColour, BackColour, Bold, Italic, Underline, StrikeOut, ScaleX, ScaleY, Spacing, Angle, BorderStyle, Outline, Shadow, Alignment, MarginL, MarginR, MarginV, Encoding",
             "Style: Default,Arial,20,&H00FFFFFF,&H000000FF,&H00000000,&H00000000,0,0,0,0,100,100,0,0,1,2,2,2,0,0,0,0",
-            "Style: Shout,Arial,24,&H000000FF,&H000000FF,&H00000000,&H00000000,1,0,0,0,100,100,0,0,1,2,2,2,0,0,0,0",
+            "Style: Shout,Arial,24,&H000000FF,&H000000FF,&H00000000,&H00000000,-1,-1,0,0,100,100,0,0,1,2,2,2,0,0,0,0",
             "",
             "[Events]",
             "Format: Layer, Start, End, Style, Name, MarginL, MarginR, MarginV, Effect, Text",
@@ -120,6 +120,7 @@ public class ImportExportTests : IDisposable
         var shout = project.Styles.Cast<Style>().Last();
         Assert.Equal(24f, shout.Font.Size);
         Assert.True(shout.Font.Bold);
+        Assert.True(shout.Font.Italic);
         Assert.Equal(System.Drawing.Color.FromArgb(255, 0, 0).ToArgb(), shout.Color.ToArgb());
         Assert.Equal(2, project.Track.Count);
         Assert.Equal(new[] { "Hello", "World [laughs]" }, Texts(project.Track[0]));

@@ -255,6 +255,29 @@ public class NetworkTests : IDisposable
         announcement = LookUp(a => (int)Get(a, "host", "port") == controller.LocalEndPoint.Port);
         Assert.Equal(project.Info.Id, Get(announcement, "info", "id"));
         Assert.Empty((ICollection)announcement["services"]);
+
+        // Closing the project stops its control channel.
+        ProjectManager.Instance.DisposeProject();
+        using (var client = new TcpClient())
+            Assert.Throws<SocketException>(() => client.Connect(IPAddress.Loopback, controller.LocalEndPoint.Port));
+    }
+
+    [Fact]
+    public void TheMediaAnnouncementListsEachLanguagesAudioFilesAsJsonStrings()
+    {
+        var project = TestProject.New();
+        var es = Language.Create();
+        es.Culture = new CultureInfo("es-ES");
+        project.Languages.Add(es);
+        var cue = (AudioCue)Cue.Create(AudioCue.TagName);
+        ((AudioContent)cue.GetContent(es)).Location = new Uri("/tmp/show/intro.wav");
+        project.Track.Add(cue);
+
+        var json = (object[])new JavaScriptSerializer().DeserializeObject(new MediaAnnouncement(project).ToJson());
+
+        Assert.Empty((object[])Get(json[0], "files"));
+        Assert.Equal("es", Get(json[1], "language"));
+        Assert.Equal(new object[] { "/tmp/show/intro.wav" }, (object[])Get(json[1], "files"));
     }
 
     [Fact]
@@ -264,7 +287,8 @@ public class NetworkTests : IDisposable
         var es = project.Languages[1];
         var peer = Connect();
 
-        peer.Send("{\"msg\":\"checkin\",\"data\":{\"type\":\"text\",\"language\":\"es\",\"prefs\":{\"textStreamEnabled\":\"true\"}}}");
+        // The prefs repeat the language; the service's own one counts.
+        peer.Send("{\"msg\":\"checkin\",\"data\":{\"type\":\"text\",\"language\":\"es\",\"prefs\":{\"textStreamEnabled\":\"true\",\"language\":\"en\"}}}");
         // Nothing plays: the current cue is the closing message, in the client's language.
         var current = peer.Receive();
         Assert.Equal("cue", current["msg"]);
@@ -312,7 +336,7 @@ public class NetworkTests : IDisposable
         var file = Wav("network-es-" + Guid.NewGuid() + ".wav");
         var content = (AudioContent)cue.GetContent(es);
         content.Location = new Uri(file);
-        content.Text = "Buenas noches";
+        content.Text = "Buenas \"noches\"";
         project.Track.Add(cue);
         Assert.True(CommandManager.Instance.Do(new PrepareCmd(this)));
         var peer = Connect();
@@ -324,7 +348,7 @@ public class NetworkTests : IDisposable
 
         Assert.Equal("audio", Get(pushed, "data", "type"));
         Assert.Equal("False", Get(pushed, "data", "props", "loop"));
-        Assert.Equal("Buenas noches", Get(pushed, "data", "contents", "es", "text"));
+        Assert.Equal("Buenas \"noches\"", Get(pushed, "data", "contents", "es", "text"));
         var url = (string)Get(pushed, "data", "contents", "es", "uri");
         Assert.Equal(MediaManager.Instance.HttpUrl + "/es/" + Path.GetFileName(file), url);
         Assert.Equal("", Get(pushed, "data", "contents", "en", "uri"));
@@ -459,9 +483,18 @@ public class NetworkTests : IDisposable
     {
         var project = TwoLanguages();
         var proxy = RemInputManager.Instance.GetProxy(TextRemInputProxy.ID, TextRemInputProxy.ID);
-        Dialogs.Answer(() => proxy.GetPropertyCollectionEditor().ShowEditor(), form =>
+        var inputEditor = proxy.GetPropertyCollectionEditor();
+        Dialogs.Answer(inputEditor.ShowEditor, form =>
+        {
+            form.Controls.OfType<System.Windows.Forms.TextBox>().ToArray()[1].Text = "wings";
+            Dialogs.Click("OK")(form);
+        });
+        CommandManager.Instance.Undo();
+        // Shown again, the editor starts from the properties, not from its last edit.
+        Dialogs.Answer(inputEditor.ShowEditor, form =>
         {
             var boxes = form.Controls.OfType<System.Windows.Forms.TextBox>().ToArray();
+            Assert.NotEqual("wings", boxes[1].Text);
             boxes[0].Text = "127.0.0.1:7000";
             boxes[1].Text = "stage";
             boxes[2].Text = "k1";

@@ -65,6 +65,11 @@ public class ProjectFileTests : IDisposable
         Manager.Modified = true;
         Dialogs.Answer(() => Assert.False(CommandManager.Instance.Do(new DisposeProjectCmd(owner, true))), Dialogs.Click("Cancel"));
         Assert.NotNull(Manager.Project);
+        // Saving, but cancelling the save's file dialog, keeps the project too.
+        Dialogs.Answer(() => Assert.False(CommandManager.Instance.Do(new DisposeProjectCmd(owner, true))),
+            Dialogs.Click("Yes"), Dialogs.Click("Cancel"));
+        Assert.NotNull(Manager.Project);
+        Assert.True(Manager.Modified);
 
         var file = Path.Combine(dir, "closed.xml");
         Dialogs.Answer(() => Assert.True(CommandManager.Instance.Do(new DisposeProjectCmd(owner, true))),

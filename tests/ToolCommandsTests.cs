@@ -50,6 +50,9 @@ public class ToolCommandsTests : IDisposable
         string report = TakeReport();
         Assert.Contains(string.Format(Norvovex.Properties.Resources.Track_CaptionCount_Format, 2), report);
         Assert.Contains(string.Format(Norvovex.Properties.Resources.Track_LineCount_Format, 3), report);
+        // With no audio cues the audio figures are zero.
+        Assert.Contains(string.Format(Norvovex.Properties.Resources.Track_AudioMeanDuration_Format, "   0.000"), report);
+        Assert.Contains(string.Format(Norvovex.Properties.Resources.Track_AudioMaxDuration_Format, "   0.000"), report);
         Assert.False(ProjectManager.Instance.Modified);
         Assert.Null(Commands.LastCommand);
     }
@@ -63,6 +66,16 @@ public class ToolCommandsTests : IDisposable
         late.Start = 2000;
         late.End = 1000;
         EditingCommandsTests.Caption(project, "");
+        // An audio file given as a file URI and a video file outside the working folder are found.
+        var media = Path.Combine(folder, "a b.wav");
+        File.WriteAllBytes(media, new byte[0]);
+        var audio = (AudioContent)Cue.Create(AudioCue.TagName).Contents[0];
+        audio.Location = new Uri(new Uri(media).AbsoluteUri);
+        audio.Text = "a b";
+        project.Track.Add(audio.Owner);
+        var video = (VideoContent)Cue.Create(VideoCue.TagName).Contents[0];
+        video.Location = new Uri(media);
+        project.Track.Add(video.Owner);
 
         Assert.True(Commands.Do(new ValidateCmd(this)));
 

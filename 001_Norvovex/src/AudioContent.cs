@@ -174,8 +174,8 @@ namespace Norvovex
 
 				if (location.IsFile)
 				{
-					// Checks the path string of the URI as it was given.
-					if (!File.Exists(location.OriginalString))
+					// Checks the local path of the URI, whether it was given as a path or a file URI.
+					if (!File.Exists(location.LocalPath))
 					{
 						this.Result = ValidationResult.Error;
 						this.Message = Properties.Resources.Filepath_NotFound;

@@ -56,12 +56,17 @@ namespace Norvovex
 
         private static string GetInfo(Exception e)
         {
+            // Empty has no exception, so it has no info either.
+            if (e == null)
+                return string.Empty;
+
             var trace = new StackTrace(e, true);
 
+            // An exception that was never thrown has no frames: its file is null and line 0.
             StackFrame frame = trace.GetFrame(0);
 
-            string fileName = Path.GetFileName(frame.GetFileName());
-            int lineNumber = frame.GetFileLineNumber();
+            string fileName = Path.GetFileName(frame?.GetFileName());
+            int lineNumber = frame?.GetFileLineNumber() ?? 0;
             string type = e.GetType().Name;
             string message = e.Message;
 

@@ -12,7 +12,7 @@ namespace Norvovex
 	{
 		private readonly CommandManager cmdmgr;
 		private readonly PropertyCollection properties;
-		private readonly PropertyCollection state;
+		private PropertyCollection state;
 		
 		protected PropertyCollectionEditor(PropertyCollection properties)
 		{
@@ -21,13 +21,13 @@ namespace Norvovex
 			
 			if (properties == null) { throw new ArgumentNullException("properties"); }
 			this.properties = properties;
-			// The snapshot is taken once here, so showing the editor again starts from edits left
-			// by a cancelled dialog.
-			this.state = (PropertyCollection)properties.State;
 		}
 		
 		public void ShowEditor()
 		{
+			// A new snapshot each time, so showing the editor again starts from the properties as
+			// they are, not from an earlier edit.
+			this.state = (PropertyCollection)properties.State;
 			Form editor = this.OnShowEditor(this.state);
 			if (editor.ShowDialog() != DialogResult.OK) { return; }
 			// The command applies the edited snapshot, making the change undoable.

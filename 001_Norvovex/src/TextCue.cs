@@ -200,13 +200,12 @@ namespace Norvovex
 			}
 		}
 		/// <summary>
-		/// Removes by value, so if a Line occurs twice, its first occurrence goes while the
-		/// contents lose the entry at index.
+		/// Removes the line at index and the entry at index of every content.
 		/// </summary>
 		public void RemoveAt(int index)
 		{
 			var line = lines[index];
-			if (!this.lines.Remove(line)) return;
+			this.lines.RemoveAt(index);
 
 			foreach (TextContent content in Contents)
 			{

@@ -45,7 +45,7 @@ namespace Norvovex
 
 		#region PROPERTIES
 
-		public Cue this[int index] { get { return items[index]; } set { items[index] = value; } }
+		public Cue this[int index] { get { return items[index]; } set { this.RemoveAt(index); this.Insert(index, value); } }
 		public int Count { get { return items.Count; } }
 		public bool IsReadOnly { get { return false; } }
 
@@ -225,6 +225,13 @@ namespace Norvovex
 
 			private void ComputeCaptionStats()
 			{
+				// With no lines there is nothing to measure: the stats stay at zero.
+				if (this.lineCount == 0) {
+					this.lineMinLength = 0;
+					this.lineMaxLength = 0;
+					return;
+				}
+
 				//lenMean=sum/count
 				this.lineMeanLength = this.lineLengthSum / this.lineCount;
 				
@@ -309,6 +316,13 @@ namespace Norvovex
 
 			private void ComputeAudioStats()
 			{
+				// With no audio cues there is nothing to measure: the stats stay at zero.
+				if (this.audioCount == 0) {
+					this.audioMinDuration = 0;
+					this.audioMaxDuration = 0;
+					return;
+				}
+
 				//durMean=sum/count
 				this.audioMeanDuration = this.audioDuration / this.audioCount;
 				

@@ -138,8 +138,8 @@ namespace Norvovex
                     return false;
                 }
 
-                // Only file URIs are checked on disk; other schemes pass.
-                if (location.IsFile && !File.Exists(Path.GetFileName(location.LocalPath)))
+                // Only file URIs are checked on disk, at their full path; other schemes pass.
+                if (location.IsFile && !File.Exists(location.LocalPath))
                 {
                     Result = ValidationResult.Error;
                     Message = Resources.Filepath_NotFound;
@@ -151,9 +151,8 @@ namespace Norvovex
 
             private bool ValidateText()
             {
-                // The target is read as AudioContent here, while this validator belongs to
-                // VideoContent.
-                if (!string.IsNullOrEmpty(((AudioContent)Target).Text))
+                // Video content has no caption text of its own: its text is its Info.
+                if (!string.IsNullOrEmpty(((VideoContent)Target).Info))
                     return true;
 
                 // Warning

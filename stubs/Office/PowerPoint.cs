@@ -46,7 +46,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public interface CustomLayouts
     {
-        CustomLayout this[object Index] { get; }
+        CustomLayout this[int Index] { get; }
     }
 
     public interface CustomLayout

@@ -81,9 +81,12 @@ namespace Norvovex.Commands
 
                 if (result == DialogResult.Yes)
                 {
-                    // The save goes through the command manager; its result is not checked, so the
-                    // project is disposed even if saving fails or its dialog is cancelled.
-                    CommandManager.Instance.Do(this.saveCmd);
+                    // The save goes through the command manager; a save that fails or whose dialog
+                    // is cancelled keeps the project open.
+                    if (!CommandManager.Instance.Do(this.saveCmd))
+                    {
+                        return false;
+                    }
                 }
             }
 

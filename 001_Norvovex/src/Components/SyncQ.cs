@@ -54,12 +54,14 @@ namespace Norvovex.Components
             int index = WaitHandle.WaitAny(this.waits);
             if (index == 1)
             {
+                // Count is read and the signal reset under the lock, so a concurrent Enqueue
+                // either comes before and keeps the signal, or sets it again after.
                 lock (this.locker)
+                {
                     dequeue = base.Dequeue();
-                // Count is read outside the lock, so a concurrent Enqueue can have its signal
-                // reset. That item then waits until the next Enqueue.
-                if (this.Count == 0)
-                    this.data.Reset();
+                    if (this.Count == 0)
+                        this.data.Reset();
+                }
             }
             return dequeue;
         }

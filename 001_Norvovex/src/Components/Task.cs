@@ -37,10 +37,12 @@ namespace Norvovex.Components
             if (running)
                 return;
             running = true;
-            var thread = new Thread(DoWork);
-            thread.Start();
+            // Enabled before the thread starts, so items already queued are not dequeued while
+            // disabled and dropped.
             if (enable)
                 Enabled = true;
+            var thread = new Thread(DoWork);
+            thread.Start();
         }
 
         public void Cancel()

@@ -43,8 +43,8 @@ namespace Norvovex.Json
             }
             // Caption text is sent only on Play. Other actions keep the URI but send empty text.
             string text = (Action == PlaybackAction.Play ? audioContent.Text : string.Empty);
-            // The URL and text go into the JSON unescaped.
-            return string.Format("{{\"uri\":\"{0}\",\"text\":\"{1}\"}}", url, text);
+            // The URL goes into the JSON unescaped; the text is a JSON string of its own.
+            return string.Format("{{\"uri\":\"{0}\",\"text\":{1}}}", url, Newtonsoft.Json.JsonConvert.ToString(text));
         }
 
     }

@@ -238,8 +238,8 @@ namespace Norvovex.Playback
         }
 
         /// <summary>
-        /// Only events for this handler's own cue count. Unsubscribing happens only when someone
-        /// listens to Stopped.
+        /// Only events for this handler's own cue count. The handler unsubscribes once its cue
+        /// stops, whether or not someone listens to Stopped.
         /// </summary>
         private void Notyfier_Stopped(object s, EventArgs e)
         {
@@ -247,10 +247,10 @@ namespace Norvovex.Playback
             if (cue != this.cue)
                 return;
             this.stopped = true;
+            this.UnSubscribe();
             if (this.Stopped == null)
                 return;
             this.Stopped(this, EventArgs.Empty);
-            this.UnSubscribe();
         }
 
         /// <summary>
@@ -262,10 +262,10 @@ namespace Norvovex.Playback
             if (player == null)
                 return;
             this.stopped = true;
+            this.UnSubscribe();
             if (this.Stopped == null)
                 return;
             this.Stopped(this, EventArgs.Empty);
-            this.UnSubscribe();
         }
     }
 }

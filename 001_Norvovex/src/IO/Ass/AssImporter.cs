@@ -279,21 +279,21 @@ namespace Norvovex.IO.Ass
                         size = (float)Convert.ToDouble(words[i], CultureInfo.InvariantCulture);
                         break;
                     case "bold":
-                        // Only the exact value "1" sets the flag. Any other value leaves the style
-                        // unchanged.
-                        if (words[i] == "1")
+                        // True is -1 in the format, and some scripts write 1; any other value leaves
+                        // the style unchanged.
+                        if (words[i] == "-1" || words[i] == "1")
                         {
                             font |= FontStyle.Bold;
                         }
                         break;
                     case "italic":
-                        if (words[i] == "1")
+                        if (words[i] == "-1" || words[i] == "1")
                         {
                             font |= FontStyle.Italic;
                         }
                         break;
                     case "underline":
-                        if (words[i] == "1")
+                        if (words[i] == "-1" || words[i] == "1")
                         {
                             font |= FontStyle.Underline;
                         }

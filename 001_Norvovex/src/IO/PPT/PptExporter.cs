@@ -53,7 +53,7 @@ namespace Norvovex.IO.PPT
 
                 int slideIndex = 1;
                 // Slide indexes are 1-based; the info slide always comes first.
-                VisualMserPowerPointSlide infoSlide = presentation.Slides.AddSlide(slideIndex++, presentation.SlideMaster.CustomLayouts[VisualMserPowerPointPpSlideLayout.ppLayoutTitle]);
+                VisualMserPowerPointSlide infoSlide = presentation.Slides.AddSlide(slideIndex++, presentation.SlideMaster.CustomLayouts[(int)VisualMserPowerPointPpSlideLayout.ppLayoutTitle]);
                 infoSlide.Shapes[1].TextFrame.TextRange.Text = Project.Info.Id;
                 infoSlide.Shapes[2].TextFrame.TextRange.Text = Project.Info.Description;
 

@@ -46,6 +46,13 @@ namespace Norvovex.Media.Audio
         {
             try
             {
+                // A file played before is released first, without a Stopped for it, so only one
+                // file plays at a time and Release frees this one.
+                if (player != null)
+                {
+                    player.Stopped -= Player_Stopped;
+                    ThreadRun();
+                }
                 // Create the file analyzer
                 source = CodecFactory.Instance.GetCodec(fileName);
                 // Looping is fixed when playback starts, so changing Loop later has no effect on

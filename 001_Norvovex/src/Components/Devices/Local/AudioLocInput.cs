@@ -72,8 +72,8 @@ namespace Norvovex.Components.Devices.Local
             var inp = InputCue as LocInputCue;
             if (inp == null)
                 throw new InvalidOperationException();
-            // The cue's location is used through its absolute path as a file path.
-            recorder.OpenFile(inp.Location.AbsolutePath);
+            // The cue's location is used through its local path as a file path.
+            recorder.OpenFile(inp.Location.LocalPath);
             recorder.Enabled = true;
         }
 

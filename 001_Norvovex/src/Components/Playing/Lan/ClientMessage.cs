@@ -71,12 +71,15 @@ namespace Norvovex.Components.Playing.Lan {
             Group data = m1.Groups["DATA"];
 
             // The same pattern is used for "data" and for "prefs". Keys inside "prefs" also match
-            // here and end up in data as well. A key that repeats makes Dictionary.Add throw.
+            // here and end up in data as well. A key that repeats keeps its first value in data
+            // and its last in prefs.
             var re = new Regex("\"(?<PROP>\\w+)\":[\\s]*\"(?<VALUE>[^\"]*)\"");
             foreach (Match m in re.Matches(data.Value)) {
                 string prop = m.Groups["PROP"].Value;
                 string value = m.Groups["VALUE"].Value;
-                message.data.Add(prop, value);
+                if (!message.data.ContainsKey(prop)) {
+                    message.data.Add(prop, value);
+                }
             }
             
             // "prefs" must not contain a closing brace, because the match stops at the first one.
@@ -93,7 +96,7 @@ namespace Norvovex.Components.Playing.Lan {
             foreach (Match m in re.Matches(prefs.Value)) {
                 string prop = m.Groups["PROP"].Value;
                 string value = m.Groups["VALUE"].Value;
-                message.prefs.Add(prop, value);
+                message.prefs[prop] = value;
             }
 
             return message;

@@ -6,8 +6,8 @@ namespace Norvovex.Components.Playing.Lan {
 
 	/// <summary>
 	/// Builds, per project language, the list of audio cue file paths, e.g.
-	/// [{"language":"es","files":[path1,path2]}]. Values are inserted verbatim without JSON
-	/// escaping or quoting.
+	/// [{"language":"es","files":["path1","path2"]}]. Paths are JSON strings; the language code is
+	/// inserted verbatim.
 	/// </summary>
 	internal sealed class MediaAnnouncement {
 
@@ -25,7 +25,7 @@ namespace Norvovex.Components.Playing.Lan {
 
             foreach (var language in project.Languages) {
                 // 1. Get paths to audio
-                List<string> strings = cues.Select(cue => (AudioContent)cue.GetContent(language)).Select(c => c.Location.AbsolutePath).ToList();
+                List<string> strings = cues.Select(cue => (AudioContent)cue.GetContent(language)).Where(c => c.Location != null).Select(c => Newtonsoft.Json.JsonConvert.ToString(c.Location.AbsolutePath)).ToList();
                 // 2. Build a language definition
                 string desc = string.Format(CultureInfo.InvariantCulture, FORMAT_FILES, language.Culture.TwoLetterISOLanguageName,
                     Merge(strings));

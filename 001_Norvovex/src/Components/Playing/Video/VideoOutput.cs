@@ -68,6 +68,9 @@ namespace Norvovex.Components.Playing.Video
         /// </summary>
         protected override void OnDispose(bool disposing)
         {
+            Properties.StateChanged -= Properties_StateChanged;
+            Language.StateChanged -= Language_StateChanged;
+
             if (view == null) return;
             
             if (!view.IsDisposed)
