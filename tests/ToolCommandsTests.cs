@@ -66,7 +66,7 @@ public class ToolCommandsTests : IDisposable
         late.Start = 2000;
         late.End = 1000;
         EditingCommandsTests.Caption(project, "");
-        // An audio file given as a file URI and a video file outside the working folder are found.
+        // Audio and image files given as file URIs, and a video file outside the working folder, are found.
         var media = Path.Combine(folder, "a b.wav");
         File.WriteAllBytes(media, new byte[0]);
         var audio = (AudioContent)Cue.Create(AudioCue.TagName).Contents[0];
@@ -76,6 +76,10 @@ public class ToolCommandsTests : IDisposable
         var video = (VideoContent)Cue.Create(VideoCue.TagName).Contents[0];
         video.Location = new Uri(media);
         project.Track.Add(video.Owner);
+        var image = (ImageContent)Cue.Create(ImageCue.TagName).Contents[0];
+        image.Location = new Uri(new Uri(media).AbsoluteUri);
+        image.Text = "a b";
+        project.Track.Add(image.Owner);
 
         Assert.True(Commands.Do(new ValidateCmd(this)));
 

@@ -46,7 +46,7 @@ namespace Norvovex
                     return false;
                 }
 
-                if (uri.IsFile && !File.Exists(uri.OriginalString))
+                if (uri.IsFile && !File.Exists(uri.LocalPath))
                 {
                     Result = ValidationResult.Error;
                     Message = Resources.Filepath_NotFound;
