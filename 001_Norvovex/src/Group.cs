@@ -198,9 +198,10 @@ namespace Norvovex
             }
             set
             {
-                // The setter replaces the item directly. It does not subscribe the new item or
-                // unsubscribe the old one, and it raises no event.
-                items[index] = value;
+                // The setter replaces the item as a removal and an insertion, so the old item is
+                // unhooked, the new one hooked, and both events are raised.
+                RemoveAt(index);
+                Insert(index, value);
             }
         }
 

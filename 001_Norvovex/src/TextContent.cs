@@ -238,7 +238,8 @@ namespace Norvovex
 
 			var rectangle = new Rectangle(0, 0, width, 64);
 			graphics.FillRectangle(Brushes.Black, rectangle);
-			graphics.DrawRectangle(new Pen(Color.Black, 1), rectangle);
+			using (var pen = new Pen(Color.Black, 1))
+				graphics.DrawRectangle(pen, rectangle);
 
 			for (int i = 0; i < this.lines.Count; i++)
 			{
@@ -270,10 +271,14 @@ namespace Norvovex
 				var tempFontStyle = tempFont.Italic | this.Owner[i].Off ? FontStyle.Italic : FontStyle.Regular;
 				var formattedFont = new Font(tempFont, tempFontStyle);
 
-				graphics.DrawString(tempText, formattedFont, new SolidBrush(tempStyle.Color), textRectangle);
+				using (var brush = new SolidBrush(tempStyle.Color))
+					graphics.DrawString(tempText, formattedFont, brush, textRectangle);
+				formattedFont.Dispose();
+				tempFont.Dispose();
 			}
 
 			graphics.Flush();
+			graphics.Dispose();
 			graphicsBitmap.MakeTransparent(Color.Black);
 
 			return graphicsBitmap;

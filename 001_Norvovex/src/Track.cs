@@ -326,8 +326,8 @@ namespace Norvovex
 				//durMean=sum/count
 				this.audioMeanDuration = this.audioDuration / this.audioCount;
 				
-				//durDelta=sum/count
-				this.audioMeanDelta = this.audioDeltaSum / this.audioCount;
+				//durDelta=sum/(count-1), the gaps between consecutive cues
+				this.audioMeanDelta = this.audioCount > 1 ? this.audioDeltaSum / (this.audioCount - 1) : 0;
 
 				//durDev=sqrt(squareSum/count - durMean^2)
 				double sum1 = this.audioSquareSum / this.audioCount;

@@ -92,9 +92,9 @@ namespace Norvovex
 
         private void ReadState(VideoContent state)
         {
-            // The location is rebuilt from its string, so a snapshot and the live content never
-            // share one Uri.
-            location = state.location != null ? new Uri(state.location.ToString()) : null;
+            // The location is rebuilt from the string it was given, so a snapshot and the live
+            // content never share one Uri.
+            location = state.location != null ? new Uri(state.location.OriginalString, UriKind.RelativeOrAbsolute) : null;
 
             base.ReadState(state);
         }
@@ -106,7 +106,7 @@ namespace Norvovex
             if (state == null)
                 return null;
 
-            state.location = location != null ? new Uri(location.ToString()) : null;
+            state.location = location != null ? new Uri(location.OriginalString, UriKind.RelativeOrAbsolute) : null;
 
             return state;
         }

@@ -7,6 +7,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 {
     public enum PpSaveAsFileType
     {
+        ppSaveAsPresentation = 1,
         ppSaveAsDefault = 11
     }
 

@@ -8,7 +8,7 @@ namespace Norvovex.Json
 {
     sealed class TextCueSerializer : CueSerializer
     {
-        private const string FMT = "{{\"html\":\"{0}\"}}";
+        private const string FMT = "{{\"html\":{0}}}";
 
         public TextCueSerializer(Cue cue) : base(cue) { }
 
@@ -19,13 +19,13 @@ namespace Norvovex.Json
         protected override string OnSerializeContent(Content content)
         {
             var textContent = (TextContent)content;
-            // Double quotes are backslash-escaped so the markup fits inside the JSON string
-            // literal. Actions other than Play send the empty markup instead.
+            // The markup becomes a JSON string literal, its quotes, backslashes and control
+            // characters escaped. Actions other than Play send the empty markup instead.
             string html = (Action == PlaybackAction.Play ? textContent.Html
-                : TextContent.EmptyHtml).Replace("\"", "\\\"");
+                : TextContent.EmptyHtml);
             html = Escape(html);
             return string.Format(System.Globalization.CultureInfo.InvariantCulture,
-                FMT, html);
+                FMT, Newtonsoft.Json.JsonConvert.ToString(html));
         }
 
         string Escape(string html)

@@ -98,12 +98,12 @@ namespace Norvovex.IO.Ass
             {
                 if (s.StartsWith("Title:", StringComparison.Ordinal))
                 {
-                    string name = s.Split(new[] { ':' }, StringSplitOptions.RemoveEmptyEntries)[1].Trim();
+                    string name = s.Split(new[] { ':' }, 2, StringSplitOptions.RemoveEmptyEntries)[1].Trim();
                     Project.Info.Id = name;
                 }
                 else if (s.StartsWith("Original Script:", StringComparison.Ordinal))
                 {
-                    string orig = s.Split(new[] { ':' }, StringSplitOptions.RemoveEmptyEntries)[1].Trim();
+                    string orig = s.Split(new[] { ':' }, 2, StringSplitOptions.RemoveEmptyEntries)[1].Trim();
                     Project.Info.Author = orig;
                 }
             }

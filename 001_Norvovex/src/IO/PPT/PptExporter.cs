@@ -117,7 +117,10 @@ namespace Norvovex.IO.PPT
                     }
                 }
 
-                presentation.SaveAs(Filename, VisualMserPowerPointPpSaveAsFileType.ppSaveAsDefault, VisualMserPowerPointMsoTriState.msoTrue);
+                // A .ppt file takes the 97-2003 format; any other name the default one.
+                var fileFormat = string.Equals(System.IO.Path.GetExtension(Filename), ".ppt", StringComparison.OrdinalIgnoreCase)
+                    ? VisualMserPowerPointPpSaveAsFileType.ppSaveAsPresentation : VisualMserPowerPointPpSaveAsFileType.ppSaveAsDefault;
+                presentation.SaveAs(Filename, fileFormat, VisualMserPowerPointMsoTriState.msoTrue);
                 presentation.Close();
             }
             catch (Exception)
