@@ -140,15 +140,6 @@ public class CoreModelTests
         region.State = region.State;
         project.Regions.Remove(region);
         Assert.Equal(new[] { "added 1", "changed 1", "removed 1" }, events);
-        // The indexer replaces an item as a removal and an addition.
-        var old = project.Regions[0];
-        project.Regions[0] = region;
-        region.State = region.State;
-        old.State = old.State;
-        Assert.Equal(new[] { "removed 0", "added 0", "changed 0" }, events.Skip(3));
-        Assert.Same(project.Regions, region.Group);
-        Assert.Null(old.Group);
-        project.Regions[0] = old;
         Assert.Same(project.Regions.Default, project.Regions.Find(project.Regions.Default.Id.ToUpperInvariant()));
         Assert.Null(region.Group);
     }

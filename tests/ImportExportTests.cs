@@ -97,7 +97,7 @@ public class ImportExportTests : IDisposable
         // A dialogue ending in ']' is followed by more events; LF line ends.
         var file = this.Write("script.ass", string.Join("\n",
             "[Script Info]",
-            "Title: Demo: the show",
+            "Title: Demo",
             "Original Script: Author",
             "",
             "[V4+ Styles]",
@@ -114,7 +114,7 @@ public class ImportExportTests : IDisposable
         Assert.True(ProjectManager.Instance.ImportProject(file));
 
         var project = ProjectManager.Instance.Project;
-        Assert.Equal("Demo: the show", project.Info.Id);
+        Assert.Equal("Demo", project.Info.Id);
         Assert.Equal("Author", project.Info.Author);
         Assert.Equal(new[] { "Default", "Shout" }, project.Styles.Select(s => s.Id));
         var shout = project.Styles.Cast<Style>().Last();

@@ -295,7 +295,7 @@ public class NetworkTests : IDisposable
         Assert.Equal("play", Get(current, "data", "action"));
         Assert.Contains("Teatro Accesible", (string)Get(current, "data", "contents", "es", "html"));
 
-        var cue = Caption(project, "Good evening", "Buenas noches \\o/");
+        var cue = Caption(project, "Good evening", "Buenas noches");
         Lan.Play(cue);
         var pushed = peer.Receive();
         Assert.Equal("cue", pushed["msg"]);

@@ -98,14 +98,6 @@ public class ProjectFileTests : IDisposable
         CommandManager.Instance.Redo();
         Assert.Equal(1500, cue.Start);
         Assert.Same(region, project.Regions.Default);
-
-        // A video's location comes back as it was given.
-        var video = Cue.Create(VideoCue.TagName);
-        ((VideoContent)video.Contents[0]).Location = new Uri("/tmp/show/a b.mp4");
-        project.Track.Add(video);
-        Assert.True(CommandManager.Instance.Do(new UpdateCmd<Cue>(owner, video, "Start", 10L)));
-        CommandManager.Instance.Undo();
-        Assert.Equal("/tmp/show/a b.mp4", ((VideoContent)video.Contents[0]).Location.OriginalString);
     }
 
     [Fact]

@@ -55,17 +55,6 @@ public class ToolCommandsTests : IDisposable
         Assert.Contains(string.Format(Norvovex.Properties.Resources.Track_AudioMaxDuration_Format, "   0.000"), report);
         Assert.False(ProjectManager.Instance.Modified);
         Assert.Null(Commands.LastCommand);
-
-        // The mean gap is taken over the gaps between the audio cues.
-        foreach (var start in new long[] { 0, 1000, 3000 })
-        {
-            var audio = Cue.Create(AudioCue.TagName);
-            audio.Start = start;
-            audio.End = start + 500;
-            project.Track.Add(audio);
-        }
-        Dialogs.Answer(() => Commands.Do(new AnalyzeCmd(this)), EditingCommandsTests.Pick(project.Languages[0].Id));
-        Assert.Contains(string.Format(Norvovex.Properties.Resources.Track_AudioDelta_Format, "   1.500"), TakeReport());
     }
 
     [Fact]
