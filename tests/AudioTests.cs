@@ -273,7 +273,8 @@ public class AudioTests : IDisposable
             inputsLoaded = true;
         }
         var project = TestProject.New();
-        var file = Path.GetTempFileName();
+        // A name with a space, recorded at that very path.
+        var file = Path.Combine(Path.GetTempPath(), "take " + Guid.NewGuid() + ".wav");
         files.Add(file);
         var cue = LocInputCue.Create(true);
         cue.Id = cue.Key = AudioLocInputProxy.ID;
