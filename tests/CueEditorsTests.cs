@@ -188,6 +188,34 @@ public class CueEditorsTests
         Assert.Equal("Logo", content.Text);
         Assert.Equal(file, content.Location.LocalPath);
         Assert.Same(region, cue.Region);
+        // The region change is a step of its own to undo.
+        CommandManager.Instance.Undo();
+        Assert.Same(project.Regions[0], cue.Region);
+        Assert.Equal(file, content.Location.LocalPath);
+    }
+
+    [Fact]
+    public void TheCompareLanguageCarriesOverToTheNextCaptionOnlyWhereTheProjectHasIt()
+    {
+        var project = TestProject.New();
+        CommandManager.Instance.Do(new CreateLanguageCmd(this));
+        EditingCommandsTests.Caption(project, "a");
+        EditingCommandsTests.Caption(project, "b");
+        // The next caption, disabled too, gives its message again.
+        Dialogs.Answer(() => new EditionForm(0, project.Languages.Default).ShowDialog(),
+            Dialogs.Click("OK"),
+            form =>
+            {
+                Get<ComboBox>(form, "CbxCompare").SelectedIndex = 1;
+                form.BeginInvoke(new Action(() => { Raise(Get<Button>(form, "BtnNext"), "OnClick", EventArgs.Empty); form.Close(); }));
+            },
+            Dialogs.Click("OK"));
+
+        project = TestProject.New();
+        EditingCommandsTests.Caption(project, "c");
+        int compare = 0;
+        Edit(0, form => compare = Get<ComboBox>(form, "CbxCompare").SelectedIndex);
+        Assert.Equal(-1, compare);
     }
 
     [Fact]

@@ -349,19 +349,19 @@ public class EditingCommandsTests
     public void ReplacesAWordInOneCueTakingBothWordsAsText()
     {
         var project = TestProject.New();
-        var cue = Caption(project, "Is it (maybe) a cat?", "the cat");
+        var cue = Caption(project, "Is it (maybe) a cat?", "the cat, cat");
         var other = Caption(project, "cat");
 
         Assert.True(Commands.Do(new ReplaceWordInCue(this, 0, "(maybe)", "$1st", project.Languages.Default)));
-        Assert.Equal("Is it $1st a cat?|the cat", Text(cue));
+        Assert.Equal("Is it $1st a cat?|the cat, cat", Text(cue));
         Assert.True(Commands.Do(new ReplaceWordInCue(this, 0, "CAT", "dog", project.Languages.Default, true)));
-        Assert.Equal("Is it $1st a dog?|the dog", Text(cue));
+        Assert.Equal("Is it $1st a dog?|the dog, dog", Text(cue));
         Assert.Equal("cat", Text(other));
         Assert.Equal("Replace word", Commands.LastCommand.Name);
 
         Commands.Undo();
         Commands.Undo();
-        Assert.Equal("Is it (maybe) a cat?|the cat", Text(cue));
+        Assert.Equal("Is it (maybe) a cat?|the cat, cat", Text(cue));
     }
 
     [Fact]
@@ -370,7 +370,7 @@ public class EditingCommandsTests
         var project = TestProject.New();
         Commands.Do(new CreateLanguageCmd(this));
         var first = Caption(project, "a (cat)", "no cat");
-        var second = Caption(project, "(cat)?");
+        var second = Caption(project, "(cat)? (cat)");
         var audio = (AudioCue)Cue.Create(AudioCue.TagName);
         var audioContent = (AudioContent)audio.GetContent(project.Languages.Default);
         audioContent.Text = "the (cat) purrs";
@@ -378,15 +378,19 @@ public class EditingCommandsTests
         var other = (TextContent)first.GetContent(project.Languages[1]);
         other[0].Text = "a (cat)";
 
-        Dialogs.Answer(() => Assert.True(Commands.Do(new ReplaceWordInTrack(this, "(cat)", "dog", project.Languages.Default))), Dialogs.Click("OK"));
-        Assert.Equal("a dog|no cat,dog?", Text(first) + "," + Text(second));
+        // Each occurrence is replaced and counted, a repeat right after another too.
+        string message = null;
+        Dialogs.Answer(() => Assert.True(Commands.Do(new ReplaceWordInTrack(this, "(cat)", "dog", project.Languages.Default))),
+            f => { message = CueEditorsTests.MessageText(f); Dialogs.Click("OK")(f); });
+        Assert.Equal(string.Format(Norvovex.Properties.Resources.OcurrencesReplaced_Message, 4), message);
+        Assert.Equal("a dog|no cat,dog? dog", Text(first) + "," + Text(second));
         Assert.Equal("the dog purrs", audioContent.Text);
         Assert.Equal("a (cat)", other[0].Text);
 
         Commands.Undo();
-        Assert.Equal("a (cat)|no cat,(cat)?", Text(first) + "," + Text(second));
+        Assert.Equal("a (cat)|no cat,(cat)? (cat)", Text(first) + "," + Text(second));
         Assert.Equal("the (cat) purrs", audioContent.Text);
         Dialogs.Answer(() => Commands.Redo(), Dialogs.Click("OK"));
-        Assert.Equal("dog?", Text(second));
+        Assert.Equal("dog? dog", Text(second));
     }
 }

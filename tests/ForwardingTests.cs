@@ -126,15 +126,12 @@ public class ForwardingTests : IDisposable
             var player = PlayerManager.Instance.RunningPlayers.OfType<VideoPlayer>().Single();
 
             var post = NextPost(listener);
+            // The text ends where the sender closes the connection.
             var sent = Task.Run(() =>
             {
-                var client = tcp.AcceptTcpClient();
-                var stream = client.GetStream();
-                var bytes = new List<byte>();
-                var buffer = new byte[256];
-                while (Encoding.UTF8.GetString(bytes.ToArray()) != "Hello therefriends")
-                    bytes.AddRange(buffer.Take(stream.Read(buffer, 0, buffer.Length)));
-                return Encoding.UTF8.GetString(bytes.ToArray());
+                using (var client = tcp.AcceptTcpClient())
+                using (var reader = new StreamReader(client.GetStream(), Encoding.UTF8))
+                    return reader.ReadToEnd();
             });
             player.Play(cue);
 

@@ -152,6 +152,17 @@ public class ImmediateWindowTests : IDisposable
     }
 
     [Fact]
+    public void FitTextBreaksTheLastLineThatRunsPastTheLimit()
+    {
+        Activate();
+        Find<NumericUpDown>("charactersPerLine").Value = 16;
+        Find<CheckBox>("ChxFitText").Checked = true;
+        Input.Text = "Good evening everybody";
+        Assert.Equal("Good evening\r\neverybody", Preview.Text);
+        Find<CheckBox>("ChxFitText").Checked = false;
+    }
+
+    [Fact]
     public void SaveWritesThePreviewToATextFile()
     {
         var file = Path.Combine(Path.GetTempPath(), "norvovex-immediate-" + Guid.NewGuid().ToString("N") + ".txt");
@@ -195,6 +206,13 @@ public class ImmediateWindowTests : IDisposable
         PlayerWindowTests.Menu(form, "showDisplayWindowsToolStripMenuItem").PerformClick();
         var background = Application.OpenForms.OfType<BackgroundForm>().Single();
         Assert.True(background.Visible);
+        // An application exit, unlike the user, closes each of them.
+        foreach (Form window in new Form[] { background, form, Application.OpenForms.OfType<PlaybackForm>().Single() })
+        {
+            var exit = new FormClosingEventArgs(CloseReason.ApplicationExitCall, false);
+            typeof(Form).GetMethod("OnFormClosing", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { exit });
+            Assert.False(exit.Cancel);
+        }
         background.Dispose();
 
         form.Close();

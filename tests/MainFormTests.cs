@@ -367,6 +367,8 @@ public class MainFormTests : IDisposable
     {
         CommandManager.Instance.Do(new CreateLanguageCmd(this));
         var second = Project.Languages[1];
+        // A culture the editor does not list, as a new language's own may be; it is kept.
+        second.Culture = new System.Globalization.CultureInfo("en-US");
         var panel = Group<LanguageGroupGrid>();
         var rows = Dialogs.Find<DataGridView>(panel);
         rows.ClearSelection();
@@ -377,6 +379,44 @@ public class MainFormTests : IDisposable
 
         Assert.Same(second, Project.Languages.Default);
         Assert.Equal("Second", second.Id);
+        Assert.Equal("en-US", second.Culture.Name);
+    }
+
+    /// <summary>
+    /// The culture column's combo box hands the grid the CultureInfo picked.
+    /// </summary>
+    [Fact]
+    public void ACulturePickedInTheLanguagePanelIsTheLanguages()
+    {
+        var rows = Dialogs.Find<DataGridView>(Group<LanguageGroupGrid>());
+        var french = CultureManager.List.Single(c => c.Name == "fr");
+
+        CueEditorsTests.Raise(rows, "OnCellValuePushed", new DataGridViewCellValueEventArgs(rows.Columns["CbxCulture"].Index, 0) { Value = french });
+
+        Assert.Equal("fr", Project.Languages[0].Culture.Name);
+        Assert.True(Manager.Modified);
+    }
+
+    /// <summary>
+    /// With captions only shown, a selection of the hidden audio cue alone leaves nothing
+    /// selected and no current number.
+    /// </summary>
+    [Fact]
+    public void CuesTheFilterHidesLeaveTheSelection()
+    {
+        Abcd();
+        Project.Track.Add(Cue.Create(AudioCue.TagName));
+        Click("ItmFilterBar");
+        var type = form.Controls.Find("StpFilter", true).Cast<ToolStrip>().Single().Items["CbxType"] as ToolStripComboBox;
+        type.SelectedIndex = 1;
+        Application.DoEvents();
+        Assert.False(Rows.Rows[4].Visible);
+
+        Rows.ClearSelection();
+        Rows.Rows[4].Selected = true;
+        Assert.Empty(Grid.SelectedIndexes);
+        Assert.Equal("", form.Controls.Find("StpNavigation", true).Cast<ToolStrip>().Single().Items["TbxCurrent"].Text);
+        Click("ItmFilterBar");
     }
 
     [Fact]

@@ -233,6 +233,31 @@ public class PlayerWindowTests : IDisposable
         }
     }
 
+    /// <summary>
+    /// Past the last cue, the dispatcher's thread stops playback; the window shows it on its own
+    /// thread.
+    /// </summary>
+    [Fact]
+    public void PlaybackThatRunsPastTheLastCueStopsAndThePlayButtonShowsIt()
+    {
+        Cues(0, 200);
+        var play = Find<Button>("BtnPlay");
+        var threads = new List<int>();
+        play.BackColorChanged += (s, e) => threads.Add(Thread.CurrentThread.ManagedThreadId);
+        try
+        {
+            Press("BtnPlay");
+            Assert.True(PumpUntil(() => threads.Count == 2));
+        }
+        finally
+        {
+            StopPlayback();
+        }
+        Assert.Equal(PlaybackStatus.Stopped, Manager.PlaybackStatus);
+        Assert.Equal(System.Drawing.Color.Black, play.BackColor);
+        Assert.All(threads, t => Assert.Equal(Thread.CurrentThread.ManagedThreadId, t));
+    }
+
     [Fact]
     public void ClosingHidesTheWindowAndDisposingItWhileTheClockRunsReturns()
     {

@@ -181,27 +181,53 @@ public class SettingsTests : IDisposable
         var user = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
         Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
         var installed = Path.Combine(config, "Norvovex", "dicts", "en_US");
+        // A dictionary the user put there, which the catalogue does not name.
+        Directory.CreateDirectory(Path.GetDirectoryName(installed));
+        File.WriteAllText(Path.Combine(config, "Norvovex", "dicts", "xx_OWN.aff"), "");
+        // Where the .dic would go, a folder: its download fails after the .aff's.
+        Directory.CreateDirectory(installed + ".dic");
+        Exception failure = null;
         try
         {
-            Options(f =>
+            // The failed install's message is answered while the page's steps wait.
+            Options(Later(f =>
             {
-                var page = Page(f, 5);
-                var offered = Field<ListBox>(page, "availableDictsListbox");
-                Assert.Equal(new[] { "English (United States)", "Spanish (Spain)", "Catalan", "French (France)" }, offered.Items.Cast<string>());
-                offered.SelectedIndex = 0;
-                Dialogs.Click("Install")(f);
-                Assert.Equal(File.ReadAllText("/usr/share/hunspell/en_US.dic"), File.ReadAllText(installed + ".dic"));
-                Assert.True(File.Exists(installed + ".aff"));
+                try
+                {
+                    var page = Page(f, 5);
+                    var offered = Field<ListBox>(page, "availableDictsListbox");
+                    Assert.Equal(new[] { "English (United States)", "Spanish (Spain)", "Catalan", "French (France)" }, offered.Items.Cast<string>());
+                    Assert.Empty(Field<ListBox>(page, "installedDictsListbox").Items);
+                    offered.SelectedIndex = 0;
+                    Dialogs.Click("Install")(f);
+                    Assert.False(File.Exists(installed + ".aff"));
+                    Directory.Delete(installed + ".dic");
+                    page = Page(f, 5);
+                    Assert.Empty(Field<ListBox>(page, "installedDictsListbox").Items);
 
-                // Listed as installed when the page loads again.
-                page = Page(f, 5);
-                var list = Field<ListBox>(page, "installedDictsListbox");
-                Assert.Equal(new[] { "English (United States)" }, list.Items.Cast<string>());
-                list.SelectedIndex = 0;
-                Dialogs.Click("Uninstall")(f);
-                Assert.Empty(list.Items);
-                Dialogs.Click("Cancel")(f);
-            });
+                    Field<ListBox>(page, "availableDictsListbox").SelectedIndex = 0;
+                    Dialogs.Click("Install")(f);
+                    Assert.Equal(File.ReadAllText("/usr/share/hunspell/en_US.dic"), File.ReadAllText(installed + ".dic"));
+                    Assert.True(File.Exists(installed + ".aff"));
+
+                    // Listed as installed when the page loads again.
+                    page = Page(f, 5);
+                    var list = Field<ListBox>(page, "installedDictsListbox");
+                    Assert.Equal(new[] { "English (United States)" }, list.Items.Cast<string>());
+                    list.SelectedIndex = 0;
+                    Dialogs.Click("Uninstall")(f);
+                    Assert.Empty(list.Items);
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+                finally
+                {
+                    Dialogs.Click("Cancel")(f);
+                }
+            }), Dialogs.Click("OK"));
+            Assert.Null(failure);
             Assert.False(File.Exists(installed + ".aff"));
             Assert.False(File.Exists(installed + ".dic"));
         }

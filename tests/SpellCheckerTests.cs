@@ -94,4 +94,33 @@ public class SpellCheckerTests : IDisposable
             Dialogs.Click("OK"),
             Dialogs.Click("OK"));
     }
+
+    /// <summary>
+    /// No dictionary starts with the language's culture, so none is chosen; a file without an
+    /// extension lies in the dictionaries folder.
+    /// </summary>
+    [Fact]
+    public void WithNoDictionaryForTheLanguageTheErrorButtonsFindNone()
+    {
+        Manager.Project.Languages.Default.Culture = new CultureInfo("de");
+        EditingCommandsTests.Caption(Manager.Project, "helo");
+        File.WriteAllText("dicts/README", "");
+        var tools = form.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Name == "ItmTools");
+        Form spell = null;
+        try
+        {
+            Dialogs.Answer(() => tools.DropDownItems["ItmSpellCheck"].PerformClick(),
+                f => (spell = f).BeginInvoke(new Action(() =>
+                {
+                    Assert.Null(Field<ComboBox>(f, "dictionaryCombobox").SelectedItem);
+                    Field<Button>(f, "previousErrorButton").PerformClick();
+                    Field<Button>(f, "nextErrorButton").PerformClick();
+                })),
+                m => { Assert.Equal(Norvovex.Properties.Resources.SpellCheck_ReachEnd, CueEditorsTests.MessageText(m)); Dialogs.Click("OK")(m); spell.BeginInvoke(new Action(() => Key(spell, Keys.Escape))); });
+        }
+        finally
+        {
+            File.Delete("dicts/README");
+        }
+    }
 }

@@ -136,6 +136,25 @@ public class TextScriptTests : IDisposable
         Assert.Equal("Fine.", Texts(track[1])[0]);
     }
 
+    /// <summary>
+    /// The progress dialog stays until the import has stopped, which then counts as not done.
+    /// </summary>
+    [Fact]
+    public void CancellingTheProgressDialogImportsNothing()
+    {
+        TestProject.New();
+        var file = this.Write("JOHN: Hello.\nMARY: Fine.", new UTF8Encoding(false));
+        bool done = true, open = false;
+
+        Dialogs.Answer(() => done = CommandManager.Instance.Do(new ParseCmd(new object())),
+            ImportExportTests.OpenFile(file), Dialogs.Click("OK"),
+            form => { Dialogs.Click("Cancel")(form); open = form.Visible; });
+
+        Assert.True(open);
+        Assert.False(done);
+        Assert.Empty(ProjectManager.Instance.Project.Track);
+    }
+
     [Fact]
     public void TextParserWrapsByItsOptionsAndReadsIntonation()
     {

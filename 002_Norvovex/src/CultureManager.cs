@@ -29,11 +29,11 @@ namespace Norvovex {
                 for (int j = i+1; j < List.Count; j++){
                     if (List[i].DisplayName == List[j].DisplayName) {
 
-                        // Only the first later match is removed for each entry before moving on to
-                        // the next entry.
+                        // Every later match is removed; j steps back to look at the entry that
+                        // took its place.
                         List.RemoveAt(j);
 
-                        break;
+                        j--;
                     }
                 }
             }

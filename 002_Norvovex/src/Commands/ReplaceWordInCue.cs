@@ -96,11 +96,11 @@ namespace Norvovex.Commands
         string ReplaceWord(string text, string oldWord, string newWord)
         {
             // Both words are escaped, so characters such as ? or ( or $ in them are taken as text.
-            // The separator groups are captured and put back, so only the word itself changes:
-            // "a cat, cat" with "cat"→"dog" gives "a dog, cat" because the first match consumes
-            // the ", " that the second would need.
-            string pattern = "(^|[^\\w]+)(" + Regex.Escape(oldWord) + ")($|[^\\w]+)";
-            string replacement = "${1}" + newWord.Replace("$", "$$") + "${3}";
+            // The leading separator is captured and put back, and the trailing one only looked
+            // ahead at, so only the word itself changes and "a cat, cat" with "cat"→"dog" gives
+            // "a dog, dog".
+            string pattern = "(^|[^\\w]+)(" + Regex.Escape(oldWord) + ")(?=$|[^\\w])";
+            string replacement = "${1}" + newWord.Replace("$", "$$");
 
             if (ignoreCase)
                 return Regex.Replace(text, pattern, replacement, RegexOptions.IgnoreCase);

@@ -92,13 +92,13 @@ namespace Norvovex.Commands
 
         string ReplaceWord(string text, string oldWord, string newWord, out int replacementsMade)
         {
-            string pattern = "(^|[^\\w]+)(" + Regex.Escape(oldWord) + ")($|[^\\w]+)";
-            string replacement = "${1}" + newWord.Replace("$", "$$") + "${3}";
+            // The trailing separator is only looked ahead at, so it can lead the next match.
+            string pattern = "(^|[^\\w]+)(" + Regex.Escape(oldWord) + ")(?=$|[^\\w])";
+            string replacement = "${1}" + newWord.Replace("$", "$$");
 
             if (ignoreCase)
             {
-                // Counts matches before replacing. Because a match consumes its trailing
-                // separator, adjacent repeats are counted once, the same as Replace changes them.
+                // Counts matches before replacing, the same matches Replace changes.
                 replacementsMade = Regex.Matches(text, pattern, RegexOptions.IgnoreCase).Count;
                 return Regex.Replace(text, pattern, replacement, RegexOptions.IgnoreCase);
             }

@@ -79,7 +79,7 @@ namespace Norvovex.View {
 
             // The speed bar holds hundredths over 50..200, so cue.Speed must lie in 0.5..2.0 or
             // setting Value throws; 1.25 becomes 125 and reads "x1.25".
-            TbrSpeed.Value = (int)(cue.Speed * 100);
+            TbrSpeed.Value = (int)Math.Round(cue.Speed * 100);
             LblSpeedValue.Text = string.Format("x{0:0.00}", cue.Speed);
 
             // Level maps one to one onto the -100..100 bar; a value outside that range makes the

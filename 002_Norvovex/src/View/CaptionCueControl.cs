@@ -73,7 +73,8 @@ namespace Norvovex.View {
             BindData();
 
             // load state:
-            if(parameters.ContainsKey("lang")) {
+            // A saved index past this project's languages is not taken.
+            if(parameters.ContainsKey("lang") && parameters["lang"] < CbxCompare.Items.Count) {
                 // Setting SelectedIndex in code does not raise SelectionChangeCommitted, so the
                 // compare preview is only drawn by a later RefreshContent.
                 CbxCompare.SelectedIndex = parameters["lang"];

@@ -61,7 +61,9 @@ namespace Norvovex.View
                     ++fileSeperatorIndex;
 
                     string dictCode = filePath.Substring(fileSeperatorIndex, filePath.Length - (4 + fileSeperatorIndex));
-                    installedDictsListbox.Items.Add(dictCodeToName[dictCode]);
+                    // A dictionary the catalogue does not name is not one this page installed.
+                    if (dictCodeToName.ContainsKey(dictCode))
+                        installedDictsListbox.Items.Add(dictCodeToName[dictCode]);
                 }
             }
         }
@@ -85,12 +87,13 @@ namespace Norvovex.View
                     client.DownloadFile(dictNameToUrl[item] + ".dic", dictInstallDirectory + "\\" + dictNameToCode[item] + ".dic");
                 }
 
-                // Reached only when both files downloaded. On any failure the message is shown and
-                // the entry is not listed.
+                // Reached only when both files downloaded. On any failure the message is shown,
+                // the entry is not listed and an .aff already fetched is removed.
                 installedDictsListbox.Items.Add(item);
             }
             catch (Exception ex)
             {
+                File.Delete(dictInstallDirectory + "\\" + dictNameToCode[item] + ".aff");
                 MessageBox.Show(ex.Message);
             }
         }

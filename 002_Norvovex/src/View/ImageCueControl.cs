@@ -154,7 +154,7 @@ namespace Norvovex.View {
             Region region = (Region)project.Regions.Find(regionId);
             // An id with no matching region leaves the cue unchanged.
             if (region == null) { return; }
-            cue.Region = region;
+            UpdateInfo(ImageCue.TagRegion, region);
         }
         #endregion
 

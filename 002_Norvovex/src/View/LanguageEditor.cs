@@ -57,7 +57,9 @@ namespace Norvovex.View
     private void acceptButton_Click(object sender, EventArgs e)
     {
       editingLanguage.Id = nameTextbox.Text;
-      editingLanguage.Culture = CultureManager.List[languageCombobox.SelectedIndex];
+      // With no culture selected, as when the language's own is not in the list, it keeps it.
+      if (languageCombobox.SelectedIndex >= 0)
+        editingLanguage.Culture = CultureManager.List[languageCombobox.SelectedIndex];
       ShouldSetLanguageAsMain = mainCheckbox.Checked;
       this.DialogResult = DialogResult.OK;
       this.Close();

@@ -43,7 +43,7 @@ namespace Norvovex.View {
                 this.wordIndex = wordIndex;
             }
         }
-        List<SpellError> spellErrors;
+        List<SpellError> spellErrors = new List<SpellError>();
 
         /// <summary>
         /// -1 means there is no session to restore.
@@ -101,14 +101,15 @@ namespace Norvovex.View {
                 string ext, name;
 
                 int i = file.Length - 1;
-                for (; file[i] != '.'; i--) { }
+                for (; i > 0 && file[i] != '.'; i--) { }
                 ext = file.Substring(i + 1);
 
                 int start = i - 1;
-                for (; file[start] != '/' && file[start] != '\\'; start--) { }
+                for (; start >= 0 && file[start] != '/' && file[start] != '\\'; start--) { }
                 // The name lies between the last path separator and the last dot, so
                 // "./dicts\en_US.dic" gives name "en_US" and extension "dic". Extensions are
-                // compared case-sensitively.
+                // compared case-sensitively; the scans stop at the path's start, so a file name
+                // without a dot is passed over.
                 name = file.Substring(start + 1, i - start - 1);
 
                 if (ext == "aff") {

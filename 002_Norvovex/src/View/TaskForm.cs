@@ -25,6 +25,9 @@ namespace Norvovex.View
 
 			this.worker = worker;
 			this.InitializeComponent();
+			// Setting CancelButton gave the button a Cancel result, which would close the dialog
+			// at the click while the worker still runs; the completion handler closes it.
+			this.BtnCancel.DialogResult = DialogResult.None;
 
 			this.worker.ProgressChanged += this.Worker_ProgressChanged;
 			this.worker.RunWorkerCompleted += this.Worker_RunWorkerCompleted;

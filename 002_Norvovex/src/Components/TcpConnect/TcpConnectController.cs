@@ -10,12 +10,13 @@ namespace Norvovex.Components.TcpConnect
 
         public static void SendText(string text, string host, int port)
         {
-            // Opens a new connection on every call and overwrites the previous client and stream
-            // fields.
-            client = new TcpClient(host, port);
-            stream = client.GetStream();
-            byte[] data = Encoding.UTF8.GetBytes(text);
-            stream.Write(data, 0, data.Length);
+            // Opens a new connection on every call and closes it once the text is written.
+            using (client = new TcpClient(host, port))
+            using (stream = client.GetStream())
+            {
+                byte[] data = Encoding.UTF8.GetBytes(text);
+                stream.Write(data, 0, data.Length);
+            }
         }
 
         public static void OnTextSet(TextContent content)

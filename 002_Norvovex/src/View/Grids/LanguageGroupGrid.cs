@@ -92,9 +92,9 @@ namespace Norvovex.View.Grids
         }
 
         /// <summary>
-        /// A culture is pushed as its display name and mapped back to a CultureInfo from
-        /// CultureManager.List; a name not in the list gives null. Other columns use the base text
-        /// handling.
+        /// A culture is pushed as the CultureInfo picked in the combo box, or as its display name,
+        /// mapped back to a CultureInfo from CultureManager.List; a name not in the list gives null.
+        /// Other columns use the base text handling.
         /// </summary>
         protected override void GrdData_CellValuePushed(object s, DataGridViewCellValueEventArgs e)
         {
@@ -106,7 +106,7 @@ namespace Norvovex.View.Grids
             {
                 case "Culture":
                     string name = e.Value as string;
-                    value = CultureManager.List.FirstOrDefault(c => c.DisplayName.Equals(name));
+                    value = e.Value as CultureInfo ?? CultureManager.List.FirstOrDefault(c => c.DisplayName.Equals(name));
                     break;
                 default:
                     base.GrdData_CellValuePushed(s, e);

@@ -359,17 +359,17 @@ namespace Norvovex.View.Grids
         /// </summary>
         private void UpdateCurrent()
         {
-            if (GrdData.RowCount == 0 || GrdData.SelectedRows.Count == 0)
-            {
-                TbxCurrent.Text = string.Empty;
-                return;
-            }
             // Filtered-out rows are dropped from the selection so the shown number refers to a
-            // visible row.
+            // visible row; with none left, no number is shown.
             foreach (DataGridViewRow row in GrdData.SelectedRows)
             {
                 if (!row.Visible)
                     row.Selected = false;
+            }
+            if (GrdData.RowCount == 0 || GrdData.SelectedRows.Count == 0)
+            {
+                TbxCurrent.Text = string.Empty;
+                return;
             }
 
             int index = GrdData.SelectedRows[0].Index;
@@ -413,12 +413,14 @@ namespace Norvovex.View.Grids
 
             // Mono keeps the property and no more: the rows shown follow the vertical scroll bar,
             // so the bar is moved past the rows above the index and scrolls as a drag of it would.
-            // The property then names the first row shown, as where the grid scrolls itself.
+            // The property then names the first row shown, as where the grid scrolls itself; a
+            // filtered-out row can't be shown, so it names the next visible row, or the last one.
             ScrollBar bar = GrdData.Controls.OfType<VScrollBar>().First();
             bar.Value = Math.Min(bar.Maximum, GrdData.Rows.Cast<DataGridViewRow>().Take(index).Where(r => r.Visible).Sum(r => r.Height));
             typeof(ScrollBar).GetMethod("OnScroll", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(bar, new object[] { new ScrollEventArgs(ScrollEventType.ThumbPosition, bar.Value) });
-            GrdData.FirstDisplayedScrollingRowIndex = Math.Min(index, GrdData.RowCount - GrdData.DisplayedRowCount(false));
+            index = GrdData.Rows.GetNextRow(Math.Min(index, GrdData.RowCount - GrdData.DisplayedRowCount(false)) - 1, DataGridViewElementStates.Visible);
+            GrdData.FirstDisplayedScrollingRowIndex = index >= 0 ? index : GrdData.Rows.GetLastRow(DataGridViewElementStates.Visible);
             GrdData.Visible = true;
         }
 

@@ -19,8 +19,10 @@ namespace Norvovex.Components.Playback.View
 
         private void Form_FormClosing(object s, FormClosingEventArgs e)
         {
-            // Every close request is cancelled and the form only hidden, so the same instance can
-            // be shown again.
+            // A close by the user is cancelled and the form only hidden, so the same instance can
+            // be shown again; an application exit or Windows shutdown closes it.
+            if (e.CloseReason != CloseReason.UserClosing)
+                return;
             e.Cancel = true;
             this.Hide();
         }

@@ -149,7 +149,8 @@ namespace Norvovex.Components.Playback.View {
             i++;
           }
         }
-        if (i == txt.Length) {
+        // The rest of the text fits, so no break is needed; else it goes at the last space.
+        if (i == txt.Length && i - lastbreak < charactersPerLine.Value) {
           break;
         }
         txt[lastspace] = '\n';
@@ -165,8 +166,10 @@ namespace Norvovex.Components.Playback.View {
 
 
     private void Form_FormClosing(object s, FormClosingEventArgs e) {
-      // Closing only hides the form, so typed text, settings and the static Instance all stay
-      // alive.
+      // Closing by the user only hides the form, so typed text, settings and the static Instance
+      // all stay alive; an application exit or Windows shutdown closes it.
+      if (e.CloseReason != CloseReason.UserClosing)
+        return;
       e.Cancel = true;
       Hide();
     }

@@ -720,8 +720,10 @@ namespace Norvovex.Components.Playback.View
 
     private void Form_FormClosing(object s, FormClosingEventArgs e)
     {
-      // Closing only hides the form so it can be shown again with its state; it is released only
-      // through an explicit Dispose.
+      // Closing by the user only hides the form so it can be shown again with its state; it is
+      // released through an explicit Dispose, or closed by an application exit or Windows shutdown.
+      if (e.CloseReason != CloseReason.UserClosing)
+        return;
       e.Cancel = true;
       Hide();
     }
@@ -839,6 +841,12 @@ namespace Norvovex.Components.Playback.View
 
     private void Manager_StatusChanged(object s, EventArgs e)
     {
+      if (InvokeRequired)
+      {
+        Invoke(new EventHandler<EventArgs>(Manager_StatusChanged), s, e);
+        return;
+      }
+
       switch (playbackmgr.PlaybackStatus)
       {
         case PlaybackStatus.Stopped:
