@@ -32,9 +32,12 @@ namespace Norvovex.Commands
                 UserMessage.ShowInfo(Resources.CmdEdit_UnsupportedType);
                 return false;
             }
-            if (editor.ShowDialog() != DialogResult.OK)
+            using (editor)
             {
-                return false;
+                if (editor.ShowDialog() != DialogResult.OK)
+                {
+                    return false;
+                }
             }
             // Swaps the edited snapshot into the item; State then holds the old values for undo.
             RedoWork();

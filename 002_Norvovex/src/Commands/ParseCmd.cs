@@ -357,24 +357,25 @@ namespace Norvovex.Commands
 
 		private bool EditLine(ref string line)
 		{
-			var form = new EditingForm
+			using (var form = new EditingForm
 			{
 				EntryValue = line,
 				StartPosition = FormStartPosition.CenterParent
-			};
+			})
+			{
+				var result = form.ShowDialog();
 
-			var result = form.ShowDialog();
+				// Stop turns off editing for all remaining bad lines in this import, which are then
+				// skipped.
+				if (form.Stop)
+					editEntries = false;
 
-			// Stop turns off editing for all remaining bad lines in this import, which are then
-			// skipped.
-			if (form.Stop)
-				editEntries = false;
+				if (result != DialogResult.OK)
+					return false;
 
-			if (result != DialogResult.OK)
-				return false;
-
-			line = form.EntryValue;
-			return true;
+				line = form.EntryValue;
+				return true;
+			}
 		}
 	}
 }

@@ -31,20 +31,20 @@ namespace Norvovex.Commands
 
 		public override bool DoWork()
 		{
-			var worker = new BackgroundWorker
+			using (var worker = new BackgroundWorker
 			{
 				WorkerReportsProgress = false,
 				WorkerSupportsCancellation = false
-			};
-
-			worker.DoWork += Worker_DoWork;
-
-			var form = new TaskForm(worker, null)
+			})
 			{
-				Text = Properties.Resources.CmdPrepare_Message
-			};
+				worker.DoWork += Worker_DoWork;
 
-			return form.ShowDialog() == DialogResult.OK;
+				using (var form = new TaskForm(worker, null)
+				{
+					Text = Properties.Resources.CmdPrepare_Message
+				})
+					return form.ShowDialog() == DialogResult.OK;
+			}
 		}
 
 		private void Worker_DoWork(object s, DoWorkEventArgs e)

@@ -76,16 +76,17 @@ namespace Norvovex.Commands
 					   where !p.Equals(Item)
 					   select p.Id;
 
-			var form = new ListForm(list)
+			using (var form = new ListForm(list)
 			{
 				Info = Properties.Resources.CmdRemoveRegion_FormInfo,
 				Text = Properties.Resources.CmdRemoveRegion_FormText
-			};
+			})
+			{
+				if (form.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+					return false;
 
-			if (form.ShowDialog() != System.Windows.Forms.DialogResult.OK)
-				return false;
-
-			replacement = Instance.Find(form.SelectedValue);
+				replacement = Instance.Find(form.SelectedValue);
+			}
 
 			return true;
 		}

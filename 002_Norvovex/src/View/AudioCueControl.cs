@@ -228,6 +228,10 @@ namespace Norvovex.View {
             if (disposing && components != null) {
                 components.Dispose();
             }
+            // The content outlives the editor.
+            if (disposing && content != null) {
+                content.StateChanged -= Content_StateChanged;
+            }
             base.Dispose(disposing);
         }
 

@@ -371,9 +371,9 @@ namespace Norvovex.View
             // Reselecting the current language doesn't reload the control.
             if (lang == language)
                 return;
-            language = lang;
-            if (language == null)
+            if (lang == null)
                 return;
+            language = lang;
             control.LoadInfo(language);
         }
 

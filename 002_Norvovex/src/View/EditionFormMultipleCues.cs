@@ -506,6 +506,11 @@ namespace Norvovex.View
                 Commands.UpdateCmd<Cue> c = new Commands.UpdateCmd<Cue>(this, cue, "Region", (project.Regions.Find((string)regionCombobox.SelectedItem) as Region));
                 commandManager.Do(c);
             }
+
+            trackGrid.Refresh();
+
+            foreach (var x in ProjectManager.Instance.Project.Track)
+                x.RefreshPreviews();
         }
         #endregion
 

@@ -341,9 +341,8 @@ namespace Norvovex.View {
             FindErrors();
 
             // The fixed error is gone from the rebuilt list, so the same index now points to the
-            // error that followed it. Past the end, GoToError returns false and the previous cue
-            // and word stay shown.
-            GoToError(currentError);
+            // error that followed it; past the end, the last error is shown.
+            if (!GoToError(currentError)) GoToError(spellErrors.Count - 1);
         }
 
         void ReplaceAllWith(string prevWord, string newWord) {
@@ -351,7 +350,7 @@ namespace Norvovex.View {
             CommandManager.Instance.Do(rwt);
             FindErrors();
 
-            GoToError(currentError);
+            if (!GoToError(currentError)) GoToError(spellErrors.Count - 1);
         }
 
         private void dictionaryCombobox_SelectedIndexChanged(object sender, EventArgs e) {
@@ -436,7 +435,7 @@ namespace Norvovex.View {
         private void ignoreAlwaysButton_Click(object sender, EventArgs e) {
             ignoredWords.Add(currentWordLabel.Text);
             FindErrors();
-            GoToError(currentError);
+            if (!GoToError(currentError)) GoToError(spellErrors.Count - 1);
             UpdateUserInterface();
         }
 

@@ -200,10 +200,9 @@ namespace Norvovex.Components.HttpConnect
                 {
                     // El archivo original es: ./Content/Audio/ES/02 - GEMS_ES-1-icibeh.mp3
                     String name = Path.GetFileName(content.Location.OriginalString);
-                    // Removing the last four characters assumes a three-letter extension, so
-                    // "a.mp3" becomes "a.mp3" and "a.wav" becomes "a.mp3". A name shorter than
-                    // four characters throws here.
-                    name = name.Substring(0, name.Length - 4);
+                    // The extension, whatever its length, is replaced, so "a.mp3" stays "a.mp3"
+                    // and "a.flac" becomes "a.mp3".
+                    name = Path.GetFileNameWithoutExtension(name);
                     name = name + ".mp3";
                     data[audioField.Key] = name;
                 }

@@ -65,7 +65,7 @@ namespace Norvovex.Components.TcpConnect
             // 
             resources.ApplyResources(this.portNumeric, "portNumeric");
             this.portNumeric.Maximum = new decimal(new int[] {
-            9999999,
+            65535,
             0,
             0,
             0});

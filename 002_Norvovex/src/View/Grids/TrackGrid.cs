@@ -963,11 +963,13 @@ namespace Norvovex.View.Grids
                 int middle = rect.Top - cY;
 
                 Rectangle r = e.RowBounds;
-                Pen pen = new Pen(Color.Black, 2);
-                if (p.Y < middle)
-                    e.Graphics.DrawLine(pen, r.Left, r.Y + 1, r.Right, r.Y + 1);
-                else
-                    e.Graphics.DrawLine(pen, r.Left, r.Bottom - 2, r.Right, r.Bottom - 2);
+                using (Pen pen = new Pen(Color.Black, 2))
+                {
+                    if (p.Y < middle)
+                        e.Graphics.DrawLine(pen, r.Left, r.Y + 1, r.Right, r.Y + 1);
+                    else
+                        e.Graphics.DrawLine(pen, r.Left, r.Bottom - 2, r.Right, r.Bottom - 2);
+                }
             }
         }
 

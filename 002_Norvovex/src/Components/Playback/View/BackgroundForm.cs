@@ -37,7 +37,8 @@ namespace Norvovex.Components.Playback.View
 
         private void ItmRestore_Click(object s, EventArgs e)
         {
-            FormBorderStyle = FormBorderStyle.Sizable;
+            // Back to the border the designer gives it.
+            FormBorderStyle = FormBorderStyle.SizableToolWindow;
             WindowState = FormWindowState.Normal;
         }
 

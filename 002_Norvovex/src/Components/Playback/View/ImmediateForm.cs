@@ -254,6 +254,8 @@ namespace Norvovex.Components.Playback.View {
     private void ChxFitText_CheckedChanged(object s, EventArgs e) {
       label1.Enabled = charactersPerLine.Enabled = ChxFitText.Checked;
       this.autoLineEnd = ChxFitText.Checked;
+      // The preview is rebuilt from the typed text, so unchecking drops the breaks fit text put in.
+      TbxPreview.Text = TbxText.Text;
       this.Execute();
     }
     #endregion
@@ -335,6 +337,11 @@ namespace Norvovex.Components.Playback.View {
         CbxSpeaker.SelectedIndex = 0;
         this.immediate.Speaker = this.projectManager.Project.Speakers[0];
       }
+
+      // The refilled combos show the choices already made.
+      CbxLanguage.SelectedItem = this.immediate.Language.Id;
+      CbxRegion.SelectedItem = this.immediate.Region.Id;
+      CbxSpeaker.SelectedItem = this.immediate.Speaker.Id;
     }
     //Takes the textbox preview field and saves it in a selected document (disk icon)
     private void saveTextButton_Click(object sender, EventArgs e) {
