@@ -154,13 +154,17 @@ namespace Norvovex.View {
             Region region = (Region)project.Regions.Find(regionId);
             // An id with no matching region leaves the cue unchanged.
             if (region == null) { return; }
-            cue.Region = region;
+            UpdateInfo(ImageCue.TagRegion, region);
         }
         #endregion
 
         protected override void Dispose(bool disposing) {
             if (disposing && components != null) {
                 components.Dispose();
+            }
+            // The content outlives the editor.
+            if (disposing && content != null) {
+                content.StateChanged -= Content_StateChanged;
             }
             base.Dispose(disposing);
         }

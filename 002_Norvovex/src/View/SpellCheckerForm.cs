@@ -43,7 +43,7 @@ namespace Norvovex.View {
                 this.wordIndex = wordIndex;
             }
         }
-        List<SpellError> spellErrors;
+        List<SpellError> spellErrors = new List<SpellError>();
 
         /// <summary>
         /// -1 means there is no session to restore.
@@ -101,14 +101,15 @@ namespace Norvovex.View {
                 string ext, name;
 
                 int i = file.Length - 1;
-                for (; file[i] != '.'; i--) { }
+                for (; i > 0 && file[i] != '.'; i--) { }
                 ext = file.Substring(i + 1);
 
                 int start = i - 1;
-                for (; file[start] != '/' && file[start] != '\\'; start--) { }
+                for (; start >= 0 && file[start] != '/' && file[start] != '\\'; start--) { }
                 // The name lies between the last path separator and the last dot, so
                 // "./dicts\en_US.dic" gives name "en_US" and extension "dic". Extensions are
-                // compared case-sensitively.
+                // compared case-sensitively; the scans stop at the path's start, so a file name
+                // without a dot is passed over.
                 name = file.Substring(start + 1, i - start - 1);
 
                 if (ext == "aff") {
@@ -340,9 +341,8 @@ namespace Norvovex.View {
             FindErrors();
 
             // The fixed error is gone from the rebuilt list, so the same index now points to the
-            // error that followed it. Past the end, GoToError returns false and the previous cue
-            // and word stay shown.
-            GoToError(currentError);
+            // error that followed it; past the end, the last error is shown.
+            if (!GoToError(currentError)) GoToError(spellErrors.Count - 1);
         }
 
         void ReplaceAllWith(string prevWord, string newWord) {
@@ -350,7 +350,7 @@ namespace Norvovex.View {
             CommandManager.Instance.Do(rwt);
             FindErrors();
 
-            GoToError(currentError);
+            if (!GoToError(currentError)) GoToError(spellErrors.Count - 1);
         }
 
         private void dictionaryCombobox_SelectedIndexChanged(object sender, EventArgs e) {
@@ -435,7 +435,7 @@ namespace Norvovex.View {
         private void ignoreAlwaysButton_Click(object sender, EventArgs e) {
             ignoredWords.Add(currentWordLabel.Text);
             FindErrors();
-            GoToError(currentError);
+            if (!GoToError(currentError)) GoToError(spellErrors.Count - 1);
             UpdateUserInterface();
         }
 

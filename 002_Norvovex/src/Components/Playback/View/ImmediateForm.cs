@@ -149,7 +149,8 @@ namespace Norvovex.Components.Playback.View {
             i++;
           }
         }
-        if (i == txt.Length) {
+        // The rest of the text fits, so no break is needed; else it goes at the last space.
+        if (i == txt.Length && i - lastbreak < charactersPerLine.Value) {
           break;
         }
         txt[lastspace] = '\n';
@@ -165,8 +166,10 @@ namespace Norvovex.Components.Playback.View {
 
 
     private void Form_FormClosing(object s, FormClosingEventArgs e) {
-      // Closing only hides the form, so typed text, settings and the static Instance all stay
-      // alive.
+      // Closing by the user only hides the form, so typed text, settings and the static Instance
+      // all stay alive; an application exit or Windows shutdown closes it.
+      if (e.CloseReason != CloseReason.UserClosing)
+        return;
       e.Cancel = true;
       Hide();
     }
@@ -251,6 +254,8 @@ namespace Norvovex.Components.Playback.View {
     private void ChxFitText_CheckedChanged(object s, EventArgs e) {
       label1.Enabled = charactersPerLine.Enabled = ChxFitText.Checked;
       this.autoLineEnd = ChxFitText.Checked;
+      // The preview is rebuilt from the typed text, so unchecking drops the breaks fit text put in.
+      TbxPreview.Text = TbxText.Text;
       this.Execute();
     }
     #endregion
@@ -332,6 +337,11 @@ namespace Norvovex.Components.Playback.View {
         CbxSpeaker.SelectedIndex = 0;
         this.immediate.Speaker = this.projectManager.Project.Speakers[0];
       }
+
+      // The refilled combos show the choices already made.
+      CbxLanguage.SelectedItem = this.immediate.Language.Id;
+      CbxRegion.SelectedItem = this.immediate.Region.Id;
+      CbxSpeaker.SelectedItem = this.immediate.Speaker.Id;
     }
     //Takes the textbox preview field and saves it in a selected document (disk icon)
     private void saveTextButton_Click(object sender, EventArgs e) {
