@@ -51,25 +51,19 @@ public class ImmediateWindowTests : IDisposable
 
     TextBox Preview { get { return Find<TextBox>("TbxPreview"); } }
 
-    static void Raise(Control control, string method, EventArgs e)
-    {
-        control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(EventArgs) }, null)
-            .Invoke(control, new object[] { e });
-    }
-
     /// <summary>
     /// The window lists the project's groups when it comes to the front.
     /// </summary>
     void Activate()
     {
-        Raise(form, "OnActivated", EventArgs.Empty);
+        CueEditorsTests.Raise(form, "OnActivated", EventArgs.Empty);
     }
 
     void Choose(string combo, int index)
     {
         var box = Find<ComboBox>(combo);
         box.SelectedIndex = index;
-        Raise(box, "OnSelectionChangeCommitted", EventArgs.Empty);
+        CueEditorsTests.Raise(box, "OnSelectionChangeCommitted", EventArgs.Empty);
     }
 
     /// <summary>
@@ -210,7 +204,7 @@ public class ImmediateWindowTests : IDisposable
         foreach (Form window in new Form[] { background, form, Application.OpenForms.OfType<PlaybackForm>().Single() })
         {
             var exit = new FormClosingEventArgs(CloseReason.ApplicationExitCall, false);
-            typeof(Form).GetMethod("OnFormClosing", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { exit });
+            CueEditorsTests.Raise(window, "OnFormClosing", exit);
             Assert.False(exit.Cancel);
         }
         background.Dispose();

@@ -176,7 +176,7 @@ public class MainFormTests : IDisposable
 
         // The Del key in the grid does the same.
         Select(0);
-        Raise(Rows, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+        CueEditorsTests.Raise(Rows, "OnKeyDown", new KeyEventArgs(Keys.Delete));
         Assert.Equal("c", EditingCommandsTests.Texts(Project));
         Assert.Equal(1, Rows.RowCount);
     }
@@ -192,10 +192,10 @@ public class MainFormTests : IDisposable
         var drop = rows.PointToScreen(new System.Drawing.Point(to.Left + 10, to.Bottom - 5));
         var data = new DataObject(rows.Rows[0]);
 
-        Raise(rows, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, from.Left + 10, from.Top + 10, 0));
-        Raise(rows, "OnDragEnter", new DragEventArgs(data, 1, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move));
-        Raise(rows, "OnDragOver", new DragEventArgs(data, 1, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move));
-        Raise(rows, "OnDragDrop", new DragEventArgs(data, 1, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move));
+        CueEditorsTests.Raise(rows, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, from.Left + 10, from.Top + 10, 0));
+        CueEditorsTests.Raise(rows, "OnDragEnter", new DragEventArgs(data, 1, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move));
+        CueEditorsTests.Raise(rows, "OnDragOver", new DragEventArgs(data, 1, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move));
+        CueEditorsTests.Raise(rows, "OnDragDrop", new DragEventArgs(data, 1, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move));
 
         Assert.Equal("b,c,a,d", EditingCommandsTests.Texts(Project));
         Click("ItmUndo");
@@ -231,11 +231,6 @@ public class MainFormTests : IDisposable
         Assert.Equal(new[] { 1 }, Grid.SelectedIndexes);
     }
 
-    static void Raise(Control control, string method, EventArgs e)
-    {
-        typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
-    }
-
     [Fact]
     public void TheNavigationBarJumpsFindsAndLogsABadNumber()
     {
@@ -245,7 +240,7 @@ public class MainFormTests : IDisposable
         var log = Path.Combine(dir, "log", "incidents.txt");
 
         current.Text = "3";
-        Raise(current.TextBox, "OnKeyPress", new KeyPressEventArgs('\r'));
+        CueEditorsTests.Raise(current.TextBox, "OnKeyPress", new KeyPressEventArgs('\r'));
         Assert.Equal(new[] { 2 }, Grid.SelectedIndexes);
 
         bar.Items["TbxFinder"].Text = "d";
@@ -254,9 +249,9 @@ public class MainFormTests : IDisposable
 
         // Before the log is created, an incident is dropped.
         current.Text = "x";
-        Raise(current.TextBox, "OnKeyPress", new KeyPressEventArgs('\r'));
+        CueEditorsTests.Raise(current.TextBox, "OnKeyPress", new KeyPressEventArgs('\r'));
         Norvovex.Utils.IncidentManager.Instance.Create(log);
-        Raise(current.TextBox, "OnKeyPress", new KeyPressEventArgs('\r'));
+        CueEditorsTests.Raise(current.TextBox, "OnKeyPress", new KeyPressEventArgs('\r'));
         Norvovex.Utils.IncidentManager.Instance.Dispose();
         Assert.Contains("Error TrackGrid:", File.ReadAllLines(log).Single());
     }
