@@ -6,16 +6,7 @@ namespace Norvovex.IO.PPT
     using Region = Norvovex.Region;
     using System.Linq;
     using Microsoft.Office.Core;
-    using VisualMserPowerPointApplication = Microsoft.Office.Interop.PowerPoint.Application;
-    using VisualMserPowerPointPresentation = Microsoft.Office.Interop.PowerPoint.Presentation;
-    using VisualMserPowerPointPpSaveAsFileType = Microsoft.Office.Interop.PowerPoint.PpSaveAsFileType;
-    using VisualMserPowerPointSlide = Microsoft.Office.Interop.PowerPoint.Slide;
-    using VisualMserPowerPointTextRange = Microsoft.Office.Interop.PowerPoint.TextRange;
-    using VisualMserPowerPointCustomLayout = Microsoft.Office.Interop.PowerPoint.CustomLayout;
-    using VisualMserPowerPointPpSlideLayout = Microsoft.Office.Interop.PowerPoint.PpSlideLayout;
-    using VisualMserPowerPointMsoTriState = Microsoft.Office.Core.MsoTriState;
-    using VisualMserPowerPointMsoTextEffectAlignment = Microsoft.Office.Core.MsoTextEffectAlignment;
-    using VisualMserPowerPointMsoTextOrientation = Microsoft.Office.Core.MsoTextOrientation;
+    using PowerPoint = Microsoft.Office.Interop.PowerPoint;
     using Norvovex.View;
 
     /// <summary>
@@ -40,20 +31,20 @@ namespace Norvovex.IO.PPT
             // Holds the latest cue of each region, so a slide also shows text still on screen in
             // the other regions.
             List<TextCue> regionSlides = new List<TextCue>();
-            VisualMserPowerPointApplication powerPoint = null;
+            PowerPoint.Application powerPoint = null;
             try
             {
                 // Starts PowerPoint by COM class id; it must be installed on the machine.
                 Type type = Type.GetTypeFromCLSID(new Guid("91493441-5A91-11CF-8700-00AA0060263B"));
-                powerPoint = (VisualMserPowerPointApplication)Activator.CreateInstance(type);
+                powerPoint = (PowerPoint.Application)Activator.CreateInstance(type);
 
                 // msoFalse creates the presentation without a visible window.
-                VisualMserPowerPointPresentation presentation = powerPoint.Presentations.Add(VisualMserPowerPointMsoTriState.msoFalse);
-                VisualMserPowerPointCustomLayout layout = ConfigureLayout(presentation);
+                PowerPoint.Presentation presentation = powerPoint.Presentations.Add(MsoTriState.msoFalse);
+                PowerPoint.CustomLayout layout = ConfigureLayout(presentation);
 
                 int slideIndex = 1;
                 // Slide indexes are 1-based; the info slide always comes first.
-                VisualMserPowerPointSlide infoSlide = presentation.Slides.AddSlide(slideIndex++, presentation.SlideMaster.CustomLayouts[(int)VisualMserPowerPointPpSlideLayout.ppLayoutTitle]);
+                PowerPoint.Slide infoSlide = presentation.Slides.AddSlide(slideIndex++, presentation.SlideMaster.CustomLayouts[(int)PowerPoint.PpSlideLayout.ppLayoutTitle]);
                 infoSlide.Shapes[1].TextFrame.TextRange.Text = Project.Info.Id;
                 infoSlide.Shapes[2].TextFrame.TextRange.Text = Project.Info.Description;
 
@@ -77,7 +68,7 @@ namespace Norvovex.IO.PPT
 
                     regionSlides.Add(textCue);
 
-                    VisualMserPowerPointSlide slide = presentation.Slides.AddSlide(slideIndex++, layout);
+                    PowerPoint.Slide slide = presentation.Slides.AddSlide(slideIndex++, layout);
 
                     foreach (TextCue textSlide in regionSlides)
                     {
@@ -88,7 +79,7 @@ namespace Norvovex.IO.PPT
                         TextContent textContent = (TextContent)textSlide.GetContent(language);
 
                         // Text format
-                        VisualMserPowerPointTextRange textRange = CreateTextRange(slide, region);
+                        PowerPoint.TextRange textRange = CreateTextRange(slide, region);
                         for (int i = 0; i < textSlide.Count; i++)
                         {
                             Style lineStyle = textSlide[i].Speaker.Style;
@@ -101,7 +92,7 @@ namespace Norvovex.IO.PPT
                                 text = " ";
                             }
 
-                            VisualMserPowerPointTextRange range = textRange.InsertAfter(text);
+                            PowerPoint.TextRange range = textRange.InsertAfter(text);
 
                             range.Font.Color.RGB = ColorTranslator.ToOle(lineStyle.Color);
                             range.Font.Name = lineStyle.Font.Name;
@@ -119,8 +110,8 @@ namespace Norvovex.IO.PPT
 
                 // A .ppt file takes the 97-2003 format; any other name the default one.
                 var fileFormat = string.Equals(System.IO.Path.GetExtension(Filename), ".ppt", StringComparison.OrdinalIgnoreCase)
-                    ? VisualMserPowerPointPpSaveAsFileType.ppSaveAsPresentation : VisualMserPowerPointPpSaveAsFileType.ppSaveAsDefault;
-                presentation.SaveAs(Filename, fileFormat, VisualMserPowerPointMsoTriState.msoTrue);
+                    ? PowerPoint.PpSaveAsFileType.ppSaveAsPresentation : PowerPoint.PpSaveAsFileType.ppSaveAsDefault;
+                presentation.SaveAs(Filename, fileFormat, MsoTriState.msoTrue);
                 presentation.Close();
             }
             catch (Exception)
@@ -148,9 +139,9 @@ namespace Norvovex.IO.PPT
         /// Picks layout 7 of the slide master, or layout 1 if that slot is null, and gives it its
         /// own black background.
         /// </summary>
-        private static VisualMserPowerPointCustomLayout ConfigureLayout(VisualMserPowerPointPresentation presentation)
+        private static PowerPoint.CustomLayout ConfigureLayout(PowerPoint.Presentation presentation)
         {
-            VisualMserPowerPointCustomLayout result = null;
+            PowerPoint.CustomLayout result = null;
 
             if (presentation.SlideMaster.CustomLayouts[7] == null)
             {
@@ -161,31 +152,31 @@ namespace Norvovex.IO.PPT
                 result = presentation.SlideMaster.CustomLayouts[7];
             }
 
-            result.FollowMasterBackground = VisualMserPowerPointMsoTriState.msoFalse;
+            result.FollowMasterBackground = MsoTriState.msoFalse;
             // ToArgb for black has a zero RGB part, which is all PowerPoint reads here.
             result.Background.Fill.ForeColor.RGB = Color.Black.ToArgb();
 
             return result;
         }
 
-        private static VisualMserPowerPointTextRange CreateTextRange(Microsoft.Office.Interop.PowerPoint._Slide slide, Region region)
+        private static PowerPoint.TextRange CreateTextRange(Microsoft.Office.Interop.PowerPoint._Slide slide, Region region)
         {
             // Region coordinates are passed straight to PowerPoint, which uses points.
-            var textBox = slide.Shapes.AddTextbox(VisualMserPowerPointMsoTextOrientation.msoTextOrientationHorizontal, region.Left, region.Top, region.Width, region.Height);
+            var textBox = slide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, region.Left, region.Top, region.Width, region.Height);
 
             // Any other alignment keeps the text box default.
             switch (region.Alignment)
             {
                 case TextAlignment.Left:
-                    textBox.TextEffect.Alignment = VisualMserPowerPointMsoTextEffectAlignment.msoTextEffectAlignmentLeft;
+                    textBox.TextEffect.Alignment = MsoTextEffectAlignment.msoTextEffectAlignmentLeft;
                     break;
 
                 case TextAlignment.Center:
-                    textBox.TextEffect.Alignment = VisualMserPowerPointMsoTextEffectAlignment.msoTextEffectAlignmentCentered;
+                    textBox.TextEffect.Alignment = MsoTextEffectAlignment.msoTextEffectAlignmentCentered;
                     break;
 
                 case TextAlignment.Right:
-                    textBox.TextEffect.Alignment = VisualMserPowerPointMsoTextEffectAlignment.msoTextEffectAlignmentRight;
+                    textBox.TextEffect.Alignment = MsoTextEffectAlignment.msoTextEffectAlignmentRight;
                     break;
             }
 
