@@ -91,9 +91,7 @@ namespace Norvovex
 			if (string.IsNullOrEmpty(name))
 				throw new ArgumentNullException("name");
 
-			var temp = name.ToLowerInvariant();
-
-			switch (temp)
+			switch (name.ToLowerInvariant())
 			{
 				case TagLocation:
 					Location = value as Uri;
@@ -112,9 +110,7 @@ namespace Norvovex
 			if (string.IsNullOrEmpty(name))
 				throw new ArgumentNullException("name");
 
-			var temp = name.ToLowerInvariant();
-
-			switch (temp)
+			switch (name.ToLowerInvariant())
 			{
 				case TagLocation:
 					return this.Location;

@@ -162,9 +162,7 @@ namespace Norvovex
 			if (value == null)
 				throw new ArgumentNullException("value");
 
-			var temp = name.ToLowerInvariant();
-
-			switch (temp)
+			switch (name.ToLowerInvariant())
 			{
 				case TagLevel:
 					// Goes through Level so the clamping applies.
@@ -186,9 +184,7 @@ namespace Norvovex
 			if (string.IsNullOrEmpty(name))
 				throw new ArgumentNullException("name");
 
-			var temp = name.ToLowerInvariant();
-
-			switch (temp)
+			switch (name.ToLowerInvariant())
 			{
 				case TagLevel:
 					return this.Level;

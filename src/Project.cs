@@ -106,28 +106,28 @@ namespace Norvovex
 			IO.Exporter.Create(this, filename).Export(language); 
 		}
 
-		internal void Import2(string filename)
+		internal void ImportRegionsAndStyles(string filename)
 		{
-			Project proj2 = new Project();
-			proj2.Read(filename);
+			Project source = new Project();
+			source.Read(filename);
 
 			// Imported ids count up from 0 and skip any id already taken here, so existing styles
 			// and regions are never overwritten. The counter restarts for regions.
-			int idintend = 0;
-			foreach(Style style in proj2.Styles)
+			int idNumber = 0;
+			foreach(Style style in source.Styles)
 			{
 				string id;
-				do { id = string.Format(Norvovex.Properties.Resources.Style_ImportedId_Format, idintend++); }
+				do { id = string.Format(Norvovex.Properties.Resources.Style_ImportedId_Format, idNumber++); }
 				while(this.styles.Find(id) != null);
 				// The imported objects are renamed and added themselves, not copies.
 				style.Id = id;
 				this.styles.Add(style);
 			}
-			idintend = 0;
-			foreach(Region region in proj2.Regions)
+			idNumber = 0;
+			foreach(Region region in source.Regions)
 			{
 				string id;
-				do { id = string.Format(Norvovex.Properties.Resources.Region_ImportedId_Format, idintend++); }
+				do { id = string.Format(Norvovex.Properties.Resources.Region_ImportedId_Format, idNumber++); }
 				while(this.regions.Find(id) != null);
 				region.Id = id;
 				this.regions.Add(region);

@@ -259,7 +259,7 @@ namespace Norvovex
 		/// <summary>
 		/// Merges styles and regions from another project file into the open one.
 		/// </summary>
-		public bool ImportProject2(string fname)
+		public bool ImportRegionsAndStyles(string fname)
 		{
 			if (this.Project == null) { return false; }
 			bool done = false;
@@ -269,7 +269,7 @@ namespace Norvovex
 			{
 				culture.Save();
 				CurrentlyLoadingFile = fname;
-				this.Project.Import2(fname);
+				this.Project.ImportRegionsAndStyles(fname);
 				culture.Restore(); done = true;
 			}
 			catch(Exception ex)

@@ -622,31 +622,29 @@ namespace Norvovex
 				var font = region.UseAdjust ?
 					style.FitFont(yspacing) : style.Font;
 
-				var fontStyle = font.Bold ? "bold" : "normal";
-				var fontJuezz = line.Off || font.Italic ? "italic" : "normal";
+				var fontWeight = font.Bold ? "bold" : "normal";
+				var fontStyle = line.Off || font.Italic ? "italic" : "normal";
 				var fontName = font.FontFamily.Name;
 				var color = style.Color;
 				var fontSize = Convert.ToInt32(font.Size);
 				var fontColor = String.Format("rgb({0},{1},{2})", color.R, color.G, color.B);
 				var mercurioColor = Color.FromArgb(color.R, color.G, color.B);
 				var strRed = mercurioColor.R.ToString("X2");
-				var strblue = mercurioColor.B.ToString("X2");
-				var strpink = mercurioColor.G.ToString("X2");
+				var strBlue = mercurioColor.B.ToString("X2");
+				var strGreen = mercurioColor.G.ToString("X2");
 				// Hex colour in red, green, blue order, for example 255,128,0 gives "FF8000", with
 				// "#" added below.
-				this.mercurioFormatColor = String.Concat(strRed,strpink,strblue);
+				this.mercurioFormatColor = String.Concat(strRed,strGreen,strBlue);
 
 				// mercurio format color
 				this.mercurioFormatColor = "#" + this.mercurioFormatColor;
 
-				var result = string.Format(
+				return string.Format(
 					"font-style:{0}; font-weight:{1}; font-size:{2}px; font-family:{3}; color:{4};",
-					fontJuezz,
 					fontStyle,
+					fontWeight,
 					fontSize,
 					fontName, fontColor);
-
-				return result;
 			}
 			string BuildAlignment()
 			{
@@ -692,21 +690,19 @@ namespace Norvovex
 					speaker.MainStyle : speaker.SideStyle;
 				var font = style.FitFont(yspacing);
 
-				var fontStyle = font.Bold ? "bold" : "normal";
-				var fontJuezz = line.Off || font.Italic ? "italic" : "normal";
+				var fontWeight = font.Bold ? "bold" : "normal";
+				var fontStyle = line.Off || font.Italic ? "italic" : "normal";
 				var fontName = font.FontFamily.Name;
 				var color = style.Color;
 				var fontSize = Convert.ToInt32(font.Size);
 				var fontColor = String.Format("rgb({0},{1},{2})", color.R, color.G, color.B);
 
-				var result = string.Format(
+				return string.Format(
 					"font-style:{0}; font-weight:{1}; font-size:{2}px; font-family:{3}; color:{4};",
-					fontJuezz,
 					fontStyle,
+					fontWeight,
 					fontSize,
 					fontName, fontColor);
-
-				return result;
 			}
 			#endregion
 		}

@@ -226,9 +226,7 @@ namespace Norvovex
 			if (string.IsNullOrEmpty(name))
 				throw new ArgumentNullException("name");
 
-			var temp = name.ToLowerInvariant();
-
-			switch (temp)
+			switch (name.ToLowerInvariant())
 			{
 				case TagRegion:
 					// Anything other than a Region sets the region to null. It raises
@@ -245,9 +243,7 @@ namespace Norvovex
 			if (string.IsNullOrEmpty(name))
 				throw new ArgumentNullException("name");
 
-			var temp = name.ToLowerInvariant();
-
-			switch (temp)
+			switch (name.ToLowerInvariant())
 			{
 				case TagRegion:
 					return this.Region;

@@ -236,9 +236,9 @@ namespace Norvovex
 				this.lineMeanLength = this.lineLengthSum / this.lineCount;
 				
 				//lenDev=sqrt(squareSum/count - lenMean^2)
-				double sum1 = this.lineSquareSum / this.lineCount;
-				double sum2 = Math.Pow(this.lineMeanLength, 2);
-				this.lineDevLength = Math.Sqrt(sum1 - sum2);
+				double meanOfSquares = this.lineSquareSum / this.lineCount;
+				double squaredMean = Math.Pow(this.lineMeanLength, 2);
+				this.lineDevLength = Math.Sqrt(meanOfSquares - squaredMean);
 			}
 
 			private string GetCaptionReport()
@@ -330,11 +330,11 @@ namespace Norvovex
 				this.audioMeanDelta = this.audioCount > 1 ? this.audioDeltaSum / (this.audioCount - 1) : 0;
 
 				//durDev=sqrt(squareSum/count - durMean^2)
-				double sum1 = this.audioSquareSum / this.audioCount;
-				double sum2 = Math.Pow(this.audioMeanDuration, 2);
+				double meanOfSquares = this.audioSquareSum / this.audioCount;
+				double squaredMean = Math.Pow(this.audioMeanDuration, 2);
 				// This uses the same population-deviation form as the caption statistics, applied
 				// to durations.
-				this.audioDevDuration = Math.Sqrt(sum1 - sum2);
+				this.audioDevDuration = Math.Sqrt(meanOfSquares - squaredMean);
 			}
 
 			private string GetAudioReport()

@@ -35,22 +35,22 @@ namespace Norvovex.IO
                 }
             }
 
-            int count;
-            int count2;
-            for (count = 0, count2 = 0; relationPath[count] == destPath[count2]; count++, count2++)
+            int fromIndex;
+            int toIndex;
+            for (fromIndex = 0, toIndex = 0; relationPath[fromIndex] == destPath[toIndex]; fromIndex++, toIndex++)
             {
                 //do nothing
             }
 
-            for (; count < relationPath.Count - 1; count++)
+            for (; fromIndex < relationPath.Count - 1; fromIndex++)
             {
                 relativePath += "../";
             }
 
-            for (; count2 < destPath.Count; count2++)
+            for (; toIndex < destPath.Count; toIndex++)
             {
-                relativePath += destPath[count2];
-                if (count2 != destPath.Count - 1)
+                relativePath += destPath[toIndex];
+                if (toIndex != destPath.Count - 1)
                 {
                     relativePath += "/";
                 }

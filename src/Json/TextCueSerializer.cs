@@ -31,8 +31,7 @@ namespace Norvovex.Json
         string Escape(string html)
         {
             // Apostrophes become HTML entities, so the payload never holds a raw single quote.
-            string sanitized = Regex.Replace(html, @"'", "&#39;");
-            return sanitized;
+            return Regex.Replace(html, @"'", "&#39;");
         }
 
     }

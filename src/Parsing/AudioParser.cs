@@ -28,14 +28,14 @@ namespace Norvovex.Parsing
             /// </summary>
             public RegexHolder()
             {
-                const string p1 = @"#audio";
-                const string p2 =
+                const string prefixPattern = @"#audio";
+                const string timePattern =
                     @"(?<TIME>(?<START>#s(?:tart)?\s*\d{2}:\d{2}:\d{2})\s*(?<END>#e(?:nd)?\s*\d{2}:\d{2}:\d{2})?)?";
-                const string p3 = @"(?<TEXT>.+)";
+                const string textPattern = @"(?<TEXT>.+)";
                 var pattern = string.Format(@"^{0}\s*{1}\s*{2}$",
-                    p1,
-                    p2,
-                    p3);
+                    prefixPattern,
+                    timePattern,
+                    textPattern);
                 this.regex = new Regex(pattern, RegexOptions.ExplicitCapture);
             }
         }

@@ -30,20 +30,20 @@ namespace Norvovex.Parsing
             /// </summary>
             public RegexHolder()
             {
-                const string p1 = @"(?<SPEAKER>\w+)";
-                const string p2 =
+                const string speakerPattern = @"(?<SPEAKER>\w+)";
+                const string timePattern =
                     @"(?<TIME>(?<START>#s(?:tart)?\s*\d{2}:\d{2}:\d{2})\s*(?<END>#e(?:nd)?\s*\d{2}:\d{2}:\d{2})?)?";
-                const string p3 = @"(?<TYPE>#t(?:ype)?\-(?:spc|msc|snd))?";
-                const string p4 = @"(?<OFF>#o(?:ff)?)?";
-                const string p5 = @"(?<INTONATION>\[.+?\])?";
-                const string p6 = @"(?<TEXT>.*)";
+                const string typePattern = @"(?<TYPE>#t(?:ype)?\-(?:spc|msc|snd))?";
+                const string offPattern = @"(?<OFF>#o(?:ff)?)?";
+                const string intonationPattern = @"(?<INTONATION>\[.+?\])?";
+                const string textPattern = @"(?<TEXT>.*)";
                 var pattern = string.Format(@"^{0}\s*{1}\s*{2}\s*{3}\s*:\s*{4}\s*{5}$",
-                    p1,
-                    p2,
-                    p3,
-                    p4,
-                    p5,
-                    p6);
+                    speakerPattern,
+                    timePattern,
+                    typePattern,
+                    offPattern,
+                    intonationPattern,
+                    textPattern);
                 this.regex = new Regex(pattern, RegexOptions.ExplicitCapture);
             }
         }
@@ -225,7 +225,7 @@ namespace Norvovex.Parsing
         /// </summary>
         private Speaker GetSpeaker(string id)
         {
-            var speaker = (Speaker)this.Speakers.Find(id);
+            var speaker = this.Speakers.Find(id);
             if (speaker != null) return speaker;
             speaker = Speaker.Create();
             speaker.Id = id;

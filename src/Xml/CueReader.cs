@@ -70,7 +70,7 @@ namespace Norvovex.Xml
             foreach (var xcontent in xcs)
             {
                 var a = xcontent.Attribute("language");
-                var language = languages.Find(a.Value) as Language;
+                var language = languages.Find(a.Value);
 
                 var content = OnReadContent(xcontent, language);
                 cue.AddContent(content);

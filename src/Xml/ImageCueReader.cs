@@ -16,7 +16,7 @@ namespace Norvovex.Xml
         protected override void OnRead(XElement xe)
         {
             XAttribute regionAttribute = xe.Attribute("region");
-            cue.Region = (Region)Project.Regions.Find(regionAttribute.Value);
+            cue.Region = Project.Regions.Find(regionAttribute.Value);
         }
 
         protected override Content OnReadContent(XElement xc, Language language)

@@ -30,7 +30,7 @@ namespace Norvovex.Xml
         private void ReadAttributes(XElement xe)
         {
             var a = xe.Attribute("region");
-            cue.Region = Project.Regions.Find(a.Value) as Region;
+            cue.Region = Project.Regions.Find(a.Value);
         }
 
         private void ReadLines(XContainer xe)
@@ -65,7 +65,7 @@ namespace Norvovex.Xml
                 }
 
                 var a = xe.Attribute("speaker");
-                item.Speaker = project.Speakers.Find(a.Value) as Speaker;
+                item.Speaker = project.Speakers.Find(a.Value);
 
                 a = xe.Attribute("off");
                 item.Off = bool.Parse(a.Value);

@@ -49,7 +49,7 @@ namespace Norvovex.Commands
             }
             // Sets the thread culture before the import reads the file.
             Culture.Change();
-            if (!this.prjmgr.ImportProject2(filename))
+            if (!this.prjmgr.ImportRegionsAndStyles(filename))
             {
                 return false;
             }

@@ -193,7 +193,7 @@ namespace Norvovex.IO.Ass
                     // style name leaves the speaker as returned by Find.
                     case "style":
                         // Имя используемого стиля.
-                        speaker = (Speaker)Project.Speakers.Find(words[i]);
+                        speaker = Project.Speakers.Find(words[i]);
                         break;
                     case "start":
                         cue.Start = GetTimestamp(words[i]);
@@ -258,7 +258,7 @@ namespace Norvovex.IO.Ass
             string family = string.Empty;
             // This size is used when the format has no Fontsize column.
             float size = 12;
-            FontStyle font = FontStyle.Regular;
+            FontStyle fontStyle = FontStyle.Regular;
             Style style = new Style();
 
             for (int i = 0; i < format.Length; i++)
@@ -283,19 +283,19 @@ namespace Norvovex.IO.Ass
                         // the style unchanged.
                         if (words[i] == "-1" || words[i] == "1")
                         {
-                            font |= FontStyle.Bold;
+                            fontStyle |= FontStyle.Bold;
                         }
                         break;
                     case "italic":
                         if (words[i] == "-1" || words[i] == "1")
                         {
-                            font |= FontStyle.Italic;
+                            fontStyle |= FontStyle.Italic;
                         }
                         break;
                     case "underline":
                         if (words[i] == "-1" || words[i] == "1")
                         {
-                            font |= FontStyle.Underline;
+                            fontStyle |= FontStyle.Underline;
                         }
                         break;
                     default:
@@ -303,10 +303,9 @@ namespace Norvovex.IO.Ass
                 }
             }
 
-            // The font is built after all columns are read, because the family, size and flags may
+            // The fontStyle is built after all columns are read, because the family, size and flags may
             // arrive in any column order.
-            Font fnt = new Font(family, size, font);
-            style.Font = fnt;
+            style.Font = new Font(family, size, fontStyle);
             return style;
         }
     }

@@ -146,21 +146,21 @@ namespace Norvovex.IO.Vicom
             // is empty.
             string[] st = text.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
 
-            List<List<LineContent>> spkTexts = new List<List<LineContent>>();
+            List<List<LineContent>> languageTexts = new List<List<LineContent>>();
 
             // Get max number of lines
             int maxLines = 0;
             int count = cue.Contents.Count;
-            for (int spk = 0; spk < count; spk++)
+            for (int languageIndex = 0; languageIndex < count; languageIndex++)
             {
                 // Each language's text sits on every second line: language n is at line 2n, and
                 // its literal "\n" sequences split lines.
-                int lineBreaksIndex = 2 * spk;
+                int lineBreaksIndex = 2 * languageIndex;
                 var lines = st[lineBreaksIndex].Split(new[] { @"\n" }, StringSplitOptions.RemoveEmptyEntries)
                     .Select<string, LineContent>(t => new LineContent { Text = t })
                     .ToList();
                 
-                spkTexts.Add(lines);
+                languageTexts.Add(lines);
 
                 if (maxLines < lines.Count)
                 {
@@ -175,10 +175,10 @@ namespace Norvovex.IO.Vicom
             }
 
             // Set text lines
-            for (int spk = 0; spk < count; spk++)
+            for (int languageIndex = 0; languageIndex < count; languageIndex++)
             {
-                List<LineContent> texts = spkTexts[spk];
-                TextContent textContent = (TextContent)cue.Contents[spk];
+                List<LineContent> texts = languageTexts[languageIndex];
+                TextContent textContent = (TextContent)cue.Contents[languageIndex];
                 int i = 0;
                 for (; i < texts.Count; i++)
                 {

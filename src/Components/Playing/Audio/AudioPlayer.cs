@@ -90,8 +90,7 @@ namespace Norvovex.Components.Playing.Audio
 
         protected override void OnRemoveOutput(Output output)
         {
-            var audioOutput = (AudioOutput)output;
-            audioOutput.Dispose();
+            output.Dispose();
         }
 
         protected override void OnShowViews()
@@ -337,8 +336,8 @@ namespace Norvovex.Components.Playing.Audio
                 return;
 
             //Wait for every player to finish
-            var stopped = audioPlayers.Values.Any(p => p.Active);
-            if (stopped)
+            var anyActive = audioPlayers.Values.Any(p => p.Active);
+            if (anyActive)
                 return;
 
             //Release players

@@ -25,7 +25,7 @@ namespace Norvovex.Components.Playing.Audio
         /// The properties editor is created once and reused, while the collection editor is created
         /// new on each call.
         /// </summary>
-        EditorImpl2 propsEditor;
+        PropertiesEditorImpl propsEditor;
 
         public override string Id
         {
@@ -44,7 +44,7 @@ namespace Norvovex.Components.Playing.Audio
 
         public override PropertiesEditor GetPropertiesEditor()
         {
-            return propsEditor ?? (propsEditor = new EditorImpl2(Properties));
+            return propsEditor ?? (propsEditor = new PropertiesEditorImpl(Properties));
         }
 
         protected override Component Create()
@@ -65,9 +65,9 @@ namespace Norvovex.Components.Playing.Audio
             }
         }
 
-        class EditorImpl2 : PropertiesEditor
+        class PropertiesEditorImpl : PropertiesEditor
         {
-            public EditorImpl2(PropertyCollection properties)
+            public PropertiesEditorImpl(PropertyCollection properties)
                 : base(properties)
             {
             }

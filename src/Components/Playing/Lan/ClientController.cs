@@ -102,10 +102,10 @@ namespace Norvovex.Components.Playing.Lan {
 		private void Checkin(ClientMessage message, IPEndPoint ep) {
 			// 1. Update device
 			IEnumerable<MediaType> mt = GetMediatypes(message);
-            string tmp = message.GetString("language");
+            string languageCode = message.GetString("language");
 			// Matched by two-letter ISO code; an unknown code stores a null language in the
 			// filter.
-			Language language = ProjectManager.Instance.Project.Languages.FirstOrDefault(l => l.Culture.TwoLetterISOLanguageName.Equals(tmp));
+			Language language = ProjectManager.Instance.Project.Languages.FirstOrDefault(l => l.Culture.TwoLetterISOLanguageName.Equals(languageCode));
 			filter.Add(ep, language, mt);
 
 			// 2. Send query

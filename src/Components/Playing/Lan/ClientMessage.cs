@@ -51,24 +51,24 @@ namespace Norvovex.Components.Playing.Lan {
             
             string json = Encoding.UTF8.GetString(bytes);
 
-            Regex re0 = new Regex("\"msg\":[\\s]*\"(?<MSG>\\w+)\"");
-            Match m0 = re0.Match(json);
-            if (!m0.Success) {
+            Regex msgRegex = new Regex("\"msg\":[\\s]*\"(?<MSG>\\w+)\"");
+            Match msgMatch = msgRegex.Match(json);
+            if (!msgMatch.Success) {
                 return null;
             }
 
-            ClientMessage message = new ClientMessage(m0.Groups["MSG"].Value);
+            ClientMessage message = new ClientMessage(msgMatch.Groups["MSG"].Value);
 
             // The greedy ".+" runs to the last closing brace on the line, so DATA can include a
             // nested "prefs" object and trailing text.
-            Regex re1 = new Regex("\"data\":[\\s]*{(?<DATA>.+)}");
-            Match m1 = re1.Match(json);
+            Regex dataRegex = new Regex("\"data\":[\\s]*{(?<DATA>.+)}");
+            Match dataMatch = dataRegex.Match(json);
 
-            if (!m1.Success) {
+            if (!dataMatch.Success) {
                 return null;
             }
             
-            Group data = m1.Groups["DATA"];
+            Group data = dataMatch.Groups["DATA"];
 
             // The same pattern is used for "data" and for "prefs". Keys inside "prefs" also match
             // here and end up in data as well. A key that repeats keeps its first value in data
@@ -84,14 +84,14 @@ namespace Norvovex.Components.Playing.Lan {
             
             // "prefs" must not contain a closing brace, because the match stops at the first one.
             // If it is absent, the message is returned with empty prefs.
-            Regex re2 = new Regex("\"prefs\":[\\s]*{(?<PREFS>[^}]+)}");
-            Match m2 = re2.Match(data.Value);
+            Regex prefsRegex = new Regex("\"prefs\":[\\s]*{(?<PREFS>[^}]+)}");
+            Match prefsMatch = prefsRegex.Match(data.Value);
            
-            if (!m2.Success) {
+            if (!prefsMatch.Success) {
                 return message;
             }            
 
-            Group prefs = m2.Groups["PREFS"];
+            Group prefs = prefsMatch.Groups["PREFS"];
 
             foreach (Match m in re.Matches(prefs.Value)) {
                 string prop = m.Groups["PROP"].Value;

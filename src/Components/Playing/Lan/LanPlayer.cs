@@ -87,7 +87,7 @@ namespace Norvovex.Components.Playing.Lan {
         }
 
         protected override void OnRemoveOutput(Output output) {
-            ((LanOutput)output).Dispose();
+            output.Dispose();
         }
 
         public override bool IsSupported(Cue cue) {

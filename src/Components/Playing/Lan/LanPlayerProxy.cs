@@ -34,7 +34,7 @@ namespace Norvovex.Components.Playing.Lan {
         /// instance.
         /// </summary>
         public override PropertiesEditor GetPropertiesEditor() {
-            return new EditorImpl2(Properties);
+            return new PropertiesEditorImpl(Properties);
         }
 
         /// <summary>
@@ -58,9 +58,9 @@ namespace Norvovex.Components.Playing.Lan {
             }
         }
 
-        class EditorImpl2 : PropertiesEditor {
+        class PropertiesEditorImpl : PropertiesEditor {
 
-            public EditorImpl2(PropertyCollection properties)
+            public PropertiesEditorImpl(PropertyCollection properties)
                 : base(properties) {
             }
 

@@ -121,15 +121,12 @@ namespace Norvovex.Components.Playing.Mercurio
 
         protected override Output OnAddOutput(Language language)
         {
-            MercurioOutput output =
-                new MercurioOutput(language, this.Project);
-            return output;
+            return new MercurioOutput(language, this.Project);
         }
 
         protected override void OnRemoveOutput(Output output)
         {
-            MercurioOutput mercOutput = (MercurioOutput)output;
-            mercOutput.Dispose();
+            output.Dispose();
         }
 
         protected override void OnCreateView(Output output)

@@ -98,7 +98,7 @@ namespace Norvovex.Components.Playing.Video
 
         protected override void OnRemoveOutput(Output output)
         {
-            ((VideoOutput)output).Dispose();
+            output.Dispose();
         }
 
         protected override void OnCreateView(Output output)

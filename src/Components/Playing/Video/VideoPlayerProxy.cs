@@ -34,7 +34,7 @@ namespace Norvovex.Components.Playing.Video
 
         public override PropertiesEditor GetPropertiesEditor()
         {
-            return new EditorImpl2(Properties);
+            return new PropertiesEditorImpl(Properties);
         }
 
         /// <summary>
@@ -59,9 +59,9 @@ namespace Norvovex.Components.Playing.Video
             }
         }
 
-        private class EditorImpl2 : PropertiesEditor
+        private class PropertiesEditorImpl : PropertiesEditor
         {
-            public EditorImpl2(PropertyCollection properties) : base(properties) { }
+            public PropertiesEditorImpl(PropertyCollection properties) : base(properties) { }
 
             protected override Control OnGetControl(PropertyCollection properties)
             {

@@ -46,8 +46,7 @@ namespace Norvovex.Components.Playing.Lan.Json
             // A disabled language gets an empty uri rather than being left out, so every language
             // still appears in the contents.
             string uri = ((LocInputContent)content).Enabled ? cue.MediaId : string.Empty;
-            string res = string.Format("{{\"uri\":\"{0}\"}}", uri);
-            return res;
+            return string.Format("{{\"uri\":\"{0}\"}}", uri);
         }
     }
 }
