@@ -249,7 +249,7 @@ public class ToolCommandsTests : IDisposable
         Assert.True(ProjectManager.Instance.SaveProject(file, false));
 
         project = TestProject.New();
-        Dialogs.Answer(() => Assert.True(Commands.Do(new Import2Cmd(this))),
+        Dialogs.Answer(() => Assert.True(Commands.Do(new ImportRegionsAndStylesCmd(this))),
             Dialogs.File(file),
             Dialogs.Click("OK"));
 

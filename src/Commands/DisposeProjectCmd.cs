@@ -67,7 +67,7 @@ namespace Norvovex.Commands
                 // or no.
                 if (this.cancellable)
                 {
-                    result = UserMessage.ShowQuestion2(message);
+                    result = UserMessage.ShowYesNoCancelQuestion(message);
 
                     if (result == DialogResult.Cancel)
                     {
@@ -76,7 +76,7 @@ namespace Norvovex.Commands
                 }
                 else
                 {
-                    result = UserMessage.ShowQuestion1(message);
+                    result = UserMessage.ShowYesNoQuestion(message);
                 }
 
                 if (result == DialogResult.Yes)

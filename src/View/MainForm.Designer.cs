@@ -41,7 +41,7 @@ namespace Norvovex.View
             this.SepFile1 = new System.Windows.Forms.ToolStripSeparator();
             this.ItmImport = new System.Windows.Forms.ToolStripMenuItem();
             this.ItmImportText = new System.Windows.Forms.ToolStripMenuItem();
-            this.ItmImport2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.ItmImportRegionsAndStyles = new System.Windows.Forms.ToolStripMenuItem();
             this.ItmExport = new System.Windows.Forms.ToolStripMenuItem();
             this.SepFile2 = new System.Windows.Forms.ToolStripSeparator();
             this.ItmExit = new System.Windows.Forms.ToolStripMenuItem();
@@ -123,7 +123,7 @@ namespace Norvovex.View
             this.SepFile1,
             this.ItmImport,
             this.ItmImportText,
-            this.ItmImport2,
+            this.ItmImportRegionsAndStyles,
             this.ItmExport,
             this.SepFile2,
             this.ItmExit});
@@ -232,11 +232,11 @@ namespace Norvovex.View
             resources.ApplyResources(this.ItmImport, "ItmImport");
             this.ItmImport.Click += new System.EventHandler(this.ItmImport_Click);
             // 
-            // ItmImport2
+            // ItmImportRegionsAndStyles
             // 
-            this.ItmImport2.Name = "ItmImport2";
-            resources.ApplyResources(this.ItmImport2, "ItmImport2");
-            this.ItmImport2.Click += new System.EventHandler(this.ItmImport2_Click);
+            this.ItmImportRegionsAndStyles.Name = "ItmImportRegionsAndStyles";
+            resources.ApplyResources(this.ItmImportRegionsAndStyles, "ItmImportRegionsAndStyles");
+            this.ItmImportRegionsAndStyles.Click += new System.EventHandler(this.ItmImportRegionsAndStyles_Click);
             // 
             // ItmExport
             // 
@@ -680,7 +680,7 @@ namespace Norvovex.View
         private System.Windows.Forms.ToolStripSeparator SepFile1;
         private System.Windows.Forms.ToolStripMenuItem ItmImport;
         private System.Windows.Forms.ToolStripMenuItem ItmImportText;
-        private System.Windows.Forms.ToolStripMenuItem ItmImport2;
+        private System.Windows.Forms.ToolStripMenuItem ItmImportRegionsAndStyles;
         private System.Windows.Forms.ToolStripMenuItem ItmExport;
         private System.Windows.Forms.ToolStripSeparator SepFile2;
         private System.Windows.Forms.ToolStripMenuItem ItmExit;

@@ -539,9 +539,9 @@ namespace Norvovex.View
             CommandManager.Instance.Do(new ImportCmd(this));
         }
 
-        private void ItmImport2_Click(object s, EventArgs e)
+        private void ItmImportRegionsAndStyles_Click(object s, EventArgs e)
         {
-            CommandManager.Instance.Do(new Import2Cmd(this));
+            CommandManager.Instance.Do(new ImportRegionsAndStylesCmd(this));
         }
 
         /// <summary>

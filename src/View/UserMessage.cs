@@ -30,7 +30,7 @@ namespace Norvovex.View
 		/// <summary>
 		/// Yes or No.
 		/// </summary>
-		public static DialogResult ShowQuestion1(string message)
+		public static DialogResult ShowYesNoQuestion(string message)
 		{
 			return MessageBox.Show(message, Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 		}
@@ -38,7 +38,7 @@ namespace Norvovex.View
 		/// <summary>
 		/// Yes, No or Cancel.
 		/// </summary>
-		public static DialogResult ShowQuestion2(string message)
+		public static DialogResult ShowYesNoCancelQuestion(string message)
 		{
 			return MessageBox.Show(message, Application.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 		}

@@ -10,7 +10,7 @@ namespace Norvovex.Commands
     /// <summary>
     /// Imports regions and styles from another project file and reports how many were added.
     /// </summary>
-    internal class Import2Cmd : Command
+    internal class ImportRegionsAndStylesCmd : Command
     {
         private string filename;
 
@@ -28,7 +28,7 @@ namespace Norvovex.Commands
         private readonly int prvStyles;
         private readonly int prvRegions;
 
-        public Import2Cmd(object owner)
+        public ImportRegionsAndStylesCmd(object owner)
             : base(owner)
         {
             this.prjmgr = ProjectManager.Instance;
