@@ -163,7 +163,7 @@ public class ImmediateWindowTests : IDisposable
         Activate();
         Input.Text = "Good evening\r\nand welcome";
 
-        Dialogs.Answer(() => Find<Button>("button1").PerformClick(), Dialogs.File(file));
+        Dialogs.Answer(() => Find<Button>("saveTextButton").PerformClick(), Dialogs.File(file));
         Assert.Equal("Good evening\r\nand welcome", File.ReadAllText(file));
         File.Delete(file);
     }

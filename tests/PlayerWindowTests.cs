@@ -288,7 +288,7 @@ public class PlayerWindowTests : IDisposable
         Menu(form, "inmediatoToolStripMenuItem").PerformClick();
         Assert.True(Application.OpenForms.OfType<ImmediateForm>().Single().Visible);
 
-        Menu(form, "mostrarVentanasToolStripMenuItem1").PerformClick();
+        Menu(form, "showDisplayWindowsToolStripMenuItem").PerformClick();
         var background = Application.OpenForms.OfType<BackgroundForm>().Single();
         Assert.True(background.Visible);
         background.Dispose();

@@ -71,7 +71,7 @@ namespace Norvovex.Commands
                 return false;
             // SelectedValue is one of the language ids the list was filled with, so the lookup
             // runs against the same collection.
-            language = (Language)Project.Languages.Find(listForm.SelectedValue);
+            language = Project.Languages.Find(listForm.SelectedValue);
             return true;
         }
 

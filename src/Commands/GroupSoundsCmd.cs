@@ -87,7 +87,7 @@ namespace Norvovex.Commands
             {
                 return false;
             }
-            region = this.Project.Regions.Find(dlg.SelectedValue) as Region;
+            region = this.Project.Regions.Find(dlg.SelectedValue);
             return true;
         }
 

@@ -55,7 +55,7 @@ namespace Norvovex.Commands
             {
                 return false;
             }
-            language = this.Project.Languages.Find(dlg.SelectedValue) as Language;
+            language = this.Project.Languages.Find(dlg.SelectedValue);
             return true;
         }
 

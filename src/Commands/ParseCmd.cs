@@ -185,7 +185,7 @@ namespace Norvovex.Commands
 		{
 			// Order matters: ParseLine takes the first parser whose CueType matches, and the Audio
 			// and Text types each map to one of these.
-			CueParser timingParser = CueParser.Create("Audio");
+			CueParser audioParser = CueParser.Create("Audio");
 			TextParser textParser = (TextParser)CueParser.Create("Text");
 
 			textParser.MaxLinesPerCue = maxLines;
@@ -211,7 +211,7 @@ namespace Norvovex.Commands
 				textParser.CueEndDetectionStrings.Add("…");
 			}
 
-			parsers.Add(timingParser);
+			parsers.Add(audioParser);
 			parsers.Add(textParser);
 
 			return true;

@@ -46,9 +46,9 @@ namespace Norvovex.Commands
 
         public override void UndoWork()
         {
-            for (int ic = 0; ic < Track.Count; ic++)
+            for (int cueIndex = 0; cueIndex < Track.Count; cueIndex++)
             {
-                Cue c = Track[ic];
+                Cue c = Track[cueIndex];
                 if (c is TextCue)
                 {
                     foreach (Content cnt in ((TextCue)c).Contents)
@@ -60,7 +60,7 @@ namespace Norvovex.Commands
                             {
                                 // Relies on the track keeping the same cues, in the same order, as
                                 // during redo.
-                                tc[i].Text = previousData[ic].lines[i];
+                                tc[i].Text = previousData[cueIndex].lines[i];
                             }
                         }
                     }
@@ -72,7 +72,7 @@ namespace Norvovex.Commands
                         if (cnt.Language.Id == lang.Id)
                         {
                             AudioContent ac = cnt as AudioContent;
-                            ac.Text = previousData[ic].text;
+                            ac.Text = previousData[cueIndex].text;
                         }
                     }
                 }
@@ -82,8 +82,8 @@ namespace Norvovex.Commands
                     {
                         if (cnt.Language.Id == lang.Id)
                         {
-                            ImageContent ic2 = cnt as ImageContent;
-                            ic2.Text = previousData[ic].text;
+                            ImageContent imageContent = cnt as ImageContent;
+                            imageContent.Text = previousData[cueIndex].text;
                         }
                     }
                 }

@@ -165,7 +165,7 @@ namespace Norvovex.Components
             string [] items = Settings.Default.UI_GridColumnsEnabled.Split(',');
 
             // Only the entry count is checked here, so any seven entries count as complete.
-            if (items.Length == 7)
+            if (items.Length == contextMenuLimit)
             {
                 return (int) InterfaceMode.Complete;
             }

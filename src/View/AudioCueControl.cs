@@ -84,7 +84,7 @@ namespace Norvovex.View {
 
             // Level maps one to one onto the -100..100 bar; a value outside that range makes the
             // setter throw.
-            TbrVolume.Value = (int)cue.Level;
+            TbrVolume.Value = cue.Level;
             LblVolumeValue.Text = string.Format("{0}", cue.Level);
 
             ChxLoop.Checked = cue.Loop;

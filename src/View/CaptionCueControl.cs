@@ -289,7 +289,7 @@ namespace Norvovex.View {
 
             // selected language:
             string id = CbxCompare.SelectedItem as string;
-            Language language = (Language)project.Languages.Find(id);
+            Language language = project.Languages.Find(id);
             comparing = cue.GetContent(language) as TextContent;
 
             // safe code:

@@ -31,10 +31,10 @@ namespace Norvovex.View
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DictionarySettings));
             this.availableDictsListbox = new System.Windows.Forms.ListBox();
             this.installButton = new System.Windows.Forms.Button();
-            this.label1 = new System.Windows.Forms.Label();
+            this.availableDictsLabel = new System.Windows.Forms.Label();
             this.installedDictsListbox = new System.Windows.Forms.ListBox();
             this.uninstallButton = new System.Windows.Forms.Button();
-            this.label2 = new System.Windows.Forms.Label();
+            this.installedDictsLabel = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
             // availableDictsListbox
@@ -50,10 +50,10 @@ namespace Norvovex.View
             this.installButton.UseVisualStyleBackColor = true;
             this.installButton.Click += new System.EventHandler(this.installButton_Click);
             // 
-            // label1
+            // availableDictsLabel
             // 
-            resources.ApplyResources(this.label1, "label1");
-            this.label1.Name = "label1";
+            resources.ApplyResources(this.availableDictsLabel, "availableDictsLabel");
+            this.availableDictsLabel.Name = "availableDictsLabel";
             // 
             // installedDictsListbox
             // 
@@ -68,19 +68,19 @@ namespace Norvovex.View
             this.uninstallButton.UseVisualStyleBackColor = true;
             this.uninstallButton.Click += new System.EventHandler(this.uninstallButton_Click);
             // 
-            // label2
+            // installedDictsLabel
             // 
-            resources.ApplyResources(this.label2, "label2");
-            this.label2.Name = "label2";
+            resources.ApplyResources(this.installedDictsLabel, "installedDictsLabel");
+            this.installedDictsLabel.Name = "installedDictsLabel";
             // 
             // DictionarySettings
             // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.label2);
+            this.Controls.Add(this.installedDictsLabel);
             this.Controls.Add(this.uninstallButton);
             this.Controls.Add(this.installedDictsListbox);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.availableDictsLabel);
             this.Controls.Add(this.installButton);
             this.Controls.Add(this.availableDictsListbox);
             this.Name = "DictionarySettings";
@@ -93,9 +93,9 @@ namespace Norvovex.View
 
         private System.Windows.Forms.ListBox availableDictsListbox;
         private System.Windows.Forms.Button installButton;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label availableDictsLabel;
         private System.Windows.Forms.ListBox installedDictsListbox;
         private System.Windows.Forms.Button uninstallButton;
-        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label installedDictsLabel;
     }
 }

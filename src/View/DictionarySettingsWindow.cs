@@ -21,9 +21,9 @@ namespace Norvovex.View
         {
             InitializeComponent();
 
-            string localAppDataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            Directory.CreateDirectory(localAppDataPath + "\\Norvovex");
-            dictInstallDirectory = Directory.CreateDirectory(localAppDataPath + "\\Norvovex\\dicts").FullName;
+            string appDataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            Directory.CreateDirectory(appDataPath + "\\Norvovex");
+            dictInstallDirectory = Directory.CreateDirectory(appDataPath + "\\Norvovex\\dicts").FullName;
         }
 
         public void UpdateData()

@@ -101,8 +101,8 @@ namespace Norvovex.View
         private void RefreshInfo()
         {
             update = false;
-            TbxStart.Text = ParseTimeStamp(cue.Start);
-            TbxEnd.Text = ParseTimeStamp(cue.End);
+            TbxStart.Text = FormatTimeStamp(cue.Start);
+            TbxEnd.Text = FormatTimeStamp(cue.End);
             ChxMute.Checked = cue.Mute;
             ChxMarker.Checked = cue.Marker;
             TbxComment.Text = cue.Comment;
@@ -231,7 +231,7 @@ namespace Norvovex.View
             control.RefreshInfo(true);
         }
 
-        private static string ParseTimeStamp(long timeStamp)
+        private static string FormatTimeStamp(long timeStamp)
         {
             // The value is in milliseconds, e.g. 3723004 gives "1:02:03.004".
             var ts = new TimeSpan(0, 0, 0, 0, (int)timeStamp);
@@ -313,7 +313,7 @@ namespace Norvovex.View
             if (!e.Cancel)
                 return;
             // Reset the control content because the UpdateCmd will fail.
-            TbxStart.Text = ParseTimeStamp(cue.Start);
+            TbxStart.Text = FormatTimeStamp(cue.Start);
         }
 
         private void TbxStart_Validated(object s, EventArgs e)
@@ -332,7 +332,7 @@ namespace Norvovex.View
             if (!e.Cancel)
                 return;
             // Reset the control content because the UpdateCmd will fail.
-            TbxEnd.Text = ParseTimeStamp(cue.End);
+            TbxEnd.Text = FormatTimeStamp(cue.End);
         }
 
         private void TbxEnd_Validated(object s, EventArgs e)
@@ -367,7 +367,7 @@ namespace Norvovex.View
             if (string.IsNullOrEmpty(item))
                 return;
             // Languages are looked up by the Id strings added in BindData.
-            var lang = (Language)project.Languages.Find(item);
+            var lang = project.Languages.Find(item);
             // Reselecting the current language doesn't reload the control.
             if (lang == language)
                 return;

@@ -459,7 +459,7 @@ namespace Norvovex.View
                 foreach (Line l in track[indices[i]] as TextCue)
                 {
                     // The combobox holds speaker Ids, which are looked up again in the project.
-                    Speaker speaker = (project.Speakers.Find((string)speakerCombobox.SelectedItem) as Speaker);
+                    Speaker speaker = project.Speakers.Find((string)speakerCombobox.SelectedItem);
                     Commands.UpdateCmd<Line> c = new Commands.UpdateCmd<Line>(this, l, "Speaker", speaker);
                     commandManager.Do(c);
                 }
@@ -503,7 +503,7 @@ namespace Norvovex.View
                 TextCue cue = (track[indices[i]] as TextCue);
                 // Region is set on each cue as a whole, while speaker and line type are set on
                 // every line.
-                Commands.UpdateCmd<Cue> c = new Commands.UpdateCmd<Cue>(this, cue, "Region", (project.Regions.Find((string)regionCombobox.SelectedItem) as Region));
+                Commands.UpdateCmd<Cue> c = new Commands.UpdateCmd<Cue>(this, cue, "Region", project.Regions.Find((string)regionCombobox.SelectedItem));
                 commandManager.Do(c);
             }
 
@@ -522,7 +522,7 @@ namespace Norvovex.View
         private CheckBox muteCheckbox;
         private ComboBox speakerCombobox;
         private Label speakerLabel;
-        private Label label1;
+        private Label lineTypeLabel;
         private ComboBox contentCombobox;
         private CheckBox voiceOffCheckbox;
         private Label regionLabel;
@@ -545,7 +545,7 @@ namespace Norvovex.View
             muteCheckbox = new CheckBox();
             speakerCombobox = new ComboBox();
             speakerLabel = new Label();
-            label1 = new Label();
+            lineTypeLabel = new Label();
             contentCombobox = new ComboBox();
             voiceOffCheckbox = new CheckBox();
             regionLabel = new Label();
@@ -588,10 +588,10 @@ namespace Norvovex.View
             resources.ApplyResources(speakerLabel, "speakerLabel");
             speakerLabel.Name = "speakerLabel";
             // 
-            // label1
+            // lineTypeLabel
             // 
-            resources.ApplyResources(label1, "label1");
-            label1.Name = "label1";
+            resources.ApplyResources(lineTypeLabel, "lineTypeLabel");
+            lineTypeLabel.Name = "lineTypeLabel";
             // 
             // contentCombobox
             // 
@@ -629,7 +629,7 @@ namespace Norvovex.View
             Controls.Add(regionLabel);
             Controls.Add(regionCombobox);
             Controls.Add(voiceOffCheckbox);
-            Controls.Add(label1);
+            Controls.Add(lineTypeLabel);
             Controls.Add(contentCombobox);
             Controls.Add(speakerLabel);
             Controls.Add(speakerCombobox);

@@ -34,8 +34,8 @@ namespace Norvovex.View
             this.replaceAllButton = new System.Windows.Forms.Button();
             this.Find = new System.Windows.Forms.Button();
             this.replaceTextbox = new System.Windows.Forms.TextBox();
-            this.label1 = new System.Windows.Forms.Label();
-            this.label2 = new System.Windows.Forms.Label();
+            this.findLabel = new System.Windows.Forms.Label();
+            this.replaceLabel = new System.Windows.Forms.Label();
             this.caseSensitiveCheckbox = new System.Windows.Forms.CheckBox();
             this.SuspendLayout();
             // 
@@ -70,15 +70,15 @@ namespace Norvovex.View
             resources.ApplyResources(this.replaceTextbox, "replaceTextbox");
             this.replaceTextbox.Name = "replaceTextbox";
             // 
-            // label1
+            // findLabel
             // 
-            resources.ApplyResources(this.label1, "label1");
-            this.label1.Name = "label1";
+            resources.ApplyResources(this.findLabel, "findLabel");
+            this.findLabel.Name = "findLabel";
             // 
-            // label2
+            // replaceLabel
             // 
-            resources.ApplyResources(this.label2, "label2");
-            this.label2.Name = "label2";
+            resources.ApplyResources(this.replaceLabel, "replaceLabel");
+            this.replaceLabel.Name = "replaceLabel";
             // 
             // caseSensitiveCheckbox
             // 
@@ -91,8 +91,8 @@ namespace Norvovex.View
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.caseSensitiveCheckbox);
-            this.Controls.Add(this.label2);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.replaceLabel);
+            this.Controls.Add(this.findLabel);
             this.Controls.Add(this.replaceTextbox);
             this.Controls.Add(this.Find);
             this.Controls.Add(this.replaceAllButton);
@@ -114,8 +114,8 @@ namespace Norvovex.View
         private System.Windows.Forms.Button replaceAllButton;
         private System.Windows.Forms.Button Find;
         private System.Windows.Forms.TextBox replaceTextbox;
-        private System.Windows.Forms.Label label1;
-        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label findLabel;
+        private System.Windows.Forms.Label replaceLabel;
         private System.Windows.Forms.CheckBox caseSensitiveCheckbox;
     }
 }

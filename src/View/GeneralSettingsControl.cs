@@ -36,7 +36,7 @@ namespace Norvovex.View {
     private Button selectBackgroundColorButton;
     private NumericUpDown autoSaveIntervalInput;
     private CheckBox autosaveEnabledCheckbox;
-    private Label label1;
+    private Label autosaveIntervalLabel;
 
     public GeneralSettingsControl() {
       InitializeComponent();
@@ -235,7 +235,7 @@ namespace Norvovex.View {
       this.selectBackgroundColorButton = new System.Windows.Forms.Button();
       this.autoSaveIntervalInput = new System.Windows.Forms.NumericUpDown();
       this.autosaveEnabledCheckbox = new System.Windows.Forms.CheckBox();
-      this.label1 = new System.Windows.Forms.Label();
+      this.autosaveIntervalLabel = new System.Windows.Forms.Label();
       ((System.ComponentModel.ISupportInitialize)(this.autoSaveIntervalInput)).BeginInit();
       this.SuspendLayout();
       // 
@@ -368,16 +368,16 @@ namespace Norvovex.View {
       this.autosaveEnabledCheckbox.UseVisualStyleBackColor = true;
       this.autosaveEnabledCheckbox.CheckedChanged += new System.EventHandler(this.autosaveEnabledCheckbox_CheckedChanged);
       // 
-      // label1
+      // autosaveIntervalLabel
       // 
-      resources.ApplyResources(this.label1, "label1");
-      this.label1.Name = "label1";
+      resources.ApplyResources(this.autosaveIntervalLabel, "autosaveIntervalLabel");
+      this.autosaveIntervalLabel.Name = "autosaveIntervalLabel";
       // 
       // GeneralSettingsControl
       // 
       resources.ApplyResources(this, "$this");
       this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-      this.Controls.Add(this.label1);
+      this.Controls.Add(this.autosaveIntervalLabel);
       this.Controls.Add(this.autosaveEnabledCheckbox);
       this.Controls.Add(this.autoSaveIntervalInput);
       this.Controls.Add(this.selectBackgroundColorButton);

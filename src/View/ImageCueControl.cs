@@ -151,7 +151,7 @@ namespace Norvovex.View {
 
         private void CbxRegion_SelectionChangeCommitted(object sender, EventArgs e) {
             string regionId = CbxRegion.SelectedItem as string;
-            Region region = (Region)project.Regions.Find(regionId);
+            Region region = project.Regions.Find(regionId);
             // An id with no matching region leaves the cue unchanged.
             if (region == null) { return; }
             UpdateInfo(ImageCue.TagRegion, region);

@@ -28,8 +28,8 @@ namespace Norvovex.View
 
     private System.ComponentModel.IContainer components;
     private ComboBox languageCombobox;
-    private Label label1;
-    private Label label2;
+    private Label nameLabel;
+    private Label cultureLabel;
     private TextBox nameTextbox;
     private CheckBox mainCheckbox;
     private Button cancelButton;
@@ -84,8 +84,8 @@ namespace Norvovex.View
     {
       ComponentResourceManager resources = new ComponentResourceManager(typeof(LanguageEditor));
       this.languageCombobox = new System.Windows.Forms.ComboBox();
-      this.label1 = new System.Windows.Forms.Label();
-      this.label2 = new System.Windows.Forms.Label();
+      this.nameLabel = new System.Windows.Forms.Label();
+      this.cultureLabel = new System.Windows.Forms.Label();
       this.nameTextbox = new System.Windows.Forms.TextBox();
       this.mainCheckbox = new System.Windows.Forms.CheckBox();
       this.cancelButton = new System.Windows.Forms.Button();
@@ -98,15 +98,15 @@ namespace Norvovex.View
       this.languageCombobox.FormattingEnabled = true;
       this.languageCombobox.Name = "languageCombobox";
       // 
-      // label1
+      // nameLabel
       // 
-      resources.ApplyResources(this.label1, "label1");
-      this.label1.Name = "label1";
+      resources.ApplyResources(this.nameLabel, "nameLabel");
+      this.nameLabel.Name = "nameLabel";
       // 
-      // label2
+      // cultureLabel
       // 
-      resources.ApplyResources(this.label2, "label2");
-      this.label2.Name = "label2";
+      resources.ApplyResources(this.cultureLabel, "cultureLabel");
+      this.cultureLabel.Name = "cultureLabel";
       // 
       // nameTextbox
       // 
@@ -145,8 +145,8 @@ namespace Norvovex.View
       this.Controls.Add(this.cancelButton);
       this.Controls.Add(this.mainCheckbox);
       this.Controls.Add(this.nameTextbox);
-      this.Controls.Add(this.label2);
-      this.Controls.Add(this.label1);
+      this.Controls.Add(this.cultureLabel);
+      this.Controls.Add(this.nameLabel);
       this.Controls.Add(this.languageCombobox);
       this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
       this.MaximizeBox = false;

@@ -50,7 +50,7 @@ namespace Norvovex.View
       BtnAccept.Enabled = (CbxItems.Items.Count > 0);
     }
 
-    private void CbxTracks_SelectedIndexChanged(object s, EventArgs e)
+    private void CbxItems_SelectedIndexChanged(object s, EventArgs e)
     {
       // Wired to CbxItems. Accept stays enabled only while an item is selected.
       BtnAccept.Enabled = (CbxItems.SelectedItem != null);
@@ -106,7 +106,7 @@ namespace Norvovex.View
       resources.ApplyResources(this.CbxItems, "CbxItems");
       this.CbxItems.FormattingEnabled = true;
       this.CbxItems.Name = "CbxItems";
-      this.CbxItems.SelectedIndexChanged += new System.EventHandler(this.CbxTracks_SelectedIndexChanged);
+      this.CbxItems.SelectedIndexChanged += new System.EventHandler(this.CbxItems_SelectedIndexChanged);
       // 
       // LblInfo
       // 

@@ -102,8 +102,8 @@ namespace Norvovex.View
             this.AcceptButton = this.BtnClose;
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add((Control)this.BtnClose);
-            this.Controls.Add((Control)this.TbxReport);
+            this.Controls.Add(this.BtnClose);
+            this.Controls.Add(this.TbxReport);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.SizableToolWindow;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

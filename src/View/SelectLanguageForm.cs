@@ -107,7 +107,7 @@ namespace Norvovex.View
         /// </summary>
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.ComboBox languageCombobox;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label languageLabel;
         private System.Windows.Forms.Button cancelButton;
         private System.Windows.Forms.Button acceptButton;
 
@@ -135,7 +135,7 @@ namespace Norvovex.View
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SelectLanguageForm));
             this.languageCombobox = new System.Windows.Forms.ComboBox();
-            this.label1 = new System.Windows.Forms.Label();
+            this.languageLabel = new System.Windows.Forms.Label();
             this.cancelButton = new System.Windows.Forms.Button();
             this.acceptButton = new System.Windows.Forms.Button();
             this.SuspendLayout();
@@ -147,10 +147,10 @@ namespace Norvovex.View
             this.languageCombobox.Name = "languageCombobox";
             this.languageCombobox.SelectedIndexChanged += new System.EventHandler(this.languageCombobox_SelectedIndexChanged);
             // 
-            // label1
+            // languageLabel
             // 
-            resources.ApplyResources(this.label1, "label1");
-            this.label1.Name = "label1";
+            resources.ApplyResources(this.languageLabel, "languageLabel");
+            this.languageLabel.Name = "languageLabel";
             // 
             // cancelButton
             // 
@@ -173,10 +173,10 @@ namespace Norvovex.View
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.cancelButton;
-            this.Controls.Add((Control)this.acceptButton);
-            this.Controls.Add((Control)this.cancelButton);
-            this.Controls.Add((Control)this.label1);
-            this.Controls.Add((Control)this.languageCombobox);
+            this.Controls.Add(this.acceptButton);
+            this.Controls.Add(this.cancelButton);
+            this.Controls.Add(this.languageLabel);
+            this.Controls.Add(this.languageCombobox);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.Name = "SelectLanguageForm";
             this.ResumeLayout(false);

@@ -52,24 +52,24 @@ namespace Norvovex.View {
         static HashSet<string> lastSessionIgnored = null;
 
         private System.ComponentModel.IContainer components = null;
-        private Label label1;
-        private Label label2;
+        private Label suggestionsLabel;
+        private Label unknownWordLabel;
         private Label currentWordLabel;
         private Label currentCueLabel;
-        private Label label4;
+        private Label cueLabel;
         private Button nextErrorButton;
         private Button previousErrorButton;
-        private Label label3;
+        private Label replaceWithLabel;
         private TextBox manualReplaceTextbox;
         private Button replaceManuallyButton;
         private ComboBox dictionaryCombobox;
-        private Label label5;
+        private Label dictionaryLabel;
         private Button ignoreAlwaysButton;
         private Button replaceWithSuggestionButton;
         private Button replaceAllWithSuggestionButton;
         private Button replaceAllManuallyButton;
         private Label currentErrorLabel;
-        private Label label7;
+        private Label errorLabel;
         private ListBox suggestionsListBox;
 
         public static void DiscardLastSession() {
@@ -311,7 +311,7 @@ namespace Norvovex.View {
             // Mettre à jour le label d'erreur actuelle, et l'étiquette d'avertissement
             bool anyError = spellErrors.Count > 0;
 
-            label1.Enabled = label3.Enabled = suggestionsListBox.Enabled = ignoreAlwaysButton.Enabled = suggestionsListBox.Enabled = manualReplaceTextbox.Enabled = replaceManuallyButton.Enabled = replaceWithSuggestionButton.Enabled = previousErrorButton.Enabled = nextErrorButton.Enabled
+            suggestionsLabel.Enabled = replaceWithLabel.Enabled = suggestionsListBox.Enabled = ignoreAlwaysButton.Enabled = suggestionsListBox.Enabled = manualReplaceTextbox.Enabled = replaceManuallyButton.Enabled = replaceWithSuggestionButton.Enabled = previousErrorButton.Enabled = nextErrorButton.Enabled
                 = replaceAllManuallyButton.Enabled = replaceAllWithSuggestionButton.Enabled = anyError;
 
             if (spellErrors.Count > 0) {
@@ -448,36 +448,36 @@ namespace Norvovex.View {
 
         private void InitializeComponent() {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SpellCheckerForm));
-            this.label1 = new Label();
-            this.label2 = new Label();
+            this.suggestionsLabel = new Label();
+            this.unknownWordLabel = new Label();
             this.currentWordLabel = new Label();
             this.currentCueLabel = new Label();
-            this.label4 = new Label();
+            this.cueLabel = new Label();
             this.nextErrorButton = new Button();
             this.previousErrorButton = new Button();
-            this.label3 = new Label();
+            this.replaceWithLabel = new Label();
             this.manualReplaceTextbox = new TextBox();
             this.replaceManuallyButton = new Button();
             this.dictionaryCombobox = new ComboBox();
-            this.label5 = new Label();
+            this.dictionaryLabel = new Label();
             this.ignoreAlwaysButton = new Button();
             this.replaceWithSuggestionButton = new Button();
             this.replaceAllWithSuggestionButton = new Button();
             this.replaceAllManuallyButton = new Button();
             this.currentErrorLabel = new Label();
-            this.label7 = new Label();
+            this.errorLabel = new Label();
             this.suggestionsListBox = new ListBox();
             this.SuspendLayout();
             // 
-            // label1
+            // suggestionsLabel
             // 
-            resources.ApplyResources(this.label1, "label1");
-            this.label1.Name = "label1";
+            resources.ApplyResources(this.suggestionsLabel, "suggestionsLabel");
+            this.suggestionsLabel.Name = "suggestionsLabel";
             // 
-            // label2
+            // unknownWordLabel
             // 
-            resources.ApplyResources(this.label2, "label2");
-            this.label2.Name = "label2";
+            resources.ApplyResources(this.unknownWordLabel, "unknownWordLabel");
+            this.unknownWordLabel.Name = "unknownWordLabel";
             // 
             // currentWordLabel
             // 
@@ -489,10 +489,10 @@ namespace Norvovex.View {
             resources.ApplyResources(this.currentCueLabel, "currentCueLabel");
             this.currentCueLabel.Name = "currentCueLabel";
             // 
-            // label4
+            // cueLabel
             // 
-            resources.ApplyResources(this.label4, "label4");
-            this.label4.Name = "label4";
+            resources.ApplyResources(this.cueLabel, "cueLabel");
+            this.cueLabel.Name = "cueLabel";
             // 
             // nextErrorButton
             // 
@@ -508,10 +508,10 @@ namespace Norvovex.View {
             this.previousErrorButton.UseVisualStyleBackColor = true;
             this.previousErrorButton.Click += new EventHandler(this.previousErrorButton_Click);
             // 
-            // label3
+            // replaceWithLabel
             // 
-            resources.ApplyResources(this.label3, "label3");
-            this.label3.Name = "label3";
+            resources.ApplyResources(this.replaceWithLabel, "replaceWithLabel");
+            this.replaceWithLabel.Name = "replaceWithLabel";
             // 
             // manualReplaceTextbox
             // 
@@ -532,10 +532,10 @@ namespace Norvovex.View {
             this.dictionaryCombobox.Name = "dictionaryCombobox";
             this.dictionaryCombobox.SelectedIndexChanged += new EventHandler(this.dictionaryCombobox_SelectedIndexChanged);
             // 
-            // label5
+            // dictionaryLabel
             // 
-            resources.ApplyResources(this.label5, "label5");
-            this.label5.Name = "label5";
+            resources.ApplyResources(this.dictionaryLabel, "dictionaryLabel");
+            this.dictionaryLabel.Name = "dictionaryLabel";
             // 
             // ignoreAlwaysButton
             // 
@@ -570,10 +570,10 @@ namespace Norvovex.View {
             resources.ApplyResources(this.currentErrorLabel, "currentErrorLabel");
             this.currentErrorLabel.Name = "currentErrorLabel";
             // 
-            // label7
+            // errorLabel
             // 
-            resources.ApplyResources(this.label7, "label7");
-            this.label7.Name = "label7";
+            resources.ApplyResources(this.errorLabel, "errorLabel");
+            this.errorLabel.Name = "errorLabel";
             // 
             // suggestionsListBox
             // 
@@ -587,23 +587,23 @@ namespace Norvovex.View {
             this.AutoScaleMode = AutoScaleMode.Font;
             this.Controls.Add(this.suggestionsListBox);
             this.Controls.Add(this.currentErrorLabel);
-            this.Controls.Add(this.label7);
+            this.Controls.Add(this.errorLabel);
             this.Controls.Add(this.replaceAllManuallyButton);
             this.Controls.Add(this.replaceAllWithSuggestionButton);
             this.Controls.Add(this.ignoreAlwaysButton);
-            this.Controls.Add(this.label5);
+            this.Controls.Add(this.dictionaryLabel);
             this.Controls.Add(this.dictionaryCombobox);
             this.Controls.Add(this.replaceManuallyButton);
             this.Controls.Add(this.manualReplaceTextbox);
-            this.Controls.Add(this.label3);
+            this.Controls.Add(this.replaceWithLabel);
             this.Controls.Add(this.previousErrorButton);
             this.Controls.Add(this.nextErrorButton);
             this.Controls.Add(this.currentCueLabel);
-            this.Controls.Add(this.label4);
+            this.Controls.Add(this.cueLabel);
             this.Controls.Add(this.currentWordLabel);
-            this.Controls.Add(this.label2);
+            this.Controls.Add(this.unknownWordLabel);
             this.Controls.Add(this.replaceWithSuggestionButton);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.suggestionsLabel);
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.KeyPreview = true;
             this.MaximizeBox = false;

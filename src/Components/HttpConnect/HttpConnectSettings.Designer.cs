@@ -29,7 +29,7 @@ namespace Norvovex.Components.HttpConnect
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(HttpConnectSettings));
-            this.sessionLabel = new System.Windows.Forms.Label();
+            this.languageLabel = new System.Windows.Forms.Label();
             this.languageToConfigureCombobox = new System.Windows.Forms.ComboBox();
             this.sendTextCheckbox = new System.Windows.Forms.CheckBox();
             this.textGroupBox = new System.Windows.Forms.GroupBox();
@@ -49,11 +49,11 @@ namespace Norvovex.Components.HttpConnect
             this.imageUrlTextBox = new System.Windows.Forms.TextBox();
             this.imageFieldsLabel = new System.Windows.Forms.Label();
             this.imageFieldsTextBox = new System.Windows.Forms.TextBox();
-            this.label4 = new System.Windows.Forms.Label();
+            this.savedConfigLabel = new System.Windows.Forms.Label();
             this.savedConfigCombobox = new System.Windows.Forms.ComboBox();
             this.loadConfigButton = new System.Windows.Forms.Button();
             this.deleteConfigButton = new System.Windows.Forms.Button();
-            this.label5 = new System.Windows.Forms.Label();
+            this.saveConfigLabel = new System.Windows.Forms.Label();
             this.saveConfigTextBox = new System.Windows.Forms.TextBox();
             this.saveConfigButton = new System.Windows.Forms.Button();
             this.textGroupBox.SuspendLayout();
@@ -61,10 +61,10 @@ namespace Norvovex.Components.HttpConnect
             this.imageGroupBox.SuspendLayout();
             this.SuspendLayout();
             // 
-            // sessionLabel
+            // languageLabel
             // 
-            resources.ApplyResources(this.sessionLabel, "sessionLabel");
-            this.sessionLabel.Name = "sessionLabel";
+            resources.ApplyResources(this.languageLabel, "languageLabel");
+            this.languageLabel.Name = "languageLabel";
             // 
             // languageToConfigureCombobox
             // 
@@ -196,10 +196,10 @@ namespace Norvovex.Components.HttpConnect
             this.imageFieldsTextBox.Name = "imageFieldsTextBox";
             this.imageFieldsTextBox.TextChanged += new System.EventHandler(this.imageFieldsTextBox_TextChanged);
             // 
-            // label4
+            // savedConfigLabel
             // 
-            resources.ApplyResources(this.label4, "label4");
-            this.label4.Name = "label4";
+            resources.ApplyResources(this.savedConfigLabel, "savedConfigLabel");
+            this.savedConfigLabel.Name = "savedConfigLabel";
             // 
             // savedConfigCombobox
             // 
@@ -221,10 +221,10 @@ namespace Norvovex.Components.HttpConnect
             this.deleteConfigButton.UseVisualStyleBackColor = true;
             this.deleteConfigButton.Click += new System.EventHandler(this.deleteConfigButton_Click);
             // 
-            // label5
+            // saveConfigLabel
             // 
-            resources.ApplyResources(this.label5, "label5");
-            this.label5.Name = "label5";
+            resources.ApplyResources(this.saveConfigLabel, "saveConfigLabel");
+            this.saveConfigLabel.Name = "saveConfigLabel";
             // 
             // saveConfigTextBox
             // 
@@ -244,11 +244,11 @@ namespace Norvovex.Components.HttpConnect
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.saveConfigButton);
             this.Controls.Add(this.saveConfigTextBox);
-            this.Controls.Add(this.label5);
+            this.Controls.Add(this.saveConfigLabel);
             this.Controls.Add(this.deleteConfigButton);
             this.Controls.Add(this.loadConfigButton);
             this.Controls.Add(this.savedConfigCombobox);
-            this.Controls.Add(this.label4);
+            this.Controls.Add(this.savedConfigLabel);
             this.Controls.Add(this.imageGroupBox);
             this.Controls.Add(this.sendImagesCheckbox);
             this.Controls.Add(this.audioGroupBox);
@@ -256,7 +256,7 @@ namespace Norvovex.Components.HttpConnect
             this.Controls.Add(this.textGroupBox);
             this.Controls.Add(this.sendTextCheckbox);
             this.Controls.Add(this.languageToConfigureCombobox);
-            this.Controls.Add(this.sessionLabel);
+            this.Controls.Add(this.languageLabel);
             this.Name = "HttpConnectSettings";
             this.textGroupBox.ResumeLayout(false);
             this.textGroupBox.PerformLayout();
@@ -271,7 +271,7 @@ namespace Norvovex.Components.HttpConnect
 
         #endregion
 
-        private System.Windows.Forms.Label sessionLabel;
+        private System.Windows.Forms.Label languageLabel;
         private System.Windows.Forms.ComboBox languageToConfigureCombobox;
         private System.Windows.Forms.CheckBox sendTextCheckbox;
         private System.Windows.Forms.GroupBox textGroupBox;
@@ -291,11 +291,11 @@ namespace Norvovex.Components.HttpConnect
         private System.Windows.Forms.TextBox imageUrlTextBox;
         private System.Windows.Forms.Label imageFieldsLabel;
         private System.Windows.Forms.TextBox imageFieldsTextBox;
-        private System.Windows.Forms.Label label4;
+        private System.Windows.Forms.Label savedConfigLabel;
         private System.Windows.Forms.ComboBox savedConfigCombobox;
         private System.Windows.Forms.Button loadConfigButton;
         private System.Windows.Forms.Button deleteConfigButton;
-        private System.Windows.Forms.Label label5;
+        private System.Windows.Forms.Label saveConfigLabel;
         private System.Windows.Forms.TextBox saveConfigTextBox;
         private System.Windows.Forms.Button saveConfigButton;
     }

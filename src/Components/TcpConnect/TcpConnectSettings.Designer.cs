@@ -32,20 +32,20 @@ namespace Norvovex.Components.TcpConnect
             this.sendTextCheckbox = new System.Windows.Forms.CheckBox();
             this.hostTextBox = new System.Windows.Forms.TextBox();
             this.portNumeric = new System.Windows.Forms.NumericUpDown();
-            this.label1 = new System.Windows.Forms.Label();
-            this.label2 = new System.Windows.Forms.Label();
+            this.hostLabel = new System.Windows.Forms.Label();
+            this.portLabel = new System.Windows.Forms.Label();
             this.languageToConfigureCombobox = new System.Windows.Forms.ComboBox();
-            this.sessionLabel = new System.Windows.Forms.Label();
-            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.languageLabel = new System.Windows.Forms.Label();
+            this.destinationGroupBox = new System.Windows.Forms.GroupBox();
             this.deleteConfigButton = new System.Windows.Forms.Button();
             this.loadConfigButton = new System.Windows.Forms.Button();
-            this.label5 = new System.Windows.Forms.Label();
+            this.saveConfigLabel = new System.Windows.Forms.Label();
             this.saveConfigButton = new System.Windows.Forms.Button();
             this.saveConfigTextBox = new System.Windows.Forms.TextBox();
-            this.label4 = new System.Windows.Forms.Label();
+            this.savedConfigLabel = new System.Windows.Forms.Label();
             this.savedConfigCombobox = new System.Windows.Forms.ComboBox();
             ((System.ComponentModel.ISupportInitialize)(this.portNumeric)).BeginInit();
-            this.groupBox1.SuspendLayout();
+            this.destinationGroupBox.SuspendLayout();
             this.SuspendLayout();
             // 
             // sendTextCheckbox
@@ -77,15 +77,15 @@ namespace Norvovex.Components.TcpConnect
             0});
             this.portNumeric.ValueChanged += new System.EventHandler(this.portNumeric_ValueChanged);
             // 
-            // label1
+            // hostLabel
             // 
-            resources.ApplyResources(this.label1, "label1");
-            this.label1.Name = "label1";
+            resources.ApplyResources(this.hostLabel, "hostLabel");
+            this.hostLabel.Name = "hostLabel";
             // 
-            // label2
+            // portLabel
             // 
-            resources.ApplyResources(this.label2, "label2");
-            this.label2.Name = "label2";
+            resources.ApplyResources(this.portLabel, "portLabel");
+            this.portLabel.Name = "portLabel";
             // 
             // languageToConfigureCombobox
             // 
@@ -94,20 +94,20 @@ namespace Norvovex.Components.TcpConnect
             this.languageToConfigureCombobox.Name = "languageToConfigureCombobox";
             this.languageToConfigureCombobox.SelectedIndexChanged += new System.EventHandler(this.languageToConfigureCombobox_SelectedIndexChanged);
             // 
-            // sessionLabel
+            // languageLabel
             // 
-            resources.ApplyResources(this.sessionLabel, "sessionLabel");
-            this.sessionLabel.Name = "sessionLabel";
+            resources.ApplyResources(this.languageLabel, "languageLabel");
+            this.languageLabel.Name = "languageLabel";
             // 
-            // groupBox1
+            // destinationGroupBox
             // 
-            resources.ApplyResources(this.groupBox1, "groupBox1");
-            this.groupBox1.Controls.Add(this.hostTextBox);
-            this.groupBox1.Controls.Add(this.portNumeric);
-            this.groupBox1.Controls.Add(this.label2);
-            this.groupBox1.Controls.Add(this.label1);
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.TabStop = false;
+            resources.ApplyResources(this.destinationGroupBox, "destinationGroupBox");
+            this.destinationGroupBox.Controls.Add(this.hostTextBox);
+            this.destinationGroupBox.Controls.Add(this.portNumeric);
+            this.destinationGroupBox.Controls.Add(this.portLabel);
+            this.destinationGroupBox.Controls.Add(this.hostLabel);
+            this.destinationGroupBox.Name = "destinationGroupBox";
+            this.destinationGroupBox.TabStop = false;
             // 
             // deleteConfigButton
             // 
@@ -123,10 +123,10 @@ namespace Norvovex.Components.TcpConnect
             this.loadConfigButton.UseVisualStyleBackColor = true;
             this.loadConfigButton.Click += new System.EventHandler(this.loadConfigButton_Click);
             // 
-            // label5
+            // saveConfigLabel
             // 
-            resources.ApplyResources(this.label5, "label5");
-            this.label5.Name = "label5";
+            resources.ApplyResources(this.saveConfigLabel, "saveConfigLabel");
+            this.saveConfigLabel.Name = "saveConfigLabel";
             // 
             // saveConfigButton
             // 
@@ -140,10 +140,10 @@ namespace Norvovex.Components.TcpConnect
             resources.ApplyResources(this.saveConfigTextBox, "saveConfigTextBox");
             this.saveConfigTextBox.Name = "saveConfigTextBox";
             // 
-            // label4
+            // savedConfigLabel
             // 
-            resources.ApplyResources(this.label4, "label4");
-            this.label4.Name = "label4";
+            resources.ApplyResources(this.savedConfigLabel, "savedConfigLabel");
+            this.savedConfigLabel.Name = "savedConfigLabel";
             // 
             // savedConfigCombobox
             // 
@@ -157,19 +157,19 @@ namespace Norvovex.Components.TcpConnect
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.deleteConfigButton);
             this.Controls.Add(this.loadConfigButton);
-            this.Controls.Add(this.label5);
+            this.Controls.Add(this.saveConfigLabel);
             this.Controls.Add(this.saveConfigButton);
             this.Controls.Add(this.saveConfigTextBox);
-            this.Controls.Add(this.label4);
+            this.Controls.Add(this.savedConfigLabel);
             this.Controls.Add(this.savedConfigCombobox);
-            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.destinationGroupBox);
             this.Controls.Add(this.sendTextCheckbox);
             this.Controls.Add(this.languageToConfigureCombobox);
-            this.Controls.Add(this.sessionLabel);
+            this.Controls.Add(this.languageLabel);
             this.Name = "TcpConnectSettings";
             ((System.ComponentModel.ISupportInitialize)(this.portNumeric)).EndInit();
-            this.groupBox1.ResumeLayout(false);
-            this.groupBox1.PerformLayout();
+            this.destinationGroupBox.ResumeLayout(false);
+            this.destinationGroupBox.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -180,17 +180,17 @@ namespace Norvovex.Components.TcpConnect
         private System.Windows.Forms.CheckBox sendTextCheckbox;
         private System.Windows.Forms.TextBox hostTextBox;
         private System.Windows.Forms.NumericUpDown portNumeric;
-        private System.Windows.Forms.Label label1;
-        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label hostLabel;
+        private System.Windows.Forms.Label portLabel;
         private System.Windows.Forms.ComboBox languageToConfigureCombobox;
-        private System.Windows.Forms.Label sessionLabel;
-        private System.Windows.Forms.GroupBox groupBox1;
+        private System.Windows.Forms.Label languageLabel;
+        private System.Windows.Forms.GroupBox destinationGroupBox;
         private System.Windows.Forms.Button deleteConfigButton;
         private System.Windows.Forms.Button loadConfigButton;
-        private System.Windows.Forms.Label label5;
+        private System.Windows.Forms.Label saveConfigLabel;
         private System.Windows.Forms.Button saveConfigButton;
         private System.Windows.Forms.TextBox saveConfigTextBox;
-        private System.Windows.Forms.Label label4;
+        private System.Windows.Forms.Label savedConfigLabel;
         private System.Windows.Forms.ComboBox savedConfigCombobox;
     }
 }

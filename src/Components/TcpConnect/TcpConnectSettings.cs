@@ -89,7 +89,7 @@ namespace Norvovex.Components.TcpConnect
 
         private void sendTextCheckbox_CheckedChanged(object sender, EventArgs e)
         {
-            groupBox1.Enabled = sendTextCheckbox.Checked;
+            destinationGroupBox.Enabled = sendTextCheckbox.Checked;
 
             configurations[currentlyEditingLanguage].sendText = sendTextCheckbox.Checked;
             configurations[currentlyEditingLanguage].host = hostTextBox.Text;

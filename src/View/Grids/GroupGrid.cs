@@ -319,16 +319,16 @@ namespace Norvovex.View.Grids
         /// </summary>
         protected virtual void UpdateMenu()
         {
-            int cantidadRegiones = GrdData.RowCount;
+            int cantidadFilas = GrdData.RowCount;
             int cantidadSeleccionada = GrdData.SelectedRows.Count;
 
-            if (cantidadRegiones == 0)
+            if (cantidadFilas == 0)
             {
                 DisableMenu();
                 return;
             }
 
-            if (cantidadRegiones == 1)
+            if (cantidadFilas == 1)
             {
                 BtnRemove.Enabled = false;
                 BtnEdit.Enabled = cantidadSeleccionada == 1;

@@ -88,7 +88,7 @@ namespace Norvovex.View.Grids
 		/// </summary>
 		/// <param name="value">Te converteren lettertype.</param>
 		/// <returns>De instelling van het lettertype als tekst.</returns>
-		private static string ParseFont(object value)
+		private static string FormatFont(object value)
 		{
 			Font font = (Font)value;
 			// For a 12-point Arial font this yields "Arial;12 px".
@@ -137,7 +137,7 @@ namespace Norvovex.View.Grids
 					break;
 				case "Font":
 					// Code voor het verwerken van het lettertype.
-					e.Value = ParseFont(e.Value);
+					e.Value = FormatFont(e.Value);
 					e.FormattingApplied = true;
 					break;
 			}

@@ -252,7 +252,7 @@ namespace Norvovex.Components.Playback.View {
 
     // Checkbox changed
     private void ChxFitText_CheckedChanged(object s, EventArgs e) {
-      label1.Enabled = charactersPerLine.Enabled = ChxFitText.Checked;
+      charactersPerLineLabel.Enabled = charactersPerLine.Enabled = ChxFitText.Checked;
       this.autoLineEnd = ChxFitText.Checked;
       // The preview is rebuilt from the typed text, so unchecking drops the breaks fit text put in.
       TbxPreview.Text = TbxText.Text;
@@ -402,21 +402,21 @@ namespace Norvovex.Components.Playback.View {
       LblMaxLines = new Label();
       TbxPreview = new TextBox();
       LblPreview = new Label();
-      menuStrip1 = new MenuStrip();
+      mainMenuStrip = new MenuStrip();
       mainToolStripMenuItem = new ToolStripMenuItem();
       showDisplayWindowsToolStripMenuItem = new ToolStripMenuItem();
       reproductorToolStripMenuItem = new ToolStripMenuItem();
       autoPlayCheckbox = new CheckBox();
-      label1 = new Label();
+      charactersPerLineLabel = new Label();
       charactersPerLine = new NumericUpDown();
       modeCombobox = new ComboBox();
       modeLabel = new Label();
       characterLimitLabel = new Label();
       normalGroup = new GroupBox();
       rollOnGroup = new GroupBox();
-      button1 = new Button();
+      saveTextButton = new Button();
       ((ISupportInitialize)(NumLines)).BeginInit();
-      menuStrip1.SuspendLayout();
+      mainMenuStrip.SuspendLayout();
       ((ISupportInitialize)(charactersPerLine)).BeginInit();
       normalGroup.SuspendLayout();
       rollOnGroup.SuspendLayout();
@@ -524,12 +524,12 @@ namespace Norvovex.Components.Playback.View {
       resources.ApplyResources(LblPreview, "LblPreview");
       LblPreview.Name = "LblPreview";
       // 
-      // menuStrip1
+      // mainMenuStrip
       // 
-      menuStrip1.Items.AddRange(new ToolStripItem[] {
+      mainMenuStrip.Items.AddRange(new ToolStripItem[] {
             mainToolStripMenuItem});
-      resources.ApplyResources(menuStrip1, "menuStrip1");
-      menuStrip1.Name = "menuStrip1";
+      resources.ApplyResources(mainMenuStrip, "mainMenuStrip");
+      mainMenuStrip.Name = "mainMenuStrip";
       // 
       // mainToolStripMenuItem
       // 
@@ -558,10 +558,10 @@ namespace Norvovex.Components.Playback.View {
       autoPlayCheckbox.UseVisualStyleBackColor = true;
       autoPlayCheckbox.CheckedChanged += autoPlayCheckbox_CheckedChanged;
       // 
-      // label1
+      // charactersPerLineLabel
       // 
-      resources.ApplyResources(label1, "label1");
-      label1.Name = "label1";
+      resources.ApplyResources(charactersPerLineLabel, "charactersPerLineLabel");
+      charactersPerLineLabel.Name = "charactersPerLineLabel";
       // 
       // charactersPerLine
       // 
@@ -596,7 +596,7 @@ namespace Norvovex.Components.Playback.View {
       normalGroup.Controls.Add(NumLines);
       normalGroup.Controls.Add(LblMaxLines);
       normalGroup.Controls.Add(autoPlayCheckbox);
-      normalGroup.Controls.Add(label1);
+      normalGroup.Controls.Add(charactersPerLineLabel);
       normalGroup.Controls.Add(charactersPerLine);
       resources.ApplyResources(normalGroup, "normalGroup");
       normalGroup.Name = "normalGroup";
@@ -609,18 +609,18 @@ namespace Norvovex.Components.Playback.View {
       rollOnGroup.Name = "rollOnGroup";
       rollOnGroup.TabStop = false;
       // 
-      // button1
+      // saveTextButton
       // 
-      resources.ApplyResources(button1, "button1");
-      button1.Name = "button1";
-      button1.UseVisualStyleBackColor = true;
-      button1.Click += saveTextButton_Click;
+      resources.ApplyResources(saveTextButton, "saveTextButton");
+      saveTextButton.Name = "saveTextButton";
+      saveTextButton.UseVisualStyleBackColor = true;
+      saveTextButton.Click += saveTextButton_Click;
       // 
       // ImmediateForm
       // 
       resources.ApplyResources(this, "$this");
       AutoScaleMode = AutoScaleMode.Font;
-      Controls.Add(button1);
+      Controls.Add(saveTextButton);
       Controls.Add(rollOnGroup);
       Controls.Add(normalGroup);
       Controls.Add(modeLabel);
@@ -637,10 +637,10 @@ namespace Norvovex.Components.Playback.View {
       Controls.Add(LblRegion);
       Controls.Add(LblText);
       Controls.Add(TbxText);
-      Controls.Add(menuStrip1);
+      Controls.Add(mainMenuStrip);
       FormBorderStyle = FormBorderStyle.FixedSingle;
       KeyPreview = true;
-      MainMenuStrip = menuStrip1;
+      MainMenuStrip = mainMenuStrip;
       MaximizeBox = false;
       MinimizeBox = false;
       Name = "ImmediateForm";
@@ -648,8 +648,8 @@ namespace Norvovex.Components.Playback.View {
       Activated += ImmediateForm_Activated;
       FormClosing += Form_FormClosing;
       ((ISupportInitialize)(NumLines)).EndInit();
-      menuStrip1.ResumeLayout(false);
-      menuStrip1.PerformLayout();
+      mainMenuStrip.ResumeLayout(false);
+      mainMenuStrip.PerformLayout();
       ((ISupportInitialize)(charactersPerLine)).EndInit();
       normalGroup.ResumeLayout(false);
       normalGroup.PerformLayout();
@@ -673,19 +673,19 @@ namespace Norvovex.Components.Playback.View {
     private Label LblMaxLines;
     private TextBox TbxPreview;
     private Label LblPreview;
-    private MenuStrip menuStrip1;
+    private MenuStrip mainMenuStrip;
     private ToolStripMenuItem mainToolStripMenuItem;
     private ToolStripMenuItem showDisplayWindowsToolStripMenuItem;
     private ToolStripMenuItem reproductorToolStripMenuItem;
     private CheckBox autoPlayCheckbox;
-    private Label label1;
+    private Label charactersPerLineLabel;
     private NumericUpDown charactersPerLine;
     private ComboBox modeCombobox;
     private Label modeLabel;
     private Label characterLimitLabel;
     private GroupBox normalGroup;
     private GroupBox rollOnGroup;
-    private Button button1;
+    private Button saveTextButton;
     #endregion
     #endregion
 

@@ -163,10 +163,10 @@ namespace Norvovex.Components.Playback.View
       set
       {
         // Header text uses an italic copy of the font; cells use it unchanged.
-        var cell = new Font(value, FontStyle.Italic);
+        var headerFont = new Font(value, FontStyle.Italic);
 
         GrdData.DefaultCellStyle.Font = value;
-        GrdData.ColumnHeadersDefaultCellStyle.Font = cell;
+        GrdData.ColumnHeadersDefaultCellStyle.Font = headerFont;
         GrdData.Invalidate();
       }
     }
@@ -237,7 +237,7 @@ namespace Norvovex.Components.Playback.View
             foreach (DataGridViewColumn column in GrdData.Columns)
                 if (ColumnIsOtherLanguagePreviewColumn(column))
                 {
-                    GrdData.Columns.Remove(column as DataGridViewImageColumn);
+                    GrdData.Columns.Remove(column);
 
                     removed = true;
                     break;
@@ -406,8 +406,8 @@ namespace Norvovex.Components.Playback.View
       // px cell, about 9 chars fit, and 1.85 × 9.09 = 16.8 < 20, so 220 ≥ 185 yields the first 16
       // chars plus "...".
       double width = TextRenderer.MeasureText(info, font).Width * 1.1;
-      double charId = width / info.Length;
-      double result = cellWidth / charId;
+      double charWidth = width / info.Length;
+      double result = cellWidth / charWidth;
 
       var ratio = 1.85;
 
@@ -749,9 +749,8 @@ namespace Norvovex.Components.Playback.View
         return;
       }
 
-      // 48–57 are Keys.D0–D9 and 96–105 are Keys.NumPad0–NumPad9.
-      if (((int)e.KeyCode >= 48 && (int)e.KeyCode <= 57) ||
-        ((int)e.KeyCode >= 96 && (int)e.KeyCode <= 105))
+      if ((e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9) ||
+        (e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9))
       {
         e.Handled = HandleNumericKey(e.KeyCode);
         return;
@@ -1147,7 +1146,7 @@ namespace Norvovex.Components.Playback.View
         SetOtherLanguagePreviewColumnsVisible(menuItem.Checked);
     }
 
-    private void mostrarVentanasToolStripMenuItem1_Click(object sender, EventArgs e)
+    private void showDisplayWindowsToolStripMenuItem_Click(object sender, EventArgs e)
     {
         Norvovex.View.MainForm.Instance.ShowDisplayWindows();
     }
@@ -1220,9 +1219,9 @@ namespace Norvovex.Components.Playback.View
     private System.Windows.Forms.ToolStripMenuItem ItmInfo;
     private System.Windows.Forms.ToolStripMenuItem ItmPreview;
     private ToolStripMenuItem otherLanguagePreviewsToolStripMenuItem;
-    private MenuStrip menuStrip1;
+    private MenuStrip mainMenuStrip;
     private ToolStripMenuItem mostrarVentanasToolStripMenuItem;
-    private ToolStripMenuItem mostrarVentanasToolStripMenuItem1;
+    private ToolStripMenuItem showDisplayWindowsToolStripMenuItem;
     private ToolStripMenuItem inmediatoToolStripMenuItem;
     private DataGridViewTextBoxColumn PbxIndex;
     private ToolStripMenuItem checkToolstripItem;
@@ -1283,9 +1282,9 @@ namespace Norvovex.Components.Playback.View
         this.ItmInfo = new System.Windows.Forms.ToolStripMenuItem();
         this.ItmPreview = new System.Windows.Forms.ToolStripMenuItem();
         this.otherLanguagePreviewsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-        this.menuStrip1 = new System.Windows.Forms.MenuStrip();
+        this.mainMenuStrip = new System.Windows.Forms.MenuStrip();
         this.mostrarVentanasToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-        this.mostrarVentanasToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+        this.showDisplayWindowsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
         this.inmediatoToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
         this.PbxIndex = new System.Windows.Forms.DataGridViewTextBoxColumn();
         this.PbxEnabled = new System.Windows.Forms.DataGridViewImageColumn();
@@ -1308,7 +1307,7 @@ namespace Norvovex.Components.Playback.View
         this.PnlOuter.SuspendLayout();
         this.PnlInner.SuspendLayout();
         this.StpContext.SuspendLayout();
-        this.menuStrip1.SuspendLayout();
+        this.mainMenuStrip.SuspendLayout();
         this.SuspendLayout();
         // 
         // SplMain
@@ -1666,26 +1665,26 @@ namespace Norvovex.Components.Playback.View
         this.otherLanguagePreviewsToolStripMenuItem.Name = "otherLanguagePreviewsToolStripMenuItem";
         this.otherLanguagePreviewsToolStripMenuItem.Click += new System.EventHandler(this.otherLanguagePreviewsToolStripMenuItem_Click);
         // 
-        // menuStrip1
+        // mainMenuStrip
         // 
-        resources.ApplyResources(this.menuStrip1, "menuStrip1");
-        this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+        resources.ApplyResources(this.mainMenuStrip, "mainMenuStrip");
+        this.mainMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
         this.mostrarVentanasToolStripMenuItem});
-        this.menuStrip1.Name = "menuStrip1";
+        this.mainMenuStrip.Name = "mainMenuStrip";
         // 
         // mostrarVentanasToolStripMenuItem
         // 
         resources.ApplyResources(this.mostrarVentanasToolStripMenuItem, "mostrarVentanasToolStripMenuItem");
         this.mostrarVentanasToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-        this.mostrarVentanasToolStripMenuItem1,
+        this.showDisplayWindowsToolStripMenuItem,
         this.inmediatoToolStripMenuItem});
         this.mostrarVentanasToolStripMenuItem.Name = "mostrarVentanasToolStripMenuItem";
         // 
-        // mostrarVentanasToolStripMenuItem1
+        // showDisplayWindowsToolStripMenuItem
         // 
-        resources.ApplyResources(this.mostrarVentanasToolStripMenuItem1, "mostrarVentanasToolStripMenuItem1");
-        this.mostrarVentanasToolStripMenuItem1.Name = "mostrarVentanasToolStripMenuItem1";
-        this.mostrarVentanasToolStripMenuItem1.Click += new System.EventHandler(this.mostrarVentanasToolStripMenuItem1_Click);
+        resources.ApplyResources(this.showDisplayWindowsToolStripMenuItem, "showDisplayWindowsToolStripMenuItem");
+        this.showDisplayWindowsToolStripMenuItem.Name = "showDisplayWindowsToolStripMenuItem";
+        this.showDisplayWindowsToolStripMenuItem.Click += new System.EventHandler(this.showDisplayWindowsToolStripMenuItem_Click);
         // 
         // inmediatoToolStripMenuItem
         // 
@@ -1785,10 +1784,10 @@ namespace Norvovex.Components.Playback.View
         // 
         resources.ApplyResources(this, "$this");
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-        this.Controls.Add(this.menuStrip1);
+        this.Controls.Add(this.mainMenuStrip);
         this.Controls.Add(this.SplMain);
         this.KeyPreview = true;
-        this.MainMenuStrip = this.menuStrip1;
+        this.MainMenuStrip = this.mainMenuStrip;
         this.Name = "PlaybackForm";
         this.Activated += new System.EventHandler(this.PlaybackForm_Activated);
         this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form_FormClosing);
@@ -1807,8 +1806,8 @@ namespace Norvovex.Components.Playback.View
         this.PnlInner.ResumeLayout(false);
         this.PnlInner.PerformLayout();
         this.StpContext.ResumeLayout(false);
-        this.menuStrip1.ResumeLayout(false);
-        this.menuStrip1.PerformLayout();
+        this.mainMenuStrip.ResumeLayout(false);
+        this.mainMenuStrip.PerformLayout();
         this.ResumeLayout(false);
         this.PerformLayout();
 
