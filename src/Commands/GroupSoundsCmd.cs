@@ -60,9 +60,9 @@ namespace Norvovex.Commands
         {
             for (int i = 0; i < copy.Count; i++)
             {
-                TextCue last = items[i];
-                TextCue prev = copy[i];
-                Restore(last, prev);
+                TextCue cue = items[i];
+                TextCue original = copy[i];
+                Restore(cue, original);
             }
         }
 
@@ -94,10 +94,10 @@ namespace Norvovex.Commands
         /// <summary>
         /// Restores the region, then the earlier lines with their text from the clone.
         /// </summary>
-        private void Restore(TextCue last, TextCue prev)
+        private void Restore(TextCue cue, TextCue original)
         {
-            last.Region = prev.Region;
-            last.State = prev;
+            cue.Region = original.Region;
+            cue.State = original;
         }
     }
 }

@@ -98,7 +98,7 @@ namespace Norvovex.Commands
             Speaker speaker = cue.First.Speaker;
             int index = cue.Index;
             Track track = cue.Track;
-            bool remove = false;
+            bool speakerChanged = false;
             for (int i = index; i < track.Count; i++)
             {
                 TextCue item = track[i] as TextCue;
@@ -112,13 +112,13 @@ namespace Norvovex.Commands
                 {
                     if (item[l].Speaker != speaker)
                     {
-                        remove = true;
+                        speakerChanged = true;
                         break;
                     }
                     LineContent lineContent = textContent[l];
                     items.Add(lineContent);
                 }
-                if (remove)
+                if (speakerChanged)
                 {
                     break;
                 }

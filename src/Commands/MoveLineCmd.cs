@@ -139,9 +139,9 @@ namespace Norvovex.Commands
         {
             // The new line is first when moving forward and last when moving backward.
             int idx = forward ? 0 : destination.Count - 1;
-            Line last = destination[idx];
-            Line prev = source[srcIndex];
-            this.updateCmd = new UpdateCmd<Line>(Owner, last, prev);
+            Line newLine = destination[idx];
+            Line sourceLine = source[srcIndex];
+            this.updateCmd = new UpdateCmd<Line>(Owner, newLine, sourceLine);
             if (!this.updateCmd.DoWork())
             {
                 createCmd.UndoWork();
@@ -160,10 +160,10 @@ namespace Norvovex.Commands
             foreach (Content content in destination.Contents)
             {
                 TextContent textContent = (TextContent)content;
-                LineContent last = textContent[idx];
+                LineContent newContent = textContent[idx];
                 textContent = (TextContent)source.GetContent(textContent.Language);
-                LineContent prev = textContent[srcIndex];
-                UpdateCmd<LineContent> cmd = new UpdateCmd<LineContent>(Owner, last, prev);
+                LineContent sourceContent = textContent[srcIndex];
+                UpdateCmd<LineContent> cmd = new UpdateCmd<LineContent>(Owner, newContent, sourceContent);
                 if (!cmd.DoWork())
                 {
                     // The content updates already done are undone in turn before the line update

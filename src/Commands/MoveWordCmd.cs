@@ -96,7 +96,7 @@ namespace Norvovex.Commands
         /// </summary>
         private bool FindForwardDest()
         {
-            int target = content.Owner.Index;
+            int cueIndex = content.Owner.Index;
             Track track = content.Owner.Track;
             Language language = content.Language;
             int index = this.index + 1;
@@ -105,9 +105,9 @@ namespace Norvovex.Commands
                 destination = content[index];
                 return true;
             }
-            if (target + 1 <= track.Count - 1)
+            if (cueIndex + 1 <= track.Count - 1)
             {
-                TextCue cue = track[target + 1] as TextCue;
+                TextCue cue = track[cueIndex + 1] as TextCue;
                 // Only the cue directly after this one is tried; a non-text cue stops the move.
                 if (cue == null)
                 {
@@ -129,7 +129,7 @@ namespace Norvovex.Commands
         /// </summary>
         private bool FindBackwardDest()
         {
-            int target = content.Owner.Index;
+            int cueIndex = content.Owner.Index;
             Track track = content.Owner.Track;
             Language language = content.Language;
             int i = this.index - 1;
@@ -138,9 +138,9 @@ namespace Norvovex.Commands
                 destination = content[i];
                 return true;
             }
-            if (target - 1 > -1)
+            if (cueIndex - 1 > -1)
             {
-                TextCue cue = track[target - 1] as TextCue;
+                TextCue cue = track[cueIndex - 1] as TextCue;
                 if (cue == null)
                 {
                     return false;
