@@ -161,6 +161,21 @@ public class VideoPlayerTests : IDisposable
     }
 
     [Fact]
+    public void AWindowClosedByTheUserIsShownAgain()
+    {
+        var project = TwoLanguages();
+        var window = Windows(project)[1];
+
+        window.Close();
+        Pump();
+        Assert.False(window.Visible);
+
+        PlayerManager.Instance.ShowViews();
+        Pump();
+        Assert.Same(window, Windows(project)[1]);
+    }
+
+    [Fact]
     public void AddingARegionAddsATextAreaToEachWindow()
     {
         var project = TwoLanguages();

@@ -69,6 +69,7 @@ namespace Norvovex.Components.Playing.Video
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form_FormClosing);
             this.StpContext.ResumeLayout(false);
             this.ResumeLayout(false);
 

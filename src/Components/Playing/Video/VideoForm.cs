@@ -119,6 +119,17 @@ namespace Norvovex.Components.Playing.Video
             ItmShowRegions_Click(ItmShowRegions.Checked);
         }
 
+        private void Form_FormClosing(object s, FormClosingEventArgs e)
+        {
+            // A close by the user only hides the window, so the same one is shown again with its
+            // regions and place; it is released through an explicit Dispose, or closed by an
+            // application exit or Windows shutdown.
+            if (e.CloseReason != CloseReason.UserClosing)
+                return;
+            e.Cancel = true;
+            this.Hide();
+        }
+
         private void ItmBackgroundColor_Click(object s, EventArgs e)
         {
             using (var dialog = new ColorDialog { Color = backgroundColor })

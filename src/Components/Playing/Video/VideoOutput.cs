@@ -64,7 +64,8 @@ namespace Norvovex.Components.Playing.Video
         }
 
         /// <summary>
-        /// Closing the window is skipped when it was never created or is already disposed.
+        /// Releasing the window is skipped when it was never created or is already disposed; it is
+        /// disposed rather than closed, since a close only hides it.
         /// </summary>
         protected override void OnDispose(bool disposing)
         {
@@ -74,7 +75,7 @@ namespace Norvovex.Components.Playing.Video
             if (view == null) return;
             
             if (!view.IsDisposed)
-                view.Close();
+                view.Dispose();
         }
 
         public void CreateView()
