@@ -173,6 +173,9 @@ public class VideoPlayerTests : IDisposable
         PlayerManager.Instance.ShowViews();
         Pump();
         Assert.Same(window, Windows(project)[1]);
+
+        ProjectManager.Instance.DisposeProject();
+        Assert.True(window.IsDisposed);
     }
 
     [Fact]
